@@ -1,0 +1,9 @@
+using IDVR.VolumeRenderer.RenderPrimitives;
+
+namespace IDVR.Interfaces 
+{
+    public interface IClassificationModel
+    {
+        RaySample doClassification(RaySample raySamp);
+    }
+}

@@ -1,0 +1,7 @@
+namespace IDVR.Interfaces 
+{
+    public interface IOpenGLCanvas
+    {
+        void drawImage (byte[] n_FramBuffer );
+    }
+}

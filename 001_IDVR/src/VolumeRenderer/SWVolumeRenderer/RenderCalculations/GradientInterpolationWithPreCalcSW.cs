@@ -1,0 +1,293 @@
+using System;
+using IDVR.Tools;
+using IDVR.Volume.DataStructures;
+using IDVR.VolumeRenderer.RenderPrimitives;
+using IDVR.Interfaces;
+
+namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
+{
+    public class GradientInterpolationWithPreCalcSW : IGradientInterpolation
+    {
+        public enum Indices
+        {
+            X = 0,
+            Y = 1,
+            Z = 2
+        }
+
+        public const Byte BY_NEARESTNEIGHBOUR = 0;
+        public const Byte BY_TRILINIEAR = 1;
+
+        public GradientInterpolationWithPreCalcSW()
+        {
+        }
+
+        #region IGradientInterpolation Members
+
+        public virtual Gradient interpolateGradient(Byte intMode, Byte grMode, RaySample n_RaySample, VolumeData n_DataSet, 
+                                                    Double x_down, Double x_up, 
+                                                    Double y_down, Double y_up, 
+                                                    Double z_down, Double z_up)
+        {
+            double[] dx = null;
+            Vector3 sampleCoords;
+            GradientEstimationSW grest = null;
+            Gradient result = null;
+
+            Gradient v000 = null;
+            Gradient v100 = null;
+            Gradient v010 = null;
+            Gradient v110 = null;
+            Gradient v001 = null;
+            Gradient v101 = null;
+            Gradient v011 = null;
+            Gradient v111 = null;
+
+            grest = new GradientEstimationSW();
+
+            UInt16 x_down_UInt16 = (UInt16)((uint)x_down & 0xffff);
+            UInt16 x_up_UInt16 = (UInt16)((uint)x_up & 0xffff);
+            UInt16 y_down_UInt16 = (UInt16)((uint)y_down & 0xffff);
+            UInt16 y_up_UInt16 = (UInt16)((uint)y_up & 0xffff);
+            UInt16 z_down_UInt16 = (UInt16)((uint)z_down & 0xffff);
+            UInt16 z_up_UInt16 = (UInt16)((uint)z_up & 0xffff);
+
+            //if trilinear interpolation is used
+            if (intMode == GradientInterpolationWithPreCalcSW.BY_TRILINIEAR)
+            {
+                Double ix;
+                Double iy;
+                Double iz;
+                Double[] ir;
+
+                sampleCoords = n_RaySample.Coords;
+                ix = sampleCoords.X;
+                iy = sampleCoords.Y;
+                iz = sampleCoords.Z;
+
+                //if gradient estimation with normalmethod is used
+                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                {
+                    v000 = new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
+                    v100 = new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
+                    v010 = new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet));
+                    v110 = new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet));
+                    v001 = new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet));
+                    v101 = new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet));
+                    v011 = new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet));
+                    v111 = new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet));
+                }
+                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                {
+                    v000 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
+                    v100 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
+                    v010 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet));
+                    v110 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet));
+                    v001 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet));
+                    v101 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet));
+                    v011 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet));
+                    v111 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet));
+                }
+
+                ir = new Double[3] { 0, 0, 0 };
+                dx = new Double[3] { 0, 0, 0 };
+
+                //calculate trilinear interpolation
+                ir[(uint)GradientInterpolationWithPreCalcSW.Indices.X] = x_up - ix;
+                ir[(uint)GradientInterpolationWithPreCalcSW.Indices.Y] = y_up - iy;
+                ir[(uint)GradientInterpolationWithPreCalcSW.Indices.Z] = z_up - iz;
+
+
+                dx[(uint)GradientInterpolationWithPreCalcSW.Indices.X] = ix - x_down;
+                dx[(uint)GradientInterpolationWithPreCalcSW.Indices.Y] = iy - y_down;
+                dx[(uint)GradientInterpolationWithPreCalcSW.Indices.Z] = iz - z_down;
+
+                Double newX_Val = v000.GradientVector.X * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                        ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                        ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v100.GradientVector.X * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v010.GradientVector.X * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v110.GradientVector.X * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] * 
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v001.GradientVector.X * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] + 
+                                  v101.GradientVector.X * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v011.GradientVector.X * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v111.GradientVector.X * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z];
+
+                Double newY_Val = v000.GradientVector.Y * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                        ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                        ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v100.GradientVector.Y * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v010.GradientVector.Y * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v110.GradientVector.Y * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v001.GradientVector.Y * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v101.GradientVector.Y * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v011.GradientVector.Y * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v111.GradientVector.Y * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z];
+
+                Double newZ_Val = v000.GradientVector.Z * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v100.GradientVector.Z * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v010.GradientVector.Z * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v110.GradientVector.Z * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v001.GradientVector.Z * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v101.GradientVector.Z * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          ir[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v011.GradientVector.Z * ir[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z] +
+                                  v111.GradientVector.Z * dx[(int)GradientInterpolationWithPreCalcSW.Indices.X] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
+                                                          dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z];
+
+                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                {
+                    result = Gradient.CreateNormalizedGradient(new Gradient(newX_Val, newY_Val, newZ_Val, grest.scaleFactorDifferences));
+                }
+                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                {
+                    result = Gradient.CreateNormalizedGradient(new Gradient(newX_Val, newY_Val, newZ_Val, grest.scaleFactorRegression));
+                }
+               
+               
+                result.scale_Length();
+            }
+            else if (intMode == GradientInterpolationWithPreCalcSW.BY_NEARESTNEIGHBOUR)
+            {
+                Double[] length = new Double[8] { 0, 0, 0, 0, 0, 0, 0, 0 };
+                Double minValue = Double.MaxValue;
+                int minIndex = 0;
+
+                length[0] = (Vector3.Subtraction(new Vector3(x_down, y_down, z_down), n_RaySample.Coords)).magnitude();
+                length[1] = (Vector3.Subtraction(new Vector3(x_up, y_down, z_down), n_RaySample.Coords)).magnitude();
+                length[2] = (Vector3.Subtraction(new Vector3(x_down, y_up, z_down), n_RaySample.Coords)).magnitude();
+                length[3] = (Vector3.Subtraction(new Vector3(x_up, y_up, z_down), n_RaySample.Coords)).magnitude();
+                length[4] = (Vector3.Subtraction(new Vector3(x_down, y_down, z_up), n_RaySample.Coords)).magnitude();
+                length[5] = (Vector3.Subtraction(new Vector3(x_up, y_down, z_up), n_RaySample.Coords)).magnitude();
+                length[6] = (Vector3.Subtraction(new Vector3(x_down, y_up, z_up), n_RaySample.Coords)).magnitude();
+                length[7] = (Vector3.Subtraction(new Vector3(x_up, y_up, z_up), n_RaySample.Coords)).magnitude();
+
+                // Find the closest gradient value
+
+                for (int lI = 0; lI < 8; lI++)
+                {
+                    if (length[lI] < minValue)
+                    {
+                        minValue = length[lI];
+                        minIndex = lI;
+                    }
+                }
+
+                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                {
+                    switch (minIndex)
+                    {
+                        case 0:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 1:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 2:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 3:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 4:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        case 5:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        case 6:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        case 7:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        default:
+                            break;
+                    }
+
+                    result.ScaleFactor = grest.scaleFactorDifferences;
+                }
+                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                {
+                    switch (minIndex)
+                    {
+                        case 0:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 1:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 2:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 3:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_up_UInt16, z_down_UInt16, n_DataSet)));
+                            break;
+                        case 4:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        case 5:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_down_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        case 6:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        case 7:
+                            result = Gradient.CreateNormalizedGradient(new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet)));
+                            break;
+                        default:
+                            break;
+                    }
+
+                    result.ScaleFactor = grest.scaleFactorRegression;
+                }
+                result.scale_Length();
+            }
+            return result;
+        }
+
+        #endregion
+    }
+}
