@@ -75,6 +75,25 @@ namespace IDVR
 		private IDVR.VolumeRenderer.SWVolumeRenderer.RenderMachineSW m_RayCaster;
 		private IDVR.VolumeRenderer.RenderPrimitives.Light m_Light;
 
+		/// <summary>
+		/// Takes the render machine and light to animate, the dataset name for the title and the
+		/// canvas size of the saved frames, and shows the length and frame count of the default
+		/// settings.
+		/// </summary>
+		public AnimationWin(IDVR.VolumeRenderer.SWVolumeRenderer.RenderMachineSW n_RayCaster, string n_DatasetName, int n_CanvasWidth, int n_CanvasHeight, IDVR.VolumeRenderer.RenderPrimitives.Light n_Light)
+		{
+			InitializeComponent();
+			this.Text = MAINTITLE + " - [loaded dataset] " + n_DatasetName;
+
+			m_RayCaster    = n_RayCaster;
+			m_Light        = n_Light;
+			m_CanvasWidth  = n_CanvasWidth;
+			m_CanvasHeight = n_CanvasHeight;
+
+			// Calculates length and framecount as a change of the rotation angle would.
+			perform_ActionNUDValueChanged(nud_RotationAngle, EventArgs.Empty);
+		}
+
 
         /// <summary>
         /// Releases the designer's component container only on an explicit dispose, then defers to
@@ -92,11 +111,367 @@ namespace IDVR
             base.Dispose(disposing);
         }
 
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.grp_SelectDirectory = new System.Windows.Forms.GroupBox();
+			this.teb_SaveDirectory = new System.Windows.Forms.TextBox();
+			this.but_SaveDirectory = new System.Windows.Forms.Button();
+			this.iml_ButtonIcons = new System.Windows.Forms.ImageList(this.components);
+			this.grp_RotationSettings = new System.Windows.Forms.GroupBox();
+			this.lab_RotationAxis = new System.Windows.Forms.Label();
+			this.cob_RotationAxis = new System.Windows.Forms.ComboBox();
+			this.lab_AxisOrientation = new System.Windows.Forms.Label();
+			this.pan_AxisOrientation = new System.Windows.Forms.Panel();
+			this.rab_PositiveRotation = new System.Windows.Forms.RadioButton();
+			this.rab_NegativeRotation = new System.Windows.Forms.RadioButton();
+			this.lab_AxisSystem = new System.Windows.Forms.Label();
+			this.pan_AxisSystem = new System.Windows.Forms.Panel();
+			this.rab_WorldSystem = new System.Windows.Forms.RadioButton();
+			this.rab_ObjectSystem = new System.Windows.Forms.RadioButton();
+			this.chb_LightPosFixed = new System.Windows.Forms.CheckBox();
+			this.grp_AnimationSettings = new System.Windows.Forms.GroupBox();
+			this.lab_RotationAngle = new System.Windows.Forms.Label();
+			this.nud_RotationAngle = new System.Windows.Forms.NumericUpDown();
+			this.lab_AnimationScope = new System.Windows.Forms.Label();
+			this.nud_AnimationScope = new System.Windows.Forms.NumericUpDown();
+			this.lab_FrameCount = new System.Windows.Forms.Label();
+			this.nud_FramesPerSec = new System.Windows.Forms.NumericUpDown();
+			this.but_Start = new System.Windows.Forms.Button();
+			this.but_Back = new System.Windows.Forms.Button();
+			this.folderDia_SaveDirectory = new System.Windows.Forms.FolderBrowserDialog();
+			this.tot_ToolsTips = new System.Windows.Forms.ToolTip(this.components);
+			this.stb_StatusDisplay = new System.Windows.Forms.StatusBar();
+			this.stp_FrameCount = new System.Windows.Forms.StatusBarPanel();
+			this.stp_LengthInSeconds = new System.Windows.Forms.StatusBarPanel();
+			this.grp_SelectDirectory.SuspendLayout();
+			this.grp_RotationSettings.SuspendLayout();
+			this.pan_AxisOrientation.SuspendLayout();
+			this.pan_AxisSystem.SuspendLayout();
+			this.grp_AnimationSettings.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// grp_SelectDirectory
+			// 
+			this.grp_SelectDirectory.Controls.Add(this.teb_SaveDirectory);
+			this.grp_SelectDirectory.Controls.Add(this.but_SaveDirectory);
+			this.grp_SelectDirectory.Location = new System.Drawing.Point(8, 8);
+			this.grp_SelectDirectory.Name = "grp_SelectDirectory";
+			this.grp_SelectDirectory.Size = new System.Drawing.Size(304, 56);
+			this.grp_SelectDirectory.TabIndex = 0;
+			this.grp_SelectDirectory.TabStop = false;
+			this.grp_SelectDirectory.Text = "Save Directory";
+			// 
+			// teb_SaveDirectory
+			// 
+			this.teb_SaveDirectory.Location = new System.Drawing.Point(8, 24);
+			this.teb_SaveDirectory.Name = "teb_SaveDirectory";
+			this.teb_SaveDirectory.Size = new System.Drawing.Size(248, 20);
+			this.teb_SaveDirectory.TabIndex = 0;
+			this.teb_SaveDirectory.Text = "";
+			this.tot_ToolsTips.SetToolTip(this.teb_SaveDirectory, "Directory the frames are saved to");
+			// 
+			// but_SaveDirectory
+			// 
+			this.but_SaveDirectory.Location = new System.Drawing.Point(264, 22);
+			this.but_SaveDirectory.Name = "but_SaveDirectory";
+			this.but_SaveDirectory.Size = new System.Drawing.Size(32, 24);
+			this.but_SaveDirectory.TabIndex = 1;
+			this.but_SaveDirectory.Text = "...";
+			this.tot_ToolsTips.SetToolTip(this.but_SaveDirectory, "Select directory");
+			this.but_SaveDirectory.Click += new System.EventHandler(this.perform_ActionButtonClick);
+			// 
+			// iml_ButtonIcons
+			// 
+			this.iml_ButtonIcons.ImageSize = new System.Drawing.Size(16, 16);
+			this.iml_ButtonIcons.TransparentColor = System.Drawing.Color.Transparent;
+			// 
+			// grp_RotationSettings
+			// 
+			this.grp_RotationSettings.Controls.Add(this.lab_RotationAxis);
+			this.grp_RotationSettings.Controls.Add(this.cob_RotationAxis);
+			this.grp_RotationSettings.Controls.Add(this.lab_AxisOrientation);
+			this.grp_RotationSettings.Controls.Add(this.pan_AxisOrientation);
+			this.grp_RotationSettings.Controls.Add(this.lab_AxisSystem);
+			this.grp_RotationSettings.Controls.Add(this.pan_AxisSystem);
+			this.grp_RotationSettings.Controls.Add(this.chb_LightPosFixed);
+			this.grp_RotationSettings.Location = new System.Drawing.Point(8, 72);
+			this.grp_RotationSettings.Name = "grp_RotationSettings";
+			this.grp_RotationSettings.Size = new System.Drawing.Size(304, 136);
+			this.grp_RotationSettings.TabIndex = 1;
+			this.grp_RotationSettings.TabStop = false;
+			this.grp_RotationSettings.Text = "Rotation Settings";
+			// 
+			// lab_RotationAxis
+			// 
+			this.lab_RotationAxis.Location = new System.Drawing.Point(8, 24);
+			this.lab_RotationAxis.Name = "lab_RotationAxis";
+			this.lab_RotationAxis.Size = new System.Drawing.Size(96, 16);
+			this.lab_RotationAxis.TabIndex = 0;
+			this.lab_RotationAxis.Text = "Rotation axis:";
+			// 
+			// cob_RotationAxis
+			// 
+			this.cob_RotationAxis.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cob_RotationAxis.Items.AddRange(new object[] {
+																  "X",
+																  "Y",
+																  "Z"});
+			this.cob_RotationAxis.Location = new System.Drawing.Point(112, 21);
+			this.cob_RotationAxis.Name = "cob_RotationAxis";
+			this.cob_RotationAxis.Size = new System.Drawing.Size(56, 21);
+			this.cob_RotationAxis.TabIndex = 1;
+			this.cob_RotationAxis.SelectedIndex = 1;
+			// 
+			// lab_AxisOrientation
+			// 
+			this.lab_AxisOrientation.Location = new System.Drawing.Point(8, 54);
+			this.lab_AxisOrientation.Name = "lab_AxisOrientation";
+			this.lab_AxisOrientation.Size = new System.Drawing.Size(96, 16);
+			this.lab_AxisOrientation.TabIndex = 2;
+			this.lab_AxisOrientation.Text = "Direction:";
+			// 
+			// pan_AxisOrientation
+			// 
+			this.pan_AxisOrientation.Controls.Add(this.rab_PositiveRotation);
+			this.pan_AxisOrientation.Controls.Add(this.rab_NegativeRotation);
+			this.pan_AxisOrientation.Location = new System.Drawing.Point(112, 50);
+			this.pan_AxisOrientation.Name = "pan_AxisOrientation";
+			this.pan_AxisOrientation.Size = new System.Drawing.Size(184, 24);
+			this.pan_AxisOrientation.TabIndex = 3;
+			// 
+			// rab_PositiveRotation
+			// 
+			this.rab_PositiveRotation.Checked = true;
+			this.rab_PositiveRotation.Location = new System.Drawing.Point(0, 2);
+			this.rab_PositiveRotation.Name = "rab_PositiveRotation";
+			this.rab_PositiveRotation.Size = new System.Drawing.Size(88, 20);
+			this.rab_PositiveRotation.TabIndex = 0;
+			this.rab_PositiveRotation.TabStop = true;
+			this.rab_PositiveRotation.Text = "positive";
+			// 
+			// rab_NegativeRotation
+			// 
+			this.rab_NegativeRotation.Location = new System.Drawing.Point(96, 2);
+			this.rab_NegativeRotation.Name = "rab_NegativeRotation";
+			this.rab_NegativeRotation.Size = new System.Drawing.Size(88, 20);
+			this.rab_NegativeRotation.TabIndex = 1;
+			this.rab_NegativeRotation.Text = "negative";
+			// 
+			// lab_AxisSystem
+			// 
+			this.lab_AxisSystem.Location = new System.Drawing.Point(8, 84);
+			this.lab_AxisSystem.Name = "lab_AxisSystem";
+			this.lab_AxisSystem.Size = new System.Drawing.Size(96, 16);
+			this.lab_AxisSystem.TabIndex = 4;
+			this.lab_AxisSystem.Text = "Axis system:";
+			// 
+			// pan_AxisSystem
+			// 
+			this.pan_AxisSystem.Controls.Add(this.rab_WorldSystem);
+			this.pan_AxisSystem.Controls.Add(this.rab_ObjectSystem);
+			this.pan_AxisSystem.Location = new System.Drawing.Point(112, 80);
+			this.pan_AxisSystem.Name = "pan_AxisSystem";
+			this.pan_AxisSystem.Size = new System.Drawing.Size(184, 24);
+			this.pan_AxisSystem.TabIndex = 5;
+			// 
+			// rab_WorldSystem
+			// 
+			this.rab_WorldSystem.Checked = true;
+			this.rab_WorldSystem.Location = new System.Drawing.Point(0, 2);
+			this.rab_WorldSystem.Name = "rab_WorldSystem";
+			this.rab_WorldSystem.Size = new System.Drawing.Size(88, 20);
+			this.rab_WorldSystem.TabIndex = 0;
+			this.rab_WorldSystem.TabStop = true;
+			this.rab_WorldSystem.Text = "world";
+			// 
+			// rab_ObjectSystem
+			// 
+			this.rab_ObjectSystem.Location = new System.Drawing.Point(96, 2);
+			this.rab_ObjectSystem.Name = "rab_ObjectSystem";
+			this.rab_ObjectSystem.Size = new System.Drawing.Size(88, 20);
+			this.rab_ObjectSystem.TabIndex = 1;
+			this.rab_ObjectSystem.Text = "object";
+			// 
+			// chb_LightPosFixed
+			// 
+			this.chb_LightPosFixed.Location = new System.Drawing.Point(8, 110);
+			this.chb_LightPosFixed.Name = "chb_LightPosFixed";
+			this.chb_LightPosFixed.Size = new System.Drawing.Size(288, 20);
+			this.chb_LightPosFixed.TabIndex = 6;
+			this.chb_LightPosFixed.Text = "Fixed light position";
+			// 
+			// grp_AnimationSettings
+			// 
+			this.grp_AnimationSettings.Controls.Add(this.lab_RotationAngle);
+			this.grp_AnimationSettings.Controls.Add(this.nud_RotationAngle);
+			this.grp_AnimationSettings.Controls.Add(this.lab_AnimationScope);
+			this.grp_AnimationSettings.Controls.Add(this.nud_AnimationScope);
+			this.grp_AnimationSettings.Controls.Add(this.lab_FrameCount);
+			this.grp_AnimationSettings.Controls.Add(this.nud_FramesPerSec);
+			this.grp_AnimationSettings.Location = new System.Drawing.Point(8, 216);
+			this.grp_AnimationSettings.Name = "grp_AnimationSettings";
+			this.grp_AnimationSettings.Size = new System.Drawing.Size(304, 104);
+			this.grp_AnimationSettings.TabIndex = 2;
+			this.grp_AnimationSettings.TabStop = false;
+			this.grp_AnimationSettings.Text = "Animation Settings";
+			// 
+			// lab_RotationAngle
+			// 
+			this.lab_RotationAngle.Location = new System.Drawing.Point(8, 24);
+			this.lab_RotationAngle.Name = "lab_RotationAngle";
+			this.lab_RotationAngle.Size = new System.Drawing.Size(200, 16);
+			this.lab_RotationAngle.TabIndex = 0;
+			this.lab_RotationAngle.Text = "Rotation angle per second (deg):";
+			// 
+			// nud_RotationAngle
+			// 
+			this.nud_RotationAngle.Location = new System.Drawing.Point(216, 22);
+			this.nud_RotationAngle.Maximum = new System.Decimal(360);
+			this.nud_RotationAngle.Minimum = new System.Decimal(1);
+			this.nud_RotationAngle.Name = "nud_RotationAngle";
+			this.nud_RotationAngle.Size = new System.Drawing.Size(80, 20);
+			this.nud_RotationAngle.TabIndex = 1;
+			this.nud_RotationAngle.Value = new System.Decimal(30);
+			this.nud_RotationAngle.ValueChanged += new System.EventHandler(this.perform_ActionNUDValueChanged);
+			// 
+			// lab_AnimationScope
+			// 
+			this.lab_AnimationScope.Location = new System.Drawing.Point(8, 52);
+			this.lab_AnimationScope.Name = "lab_AnimationScope";
+			this.lab_AnimationScope.Size = new System.Drawing.Size(200, 16);
+			this.lab_AnimationScope.TabIndex = 2;
+			this.lab_AnimationScope.Text = "Total rotation (deg):";
+			// 
+			// nud_AnimationScope
+			// 
+			this.nud_AnimationScope.Location = new System.Drawing.Point(216, 50);
+			this.nud_AnimationScope.Maximum = new System.Decimal(3600);
+			this.nud_AnimationScope.Minimum = new System.Decimal(1);
+			this.nud_AnimationScope.Name = "nud_AnimationScope";
+			this.nud_AnimationScope.Size = new System.Drawing.Size(80, 20);
+			this.nud_AnimationScope.TabIndex = 3;
+			this.nud_AnimationScope.Value = new System.Decimal(360);
+			this.nud_AnimationScope.ValueChanged += new System.EventHandler(this.perform_ActionNUDValueChanged);
+			// 
+			// lab_FrameCount
+			// 
+			this.lab_FrameCount.Location = new System.Drawing.Point(8, 80);
+			this.lab_FrameCount.Name = "lab_FrameCount";
+			this.lab_FrameCount.Size = new System.Drawing.Size(200, 16);
+			this.lab_FrameCount.TabIndex = 4;
+			this.lab_FrameCount.Text = "Frames per second:";
+			// 
+			// nud_FramesPerSec
+			// 
+			this.nud_FramesPerSec.Location = new System.Drawing.Point(216, 78);
+			this.nud_FramesPerSec.Maximum = new System.Decimal(60);
+			this.nud_FramesPerSec.Minimum = new System.Decimal(1);
+			this.nud_FramesPerSec.Name = "nud_FramesPerSec";
+			this.nud_FramesPerSec.Size = new System.Drawing.Size(80, 20);
+			this.nud_FramesPerSec.TabIndex = 5;
+			this.nud_FramesPerSec.Value = new System.Decimal(25);
+			this.nud_FramesPerSec.ValueChanged += new System.EventHandler(this.perform_ActionNUDValueChanged);
+			// 
+			// but_Start
+			// 
+			this.but_Start.Location = new System.Drawing.Point(8, 328);
+			this.but_Start.Name = "but_Start";
+			this.but_Start.Size = new System.Drawing.Size(96, 24);
+			this.but_Start.TabIndex = 3;
+			this.but_Start.Text = "Start";
+			this.tot_ToolsTips.SetToolTip(this.but_Start, "Render and save the animation");
+			this.but_Start.Click += new System.EventHandler(this.perform_ActionButtonClick);
+			// 
+			// but_Back
+			// 
+			this.but_Back.Location = new System.Drawing.Point(216, 328);
+			this.but_Back.Name = "but_Back";
+			this.but_Back.Size = new System.Drawing.Size(96, 24);
+			this.but_Back.TabIndex = 4;
+			this.but_Back.Text = "Back";
+			this.but_Back.Click += new System.EventHandler(this.perform_ActionButtonClick);
+			// 
+			// folderDia_SaveDirectory
+			// 
+			this.folderDia_SaveDirectory.Description = "Select the directory the frames are saved to.";
+			// 
+			// stb_StatusDisplay
+			// 
+			this.stb_StatusDisplay.Location = new System.Drawing.Point(0, 362);
+			this.stb_StatusDisplay.Name = "stb_StatusDisplay";
+			this.stb_StatusDisplay.Panels.AddRange(new System.Windows.Forms.StatusBarPanel[] {
+																								 this.stp_FrameCount,
+																								 this.stp_LengthInSeconds});
+			this.stb_StatusDisplay.ShowPanels = true;
+			this.stb_StatusDisplay.Size = new System.Drawing.Size(320, 22);
+			this.stb_StatusDisplay.TabIndex = 5;
+			// 
+			// stp_FrameCount
+			// 
+			this.stp_FrameCount.Width = 170;
+			// 
+			// stp_LengthInSeconds
+			// 
+			this.stp_LengthInSeconds.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Spring;
+			// 
+			// AnimationWin
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.ClientSize = new System.Drawing.Size(320, 384);
+			this.Controls.Add(this.stb_StatusDisplay);
+			this.Controls.Add(this.but_Back);
+			this.Controls.Add(this.but_Start);
+			this.Controls.Add(this.grp_AnimationSettings);
+			this.Controls.Add(this.grp_RotationSettings);
+			this.Controls.Add(this.grp_SelectDirectory);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+			this.MaximizeBox = false;
+			this.Name = "AnimationWin";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "Animation Editor";
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.AnimationWin_Closing);
+			this.grp_SelectDirectory.ResumeLayout(false);
+			this.grp_RotationSettings.ResumeLayout(false);
+			this.pan_AxisOrientation.ResumeLayout(false);
+			this.pan_AxisSystem.ResumeLayout(false);
+			this.grp_AnimationSettings.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
         private void AnimationWin_Closing(object sender, CancelEventArgs e)
         {
 			// Unchecks both menu entries so they match the window's closed state.
 			m_SubItem_AnimationEditor.Checked   = false;
 			m_TbSubItem_AnimationEditor.Checked = false;
+		}
+
+		/// <summary>
+		/// Start renders the animation, the directory button fills the save directory from the
+		/// folder dialog and Back closes the window.
+		/// </summary>
+		private void perform_ActionButtonClick(object sender, System.EventArgs e)
+		{
+			if( ((Button)sender).Equals(but_Start))
+			{
+				// renderAnimation divides by the framecount, so nothing is rendered for none.
+				if(m_FrameCount > 0)	renderAnimation();
+			}
+			else if( ((Button)sender).Equals(but_SaveDirectory))
+			{
+				// renderAnimation appends the frame number to this text, so it ends with a separator.
+				if(folderDia_SaveDirectory.ShowDialog(this) == DialogResult.OK)
+				{
+					teb_SaveDirectory.Text = folderDia_SaveDirectory.SelectedPath + System.IO.Path.DirectorySeparatorChar;
+				}
+			}
+			else if( ((Button)sender).Equals(but_Back))
+			{
+				this.Close();
+			}
 		}
 
         #region ValueChangedEvent

@@ -7,6 +7,8 @@ namespace IDVR
 	using OpenGLPanel;
 	using IDVR.Tools;
 	using IDVR.VolumeRenderer.RenderPrimitives;
+	using IDVR.VolumeRenderer.SWVolumeRenderer;
+	using IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations;
 
 
 	public partial class Neu : System.Windows.Forms.Form
@@ -274,43 +276,43 @@ namespace IDVR
 					{
 						switch(currRenderMode.getRenderMode())
 						{
-							case IDVR.Enums.RenderModes.DefaultDVR:
+							case RendererSW.TF_PHONG_DVR:
 							{
 								tab_RenderControl.SelectedTab = tabPage_DVR;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
 								break;
 							}
-							case IDVR.Enums.RenderModes.DefaultMIP:
+							case RendererSW.LIN_MIP_LMIP:
 							{
 								tab_RenderControl.SelectedTab = tabPage_MIP;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
 								break;
 							}
-							case IDVR.Enums.RenderModes.DefaultEdgeContourLines:
+							case RendererSW.TF_CONTOUR_DVR:
 							{
 								tab_RenderControl.SelectedTab = tabPage_Contour;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
 								break;
 							}
-							case IDVR.Enums.RenderModes.DefaultEdgeContourSurface:
+							case RendererSW.LIN_CONTOUR_LMIP:
 							{
 								tab_RenderControl.SelectedTab = tabPage_Contour;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
 								break;
 							}
-							case IDVR.Enums.RenderModes.DefaultToneShading:
+							case RendererSW.TF_TONE_DVR:
 							{
 								tab_RenderControl.SelectedTab = tabPage_Tone;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
 								break;
 							}
-							case IDVR.Enums.RenderModes.CsoSurfaceRendering:
+							case RendererSW.LIN_TONE_LMIP:
 							{
 								tab_RenderControl.SelectedTab = tabPage_Tone;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
 								break;
 							}
-							case IDVR.Enums.RenderModes.ExtremaRenderingDefault:
+							case RendererSW.TF_MIP_LMIP:
 							{
 								tab_RenderControl.SelectedTab = tabPage_MIP;
 								this.perform_ActionTabPanelSelectedIndexChanged(this.tab_RenderControl, new System.EventArgs());
@@ -422,12 +424,12 @@ namespace IDVR
 
 		private void perform_ActionTbComboboxSelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			short volDimX, volDimY;
+			ushort volDimX, volDimY;
 			Vector3 tmpImgPlaneCenter = null, tmpImgPlaneCenter1 = null,tmpImgPlaneCenter2 = null, tmpImgPlaneCenter3 = null,
 				tmpImgPlaneCenter4 = null, tmpImgPlaneCenter5 = null, tmpImgPlaneCenter6 = null, tmpImgPlaneCenter7 = null, tmpImgPlaneCenter8 = null;
 
 			string selectedDatFile = null;
-			short[] volumeDims = null;
+			ushort[] volumeDims = null;
 			System.IO.FileInfo fileInfo = null;
 			Exception caughtException = null;
 
@@ -667,9 +669,9 @@ namespace IDVR
 					subItem_VoxelIDNN.Checked = false;
 					subItem_VoxelIDTL.Checked = true;
 
-					m_DensityInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_TRILINEARLY;
-					m_GradientInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_TRILINEARLY;
-					m_VoxelIDInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_TRILINEARLY;
+					m_DensityInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+					m_GradientInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+					m_VoxelIDInterpolationMode = InterpolationSW.BY_TRILINIEAR;
 
 					sbp_DenityMode.Text = "Density: TL";
 					sbp_DenityMode.ToolTipText = "Current DensityMode is TriLinear";
@@ -705,9 +707,9 @@ namespace IDVR
 					subItem_VoxelIDNN.Checked = true;
 					subItem_VoxelIDTL.Checked = false;
 
-					m_DensityInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_TRILINEARLY;
-					m_GradientEstimationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_TRILINEARLY;
-					m_VoxelIDInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_NEARESTNEIGHBOUR;
+					m_DensityInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+					m_GradientInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+					m_VoxelIDInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
 					
 					sbp_DenityMode.Text = "Density: TL";
 					sbp_DenityMode.ToolTipText = "Current DensityMode is TriLinear";
@@ -738,9 +740,9 @@ namespace IDVR
 					subItem_VoxelIDNN.Checked = true;
 					subItem_VoxelIDTL.Checked = false;
 
-					m_DensityInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_NEARESTNEIGHBOUR;
-					m_GradientEstimationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_NEARESTNEIGHBOUR;
-					m_VoxelIDInterpolationMode = IDVR.Common.Configuration.Volume.INTERPOLATION_NEARESTNEIGHBOUR;
+					m_DensityInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
+					m_GradientInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
+					m_VoxelIDInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
 
 					sbp_DenityMode.Text = "Density: NN";
 					sbp_DenityMode.ToolTipText = "Current DensityMode is Nearest Neighbour";

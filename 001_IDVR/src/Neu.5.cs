@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 //OpenGL
-using csGL;
 using OpenGLPanel;
 
 //IDVR
@@ -31,7 +30,7 @@ namespace IDVR
                #region Direct Volume Rendering
                if((sender as Button).Equals(but_DVRAssign)) //"Assign Direct Volume Rendering Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "DVR setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;
@@ -64,7 +63,7 @@ namespace IDVR
 
                else if((sender as Button).Equals(but_DVRReset)) //"Reset Direct Volume Rendering Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "DVR setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;
@@ -105,7 +104,7 @@ namespace IDVR
                #region Maximum / Minimum Intensity Projection
                else if((sender as Button).Equals(but_MipAssign)) //"Assign MIP Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "MIP setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;
@@ -145,7 +144,7 @@ namespace IDVR
 
                else if((sender as Button).Equals(but_MipReset)) //"Reset MIP Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "MIP setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;
@@ -177,7 +176,7 @@ namespace IDVR
                #region Perform Rendering
                else if((sender as Button).Equals(but_Render)) //"Render Image"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid rendering failure!", "Start rendering", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;
@@ -213,7 +212,7 @@ namespace IDVR
 
                else if((sender as Button).Equals(but_ContourAssign)) //"Assign Contour Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "Contour setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						 return;
@@ -263,7 +262,7 @@ namespace IDVR
 
                else if((sender as Button).Equals(but_ContourReset)) //"Reset Contour Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "Contour setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;
@@ -324,7 +323,7 @@ namespace IDVR
 
                else if((sender as Button).Equals(but_ToneAssign)) //"Assign Tone Settings"
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "Tone setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						 return;
@@ -454,7 +453,7 @@ namespace IDVR
 
                else if((sender as Button).Equals(but_ToneReset)) //Reset tone non-photorealistic rendering parameters to default values
                {
-                    if(m_SystemStatus == SystemStatusEnumeration.StatusIsRendering)
+                    if(m_SystemStatus == RENDERING)
                     {
                          System.Windows.Forms.MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "Tone setting error", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
                          return;

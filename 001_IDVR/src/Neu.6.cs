@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using TD.SandBar;
+using IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations;
 
 namespace IDVR
 {
@@ -25,7 +26,7 @@ namespace IDVR
                     sbp_Gradient.ToolTipText = "Current GradientEstimation by Central Differences";
                     m_VolumeData.GradientEstimationMode = m_GradientEstimationMode;
                     //=== calculate the gradients for a given volume dataset
-                    if (m_SystemStatus == (byte)SystemStatus.DATALOADED && m_VolumeData.m_Dataset.GradientsPreCalculated)
+                    if (m_SystemStatus == READY && m_VolumeData.m_Dataset.GradientsPreCalculated)
                     {
                         // calculate the amount of megabytes needed for the data storage
                         // by the following equation: voxel_numbers * 14 bytes / 1.000.000
@@ -62,7 +63,7 @@ namespace IDVR
                     sbp_Gradient.ToolTipText = "Current GradientEstimation by 4D Reggression";
                     m_VolumeData.GradientEstimationMode = m_GradientEstimationMode;
                     //calculate the gradients for a given volume dataset
-                    if (m_SystemStatus == (byte)SystemStatus.DATALOADED)
+                    if (m_SystemStatus == READY)
                     {
                         // calculate the amount of megabytes needed for the data storage
                         // by the following equation: voxel_numbers * 14 bytes / 1.000.000
@@ -94,9 +95,9 @@ namespace IDVR
             {
                 if (!subItem_AllNN.Checked)
                 {
-                    m_DensityInterpolationMode = (byte)InterpolationMode.NN;
-                    m_GradientInterpolationMode = (byte)InterpolationMode.NN;
-                    m_VoxelIDInterpolationMode = (byte)InterpolationMode.NN;
+                    m_DensityInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
+                    m_GradientInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
+                    m_VoxelIDInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
                     subItem_AllNN.Checked = true;
                     subItem_AllTL.Checked = false;
                     subItem_DensityNN.Checked = true;
@@ -117,9 +118,9 @@ namespace IDVR
             {
                 if (!subItem_AllTL.Checked)
                 {
-                    m_DensityInterpolationMode = (byte)InterpolationMode.TL;
-                    m_GradientInterpolationMode = (byte)InterpolationMode.TL;
-                    m_VoxelIDInterpolationMode = (byte)InterpolationMode.TL;
+                    m_DensityInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+                    m_GradientInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+                    m_VoxelIDInterpolationMode = InterpolationSW.BY_TRILINIEAR;
                     subItem_AllTL.Checked = true;
                     subItem_AllNN.Checked = false;
                     subItem_DensityNN.Checked = false;
@@ -140,7 +141,7 @@ namespace IDVR
             {
                 if (!subItem_DensityNN.Checked)
                 {
-                    m_DensityInterpolationMode = (byte)InterpolationMode.NN;
+                    m_DensityInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
                     subItem_DensityNN.Checked = true;
                     subItem_DensityTL.Checked = false;
                     sbp_DenityMode.Text = "Density: NN";
@@ -159,7 +160,7 @@ namespace IDVR
             {
                 if (!subItem_DensityTL.Checked)
                 {
-                    m_DensityInterpolationMode = (byte)InterpolationMode.TL;
+                    m_DensityInterpolationMode = InterpolationSW.BY_TRILINIEAR;
                     subItem_DensityTL.Checked = true;
                     subItem_DensityNN.Checked = false;
                     sbp_DenityMode.Text = "Density: TL";
@@ -178,7 +179,7 @@ namespace IDVR
             {
                 if (!subItem_GradientNN.Checked)
                 {
-                    m_GradientInterpolationMode = (byte)InterpolationMode.NN;
+                    m_GradientInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
                     subItem_GradientNN.Checked = true;
                     subItem_GradientTL.Checked = false;
                     sbp_GradientMode.Text = "Gradient: NN";
@@ -197,7 +198,7 @@ namespace IDVR
             {
                 if (!subItem_GradientTL.Checked)
                 {
-                    m_GradientInterpolationMode = (byte)InterpolationMode.TL;
+                    m_GradientInterpolationMode = InterpolationSW.BY_TRILINIEAR;
                     subItem_GradientTL.Checked = true;
                     subItem_GradientNN.Checked = false;
                     sbp_GradientMode.Text = "Gradient: TL";
@@ -216,7 +217,7 @@ namespace IDVR
             {
                 if (!subItem_VoxelIDNN.Checked)
                 {
-                    m_VoxelIDInterpolationMode = (byte)InterpolationMode.NN;
+                    m_VoxelIDInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
                     subItem_VoxelIDNN.Checked = true;
                     subItem_VoxelIDTL.Checked = false;
                     sbp_VoxelIDMode.Text = "VoxelID: NN";
@@ -235,7 +236,7 @@ namespace IDVR
             {
                 if (!subItem_VoxelIDTL.Checked)
                 {
-                    m_VoxelIDInterpolationMode = (byte)InterpolationMode.TL;
+                    m_VoxelIDInterpolationMode = InterpolationSW.BY_TRILINIEAR;
                     subItem_VoxelIDTL.Checked = true;
                     subItem_VoxelIDNN.Checked = false;
                     sbp_VoxelIDMode.Text = "VoxelID: TL";
@@ -256,7 +257,7 @@ namespace IDVR
             {
                 if (!subItem_Software.Checked)
                 {
-                    m_RenderType = (byte)RenderType.SOFTWARE;
+                    m_RenderType = SOFTWARE;
                     subItem_Software.Checked = true;
                     subItem_Hardware.Checked = false;
                     sbp_RenderMode.Text = "SW";
@@ -267,7 +268,7 @@ namespace IDVR
             {
                 if (!subItem_Hardware.Checked)
                 {
-                    m_RenderType = (byte)RenderType.HARDWARE;
+                    m_RenderType = HARDWARE;
                     subItem_Hardware.Checked = true;
                     subItem_Software.Checked = false;
                     sbp_RenderMode.Text = "HW";
@@ -278,7 +279,7 @@ namespace IDVR
             #region Load-/Save-functions
             else if (((MenuButtonItem)sender).Equals(subItem_LoadDataFile))
             {
-                if (m_SystemStatus == (byte)SystemStatus.RENDERING)
+                if (m_SystemStatus == RENDERING)
                 {
                     MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "Load Datafile", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -289,7 +290,7 @@ namespace IDVR
             }
             else if (((MenuButtonItem)sender).Equals(subItem_LoadMaskFile))
             {
-                if (m_SystemStatus == (byte)SystemStatus.RENDERING)
+                if (m_SystemStatus == RENDERING)
                 {
                     MessageBox.Show(this, "Please wait until the rendering process has finished to avoid possible data inconsistency!", "Load Maskfile", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -376,7 +377,7 @@ namespace IDVR
                         m_PreviewCanvas.setControlTbSubItem(tbSubItem_PreviewWindow);
                         m_PreviewCanvas.ShowInTaskbar = true;
                         m_PreviewCanvas.Show();
-                        if (m_SystemStatus != (byte)SystemStatus.NEUTRAL)
+                        if (m_SystemStatus != NODATALOADED)
                         {
                             m_PreviewCanvas.Dataset = m_VolumeData.getDataset();
                             m_PreviewCanvas.SystemStatus = m_SystemStatus;
@@ -431,7 +432,7 @@ namespace IDVR
             }
             else if (((MenuButtonItem)sender).Equals(subItem_AnimationEditor))      //show animation editor window
             {
-                if (!subItem_AnimationEditor.Checked && m_RenderType == (byte)RenderType.SOFTWARE)
+                if (!subItem_AnimationEditor.Checked && m_RenderType == SOFTWARE)
                 {
                     m_ImagePlane.Resolution = trb_ImageRes.Value * trb_ImageRes.Maximum; 
                     IDVR.VolumeRenderer.RenderPrimitives.ImagePlane m_ImagePlane_accTOangle = new IDVR.VolumeRenderer.RenderPrimitives.ImagePlane(m_ImagePlane);

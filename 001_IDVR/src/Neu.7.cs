@@ -4,11 +4,6 @@ using System.Windows.Forms;
 using IDVR.Tools;
 using IDVR.VolumeRenderer;
 using IDVR.VolumeRenderer.RenderPrimitives;
-using IDVR.VolumeRenderer.Operations;
-using IDVR.VolumeRenderer.DataRep;
-using IDVR.VolumeRenderer.Illum;
-using IDVR.VolumeRenderer.Transf;
-using IDVR.VolumeRenderer.Visual;
 
 namespace IDVR {
     public partial class Neu : System.Windows.Forms.Form {
@@ -308,6 +303,20 @@ namespace IDVR {
 						m_Canvas.drawLightArrow();
 					}
 				}
+			}
+
+			//the buttons 'tbb_LoadData', 'tbb_LoadMask', 'tbb_BackColor' and 'tbb_LightColor' do what their menu twins do
+			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_LoadData)) {
+				perform_ActionSubItemActivate(subItem_LoadDataFile, new EventArgs());
+			}
+			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_LoadMask)) {
+				perform_ActionSubItemActivate(subItem_LoadMaskFile, new EventArgs());
+			}
+			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_BackColor)) {
+				perform_ActionSubItemActivate(subItem_BackColor, new EventArgs());
+			}
+			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_LightColor)) {
+				perform_ActionSubItemActivate(subItem_LightColor, new EventArgs());
 			}
 		}
 

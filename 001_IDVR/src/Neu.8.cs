@@ -77,7 +77,7 @@ namespace IDVR
 					{
 						this.m_TransFuncInput = new Transferfunction();
 						rab_MipLinClassification.Checked = true;
-						this.trb_MipThreshold.Value = Convert.ToInt16(Math.Round(DataLoader.Default_MipThreshold));
+						this.trb_MipThreshold.Value = Convert.ToInt16(Math.Round((double)DataLoader.Default_MipThreshold));
 						this.tex_MipThreshold.Text = Convert.ToString(trb_MipThreshold.Value);
 						this.colDia_MipColor.Color = DataLoader.Default_MipColor;
 						this.lab_MipColor.BackColor = this.colDia_MipColor.Color;

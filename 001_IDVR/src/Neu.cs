@@ -19,14 +19,12 @@ using IDVR.Volume;
 using IDVR.Volume.DataStructures;
 using IDVR.VolumeRenderer;
 using IDVR.VolumeRenderer.RenderPrimitives;
-using IDVR.Volume.Observation;
 using IDVR.VolumeRenderer.HWVolumeRenderer;
 using IDVR.VolumeRenderer.SWVolumeRenderer;
 using IDVR.VolumeRenderer.SWVolumeRenderer.ClassificationModels;
 using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
 using IDVR.VolumeRenderer.SWVolumeRenderer.CompositingModels;
 using IDVR.Tools;
-using csgl;
 using TD.SandBar;
 using System.Runtime.InteropServices;
 
@@ -284,8 +282,8 @@ namespace IDVR
         private StatusBarPanel sbp_Gradient;
         private LabelItem tbl_BackColor;
         private LabelItem tbl_LightColor;
-        private ToolBar tob_FirstBar;
-        private ToolBar tob_SecondBar;
+        private TD.SandBar.ToolBar tob_FirstBar;
+        private TD.SandBar.ToolBar tob_SecondBar;
         /// <summary>
         /// Controls for the two-level rendering setup: object selection, the two-level check box
         /// and the transfer function preview panels.
@@ -605,7 +603,7 @@ namespace IDVR
         {
             // Progress window shown while the loader thread runs; it is passed to the DataLoader
             // rather than updated here.
-            IDVR.MenuBitsAndPieces.ProgressWin myProgress = null;
+            IDVR.ProgressWin myProgress = null;
             Exception l_Exception = null;
 
             /*Process control*/
@@ -622,7 +620,7 @@ namespace IDVR
             try
             {
                 // The progress window becomes an MDI child of this form.
-                myProgress = new IDVR.MenuBitsAndPieces.ProgressWin("Loading Process Control", "The data is being loaded into the datastructure now.");
+                myProgress = new IDVR.ProgressWin("Loading Process Control", "The data is being loaded into the datastructure now.");
                 myProgress.MdiParent = this;
 
                 // Background threads do not keep the process alive, so an unfinished status switch
@@ -675,10 +673,10 @@ namespace IDVR
         {
             // The progress window and ready thread are passed on to ObjectDescriptionInput, not
             // used directly in this method.
-            IDVR.MenuBitsAndPieces.ProgressWin n_ProgressWindow = null;
+            IDVR.ProgressWin n_ProgressWindow = null;
             FileInfo n_MaskFile = null;
             Exception l_Exception = null;
-            IDVR.MenuBitsAndPieces.ObjectDescriptionInput n_ObjectDescription;
+            IDVR.ObjectDescriptionInput n_ObjectDescription;
             Thread n_ThreadGUISetReady;
             Transferfunction n_MaskTransferfunction = null;
             IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW n_MaskRenderer = null;
@@ -748,7 +746,7 @@ namespace IDVR
                 this.Cursor = Cursors.WaitCursor;
                 // Unlike loadDatasetFile, this method does not show the progress window; it is
                 // passed to the object description window through setProgressBarDisplay.
-                n_ProgressWindow = new IDVR.MenuBitsAndPieces.ProgressWin("Loading Process Control", "The mask data is being loaded into the datastructure now");
+                n_ProgressWindow = new IDVR.ProgressWin("Loading Process Control", "The mask data is being loaded into the datastructure now");
                 n_ProgressWindow.MdiParent = this;
                 ((Control)n_ProgressWindow).Location = new Point((this.Size.Width/2)-n_ProgressWindow.Size.Width, (this.Size.Height/4)-(n_ProgressWindow.Size.Height/2));
                 // This thread switches the GUI to the two-level rendering status; it is not
@@ -758,7 +756,7 @@ namespace IDVR
                 n_ThreadGUISetReady.IsBackground = true;
                 // No loading thread is started in this method; ObjectDescriptionInput receives
                 // everything the mask load needs and is shown next.
-                n_ObjectDescription = new IDVR.MenuBitsAndPieces.ObjectDescriptionInput(m_VolumeData, n_ThreadGUISetReady, n_MaskRenderer, this);
+                n_ObjectDescription = new IDVR.ObjectDescriptionInput(m_VolumeData, n_ThreadGUISetReady, n_MaskRenderer, this);
                 n_ObjectDescription.setProgressBarDisplay(n_ProgressWindow);
                 ((Control)n_ObjectDescription).Show();
                 /*ENDE - load dataset, specify datastructures with transferfunction*/

@@ -289,7 +289,7 @@ namespace IDVR
 					//
 					// assign the renderer to the loaded object
 					//
-					IDVR.Volume.VolumetricObject obj			= this.m_VolumeData.m_Dataset.getObjectMember(objectID);
+					IDVR.Volume.DataStructures.DataObject obj			= this.m_VolumeData.m_Dataset.getObjectMember(objectID);
 					// readMaskFile returns the ID under which the new object was stored, and this
 					// object is fetched by that ID to receive the renderer.
 					obj.RenderModel								= this.m_Renderer;

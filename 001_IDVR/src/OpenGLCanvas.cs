@@ -19,7 +19,6 @@ using OpenGLPanel;
 using IDVR.VolumeRenderer.RenderPrimitives; //for ImagePlane
 using IDVR.Tools.OpenGLTools;               //for DrawModel
 using IDVR.Tools;
-using IDVR.UI.Forms;
 using IDVR.Interfaces;
 
 namespace IDVR

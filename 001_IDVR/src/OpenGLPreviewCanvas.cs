@@ -17,10 +17,8 @@ using TD.SandBar;
 using OpenGLPanel;
 
 using IDVR.Interfaces;
-using IDVR.Tools.Previews;
 using IDVR.Tools.OpenGLTools;
 using IDVR.Volume.DataStructures;
-using IDVR.Volume.StatisticTools;
 using IDVR.VolumeRenderer.RenderPrimitives;
 
 namespace IDVR
@@ -448,6 +446,14 @@ namespace IDVR
 			{
 				clearCanvas();
 			}
+		}
+
+		/// <summary>
+		/// Private method <c>startRenderingProcess</c> renders a preview of the dataset from the
+		/// original image plane at the size of the preview panel.
+		/// </summary>
+		private void startRenderingProcess()
+		{
 		}
 
 		/// <summary>

@@ -19,14 +19,10 @@ using OpenGLPanel;
 using IDVR.Tools.OpenGLTools;
 using IDVR.Volume;
 using IDVR.Volume.DataStructures;
-using IDVR.Volume.StatisticTools;
-using IDVR.Volume.DataCodecs;
 using IDVR.VolumeRenderer.SWVolumeRenderer;
 using IDVR.VolumeRenderer.RenderPrimitives;
 using IDVR.VolumeRenderer.SWVolumeRenderer.ClassificationModels;
 using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
-using IDVR.VolumeRenderer.SWVolumeRenderer.IDVRConcept;
-using IDVR.VolumeRenderer.SWVolumeRenderer.AIDVRConcept;
 
 namespace IDVR
 {
@@ -483,4 +479,9 @@ namespace IDVR
 		#endregion
 
 	} // end public class SliceViewer
+
+	/// <summary>
+	/// The axis that a slice is taken along, in the order of cob_SliceXYZ's entries.
+	/// </summary>
+	public enum AxisOrientation { X, Y, Z }
 }

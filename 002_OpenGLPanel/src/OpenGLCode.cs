@@ -7,6 +7,10 @@ namespace OpenGLPanel
 	// The OpenGLCode class
 	public partial class OpenGLCode : GL
 	{
+		private static int objectCount;
+		private int objectID;
+		protected Size panelSize;
+
 		static OpenGLCode()
 		{
 			objectCount = 0;

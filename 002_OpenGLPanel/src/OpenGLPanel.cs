@@ -7,6 +7,11 @@ namespace OpenGLPanel
 {
 	public partial class OpenGLPanel : UserControl
 	{
+		private System.ComponentModel.IContainer components;
+		private OpenGLCode myCode;
+		private bool firstTime;
+		private OpenGLContext ctxt;
+
 		public OpenGLPanel()
 		{
 			components = null;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Drawing;
 using System.Threading;
 using IDVR.VolumeRenderer;
-using IDVR.CommonClasses;
 using IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations;
 using IDVR.Volume.DataStructures;
 
@@ -521,11 +520,11 @@ namespace IDVR.Volume
 
             if (this.m_ProgressbarHandler != null)
             {
-                if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.EstimationModes.CentralDifferences)
+                if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.BY_DIFFERENCES)
                 {
                     this.m_ProgressbarHandler.resetGUIItems("Gradient Calculation Process", "Gradient values are being calculated by Central Differences.");
                 }
-                else if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.EstimationModes.RegressionMethod)
+                else if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.BY_4DREGRESSION)
                 {
                     this.m_ProgressbarHandler.resetGUIItems("Gradient Calculation Process", "Gradient values are being calculated by 4D Regression.");
                 }
@@ -542,7 +541,7 @@ namespace IDVR.Volume
 
             try
             {
-                if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.EstimationModes.CentralDifferences)
+                if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.BY_DIFFERENCES)
                 {
                     for (zz = 0; zz < v_Dimension[2]; zz++)
                     {
@@ -569,7 +568,7 @@ namespace IDVR.Volume
                         }
                     }
                 }
-                else if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.EstimationModes.RegressionMethod)
+                else if (this.m_GradientEstimationMode == (byte)GradientEstimationSW.BY_4DREGRESSION)
                 {
                     for (zz = 0; zz < v_Dimension[2]; zz++)
                     {

@@ -265,7 +265,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
         {
             float[] TFColors = null;
 
-            ushort tfDimension = n_Tranferfunction.FunctionLength;
+            ushort tfDimension = (ushort)n_Tranferfunction.FunctionLength;
 
             float* TextureData = (float*)cs.csgl.@new((uint)(4 * sizeof(float) * tfDimension));
 
@@ -365,7 +365,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
 
             Vector3[] IntersectionPoint = null;
 
-            ushort ImagePlaneResolution = n_ImagePlane.Resolution;
+            ushort ImagePlaneResolution = (ushort)n_ImagePlane.Resolution;
 
             float* entryPoints = (float*)cs.csgl.@new((uint)(4 * sizeof(float) * ImagePlaneResolution * ImagePlaneResolution));
 

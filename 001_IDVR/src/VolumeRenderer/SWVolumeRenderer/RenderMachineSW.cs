@@ -121,7 +121,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             double C;
             double D;
 
-            short[] dimension;
+            ushort[] dimension;
             //liefert den Schnittpunktvektor
             double factor;
             double[] factorArray = null;

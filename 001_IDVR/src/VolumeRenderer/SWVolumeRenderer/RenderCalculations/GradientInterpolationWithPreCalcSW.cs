@@ -66,7 +66,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
                 iz = sampleCoords.Z;
 
                 //if gradient estimation with normalmethod is used
-                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                if (grMode == GradientEstimationSW.BY_DIFFERENCES)
                 {
                     v000 = new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
                     v100 = new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
@@ -77,7 +77,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
                     v011 = new Gradient(grest.calculate_NormalEstimation(x_down_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet));
                     v111 = new Gradient(grest.calculate_NormalEstimation(x_up_UInt16, y_up_UInt16, z_up_UInt16, n_DataSet));
                 }
-                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                else if (grMode == GradientEstimationSW.BY_4DREGRESSION)
                 {
                     v000 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_down_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
                     v100 = new Gradient(grest.calculate_4DLinerRegressionEstimation(x_up_UInt16, y_down_UInt16, z_down_UInt16, n_DataSet));
@@ -177,11 +177,11 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
                                                           dx[(int)GradientInterpolationWithPreCalcSW.Indices.Y] *
                                                           dx[(int)GradientInterpolationWithPreCalcSW.Indices.Z];
 
-                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                if (grMode == GradientEstimationSW.BY_DIFFERENCES)
                 {
                     result = Gradient.CreateNormalizedGradient(new Gradient(newX_Val, newY_Val, newZ_Val, grest.scaleFactorDifferences));
                 }
-                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                else if (grMode == GradientEstimationSW.BY_4DREGRESSION)
                 {
                     result = Gradient.CreateNormalizedGradient(new Gradient(newX_Val, newY_Val, newZ_Val, grest.scaleFactorRegression));
                 }
@@ -215,7 +215,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
                     }
                 }
 
-                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                if (grMode == GradientEstimationSW.BY_DIFFERENCES)
                 {
                     switch (minIndex)
                     {
@@ -249,7 +249,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
 
                     result.ScaleFactor = grest.scaleFactorDifferences;
                 }
-                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                else if (grMode == GradientEstimationSW.BY_4DREGRESSION)
                 {
                     switch (minIndex)
                     {

@@ -164,11 +164,11 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
                                                           dx[(int)GradientInterpolationWithoutPreCalcSW.Indices.Y] *
                                                           dx[(int)GradientInterpolationWithoutPreCalcSW.Indices.Z];
 
-                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                if (grMode == GradientEstimationSW.BY_DIFFERENCES)
                 {
                     result = Gradient.CreateNormalizedGradient(new Gradient(newX_Val, newY_Val, newZ_Val, grest.scaleFactorDifferences));
                 }
-                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                else if (grMode == GradientEstimationSW.BY_4DREGRESSION)
                 {
                     result = Gradient.CreateNormalizedGradient(new Gradient(newX_Val, newY_Val, newZ_Val, grest.scaleFactorRegression));
                 }
@@ -233,11 +233,11 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
                         break;
                 }
 
-                if (grMode == GradientEstimationSW.NORMAL_DIFFERENCES)
+                if (grMode == GradientEstimationSW.BY_DIFFERENCES)
                 {
                     result = Gradient.CreateNormalizedGradient(new Gradient(v, grest.scaleFactorDifferences));
                 }
-                else if (grMode == GradientEstimationSW.LINEAR4DREGRESSION)
+                else if (grMode == GradientEstimationSW.BY_4DREGRESSION)
                 {
                     result = Gradient.CreateNormalizedGradient(new Gradient(v, grest.scaleFactorRegression));
                 }

@@ -7,7 +7,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
 	/// <summary>
 	/// Interaktion zur Funktion für die Interpolation
 	/// </summary>
-	public class InterpolationSW : Interfaces.IInterpolation
+	public class InterpolationSW : IDVR.Interfaces.IInterpolation
 	{
 		public const Byte BY_NEARESTNEIGHBOUR = 0; // nearest neighbour
 		public const Byte BY_TRILINIEAR = 1; // trilinear
