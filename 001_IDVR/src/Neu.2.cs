@@ -39,6 +39,7 @@ namespace IDVR
         /// </summary>
         private void setGUIElementsToReadyStatus()
         {
+            if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setGUIElementsToReadyStatus)); return; } //started as a thread: touch the controls on the form's thread
             ushort[] dimens = null;
             ushort dimens_x, dimens_y;
             Vector3 offset, offset2;
@@ -254,6 +255,7 @@ namespace IDVR
 
         private void setGUIElementsToRenderedStatus()
         {
+            if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setGUIElementsToRenderedStatus)); return; } //started as a thread: touch the controls on the form's thread
             m_SystemStatus = 0x01;
             m_Canvas.SystemStatus = 0x01;
             m_PreviewCanvas.SystemStatus = 0x01;
@@ -271,6 +273,7 @@ namespace IDVR
 
         private void setGUIElementsToNoDataLoadedStatus()
         {
+            if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setGUIElementsToNoDataLoadedStatus)); return; } //started as a thread: touch the controls on the form's thread
             m_SystemStatus = 0x00;
             m_Canvas.SystemStatus = 0x00;
 
@@ -335,6 +338,7 @@ namespace IDVR
 
         private void setGUIElementsToTwoLevelRenderingStatus()
         {
+            if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setGUIElementsToTwoLevelRenderingStatus)); return; } //started as a thread: touch the controls on the form's thread
             Array IDVRObjectIDs;
             string IDVRObject;
 

@@ -441,7 +441,7 @@ namespace IDVR
                     m_RenderMachine.DensityInterpolationMode = (SByte)m_DensityInterpolationMode;
                     m_RenderMachine.GradientEstimationMode = (SByte)m_GradientEstimationMode;
                     m_RenderMachine.VoxelIDInterpolationMode = (SByte)m_VoxelIDInterpolationMode;
-                    m_RenderMachine.GradientEstimationMode = (SByte)m_GradientEstimationMode;
+                    m_RenderMachine.GradientInterpolationMode = (SByte)m_GradientInterpolationMode;
                     m_RenderMachine.SampingDistance = trb_SamplingDist.Value / (trb_SamplingDist.Maximum / 2d);
                     m_RenderMachine.TwoLevelRendering = chb_TwoLevelVR.Checked;
                     m_RenderMachine.ImportanceDrivenRendering = chb_IDVR.Checked;

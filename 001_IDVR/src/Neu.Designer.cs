@@ -990,19 +990,19 @@ namespace IDVR
 			// sbp_VolumeDimension
 			// 
 			this.sbp_VolumeDimension.Text = "Dataset Dimension:";
-			this.sbp_VolumeDimension.Width = 190;
+			this.sbp_VolumeDimension.Width = 180;
 			// 
 			// sbp_ViewDirection
 			// 
 			this.sbp_ViewDirection.Text = "View:";
 			this.sbp_ViewDirection.ToolTipText = "Current view direction";
-			this.sbp_ViewDirection.Width = 140;
+			this.sbp_ViewDirection.Width = 130;
 			// 
 			// sbp_LightDirection
 			// 
 			this.sbp_LightDirection.Text = "Light:";
 			this.sbp_LightDirection.ToolTipText = "Current light direction";
-			this.sbp_LightDirection.Width = 140;
+			this.sbp_LightDirection.Width = 130;
 			// 
 			// sbp_RenderMode
 			// 
