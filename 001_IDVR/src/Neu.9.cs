@@ -1,5 +1,11 @@
 using System;
+using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
+using IDVR.Interfaces;
+using IDVR.VolumeRenderer.RenderPrimitives;
+using IDVR.VolumeRenderer.SWVolumeRenderer;
+using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
 
 namespace IDVR
 {
@@ -27,6 +33,7 @@ namespace IDVR
 
             reinitialize_GUIComponents();
             setGUIElementsToNoDataLoadedStatus();
+            setCanvasImageElements();
         }
 
         /// <summary>
@@ -34,6 +41,11 @@ namespace IDVR
         /// </summary>
         private void setCanvasImageElements()
         {
+            int l_CanvasLength = trb_CanvasSize.Value * trb_CanvasSize.Maximum;
+
+            m_ImagePlane.Resolution = trb_ImageRes.Value * trb_ImageRes.Maximum;
+            //the canvas redraws the proxy and the light at the new size
+            m_Canvas[l_CanvasLength] = l_CanvasLength;
         }
 
         /// <summary>
@@ -41,6 +53,60 @@ namespace IDVR
         /// </summary>
         private void startRenderingProcess()
         {
+            IDVR.ProgressWin l_ProgressWin = null;
+            Thread l_ThreadGUISetRendered = null;
+            Thread l_ThreadRendering = null;
+            RenderMachineSW l_RenderMachine = null;
+            ImagePlane l_ImagePlane = null;
+
+            m_ImagePlane.Resolution = trb_ImageRes.Value * trb_ImageRes.Maximum;
+            l_ImagePlane = new ImagePlane(m_ImagePlane);
+            l_ImagePlane.transformImagePlane();
+
+            l_RenderMachine = new RenderMachineSW(m_VolumeData.m_Dataset, l_ImagePlane, colDia_BackColor.Color, m_Canvas);
+            l_RenderMachine.DensityInterpolationMode = (SByte)m_DensityInterpolationMode;
+            l_RenderMachine.GradientEstimationMode = (SByte)m_GradientEstimationMode;
+            l_RenderMachine.GradientInterpolationMode = (SByte)m_GradientInterpolationMode;
+            l_RenderMachine.VoxelIDInterpolationMode = (SByte)m_VoxelIDInterpolationMode;
+            l_RenderMachine.SampingDistance = trb_SamplingDist.Value / (trb_SamplingDist.Maximum / 2d);
+            l_RenderMachine.TwoLevelRendering = chb_TwoLevelVR.Checked;
+            l_RenderMachine.ImportanceDrivenRendering = chb_IDVR.Checked;
+            l_RenderMachine.OpacityThreshold = Convert.ToDouble(nud_OpacityThreshold.Value);
+            l_RenderMachine.GradientThreshold = Convert.ToDouble(nud_GradientThreshold.Value);
+
+            //every shader gets the view and the light of this rendering
+            foreach (object l_ObjectID in m_VolumeData.m_Dataset.getObjectIDs())
+            {
+                IShadingModel l_Shader = m_VolumeData.m_Dataset.getObjectMember(Convert.ToUInt16(l_ObjectID)).RenderModel.getShader();
+
+                if (l_Shader is PhongShadingModelSW)
+                    ((PhongShadingModelSW)l_Shader).setViewLightParameters(l_ImagePlane.ViewDirection, l_ImagePlane.getCurrentLeftUpperPoint(), m_Light);
+                else if (l_Shader is ContourShadingModelSW)
+                    ((ContourShadingModelSW)l_Shader).ViewDirection = l_ImagePlane.ViewDirection;
+                else if (l_Shader is ToneShadingModelSW)
+                    ((ToneShadingModelSW)l_Shader).LightDirection = m_Light.OffsetLightDirection;
+            }
+
+            l_ProgressWin = new IDVR.ProgressWin("Rendering Process Control", "The volume is being rendered now.");
+            l_ProgressWin.MdiParent = this;
+            ((Control)l_ProgressWin).Location = new Point((this.Size.Width / 2) - l_ProgressWin.Size.Width, (this.Size.Height / 4) - (l_ProgressWin.Size.Height / 2));
+            ((Control)l_ProgressWin).Show();
+            l_RenderMachine.setProgressWin(l_ProgressWin);
+
+            l_ThreadGUISetRendered = new Thread(new ThreadStart(this.setGUIElementsToRenderedStatus));
+            l_ThreadGUISetRendered.IsBackground = true;
+            l_RenderMachine.setGUIHandler(l_ThreadGUISetRendered);
+
+            m_SystemStatus = RENDERING;
+            m_Canvas.SystemStatus = RENDERING;
+            m_PreviewCanvas.SystemStatus = RENDERING;
+            this.tbSubItem_StopRendering.Enabled = true;
+            this.Cursor = Cursors.WaitCursor;
+
+            l_ThreadRendering = new Thread(new ThreadStart(l_RenderMachine.start_Raycasting));
+            l_ThreadRendering.Name = RENDERINGTHREAD;
+            l_ThreadRendering.IsBackground = true;
+            l_ThreadRendering.Start();
         }
     }
 }

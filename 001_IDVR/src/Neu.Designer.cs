@@ -2270,18 +2270,21 @@ namespace IDVR
 			this.saveDia_SaveConfigFile.DefaultExt = "xml";
 			this.saveDia_SaveConfigFile.Filter = "Configuration (*.xml)|*.xml";
 			this.saveDia_SaveConfigFile.Title = "Save Configuration File";
+			this.saveDia_SaveConfigFile.FileOk += new System.ComponentModel.CancelEventHandler(this.perform_ActionSaveDialogOK);
 			// 
 			// saveDia_SaveTransFunc
 			// 
 			this.saveDia_SaveTransFunc.DefaultExt = "xml";
 			this.saveDia_SaveTransFunc.Filter = "Transfer function (*.xml)|*.xml";
 			this.saveDia_SaveTransFunc.Title = "Save Transfer Function";
+			this.saveDia_SaveTransFunc.FileOk += new System.ComponentModel.CancelEventHandler(this.perform_ActionSaveDialogOK);
 			// 
 			// saveDia_SaveRenderedPicture
 			// 
 			this.saveDia_SaveRenderedPicture.DefaultExt = "bmp";
 			this.saveDia_SaveRenderedPicture.Filter = "Bitmap (*.bmp)|*.bmp|PNG (*.png)|*.png|TIFF (*.tif)|*.tif";
 			this.saveDia_SaveRenderedPicture.Title = "Save Rendered Picture";
+			this.saveDia_SaveRenderedPicture.FileOk += new System.ComponentModel.CancelEventHandler(this.perform_ActionSaveDialogOK);
 			// 
 			// Neu
 			// 

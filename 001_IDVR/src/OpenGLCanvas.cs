@@ -248,7 +248,7 @@ namespace IDVR
             // 
             // OpenGLCanvas
             // 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None; //the panel keeps the size the code gives it
 			this.AutoScroll = true;
 			this.ClientSize = new System.Drawing.Size(768, 768);
 			this.Controls.Add(this.m_OpenGLPanel);
@@ -657,6 +657,7 @@ namespace IDVR
 
 		public void drawImage(byte[] n_FrameBuffer)
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { drawImage(n_FrameBuffer); })); return; } //the render thread hands the image on: draw it on the canvas's thread
             if (m_DrawModel != null) 
 			{
 				// The draw model is resized to the current panel before each frame, so the result

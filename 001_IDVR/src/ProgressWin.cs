@@ -100,6 +100,7 @@ namespace IDVR
 		{
 			set 
 			{
+				if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { Description = value; })); return; }
 				lab_ProgessbarDescritpion.Text = value;
 				// Refresh redraws at once, so the new text appears even while the caller keeps the
 				// UI thread busy.
@@ -114,6 +115,7 @@ namespace IDVR
 		{
 			set 
 			{
+				if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { Title = value; })); return; }
 				this.Text = value;
 				this.Refresh();
 			}
@@ -124,6 +126,7 @@ namespace IDVR
 		/// </summary>
 		public void setProgressbarStep()
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { setProgressbarStep(); })); return; }
 			// PerformStep advances Value by Step and stops at Maximum. The label shows the raw
 			// Value followed by " %"; for example, Step 5 after three calls from 0 shows "15 %".
 			this.prb_Progress.PerformStep();
@@ -136,6 +139,7 @@ namespace IDVR
 		/// </summary>
 		public void setProgressbarToMaximum()
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { setProgressbarToMaximum(); })); return; }
 			// Fills the bar completely and shows Maximum as the percentage.
 			this.prb_Progress.Value = prb_Progress.Maximum;
 			lab_ProgressDisplay.Text = Convert.ToString(prb_Progress.Value) + " %";
@@ -147,8 +151,36 @@ namespace IDVR
 		/// </summary>
 		public void setProgressbarStepRange(int n_StepRange)
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { setProgressbarStepRange(n_StepRange); })); return; }
 			// Sets the increment that each later setProgressbarStep call adds.
 			this.prb_Progress.Step = n_StepRange;
+		}
+
+		/// <summary>
+		/// The loader and render threads show, refresh, hide and close this window: on the window's own thread
+		/// </summary>
+		public new void Show()
+		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(Show)); return; }
+			base.Show();
+		}
+
+		public new void Refresh()
+		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(Refresh)); return; }
+			base.Refresh();
+		}
+
+		public new void Hide()
+		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(Hide)); return; }
+			base.Hide();
+		}
+
+		public new void Close()
+		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(Close)); return; }
+			base.Close();
 		}
 
 		/// <summary>
@@ -164,6 +196,7 @@ namespace IDVR
 		/// </summary>
 		public void resetGUIItems(string n_Title, string n_Description)
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { resetGUIItems(n_Title, n_Description); })); return; }
 			// Reuses the window for a new task: title, description, bar and label all return to
 			// their starting state.
 			this.Text = n_Title;
