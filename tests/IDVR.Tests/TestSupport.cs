@@ -52,6 +52,24 @@ namespace IDVR.Tests
             WaitFor(() => Get<byte>(form, "m_SystemStatus") == 1);
         }
 
+        // Renders through the form's Render button at the given image resolution (track bar value
+        // times 16 pixels) and gives back the frame buffer: RGB bytes, row 0 at the bottom.
+        public static byte[] Render(Neu form, int imageResolutionSteps)
+        {
+            Get<TrackBar>(form, "trb_ImageRes").Value = imageResolutionSteps;
+            Call(form, "perform_ActionButtonClick", Get<Button>(form, "but_Render"), EventArgs.Empty);
+            WaitFor(() => Get<byte>(form, "m_SystemStatus") == 1);
+            return Get<OpenGLCanvas>(form, "m_Canvas").DrawModel.getFrameBuffer();
+        }
+
+        // The RGB of pixel (x, y) of a square frame buffer, y counted from the bottom.
+        public static int[] Pixel(byte[] frameBuffer, int x, int y)
+        {
+            int side = (int)Math.Round(Math.Sqrt(frameBuffer.Length / 3));
+            int i = 3 * (y * side + x);
+            return new int[] { frameBuffer[i], frameBuffer[i + 1], frameBuffer[i + 2] };
+        }
+
         // Pumps the form's messages until the condition holds or 60 s have passed.
         public static void WaitFor(Func<bool> condition)
         {
