@@ -21,5 +21,23 @@ namespace IDVR.Tests
                 Assert.Equal("Ready", TestSupport.Get<StatusBarPanel>(form, "sbp_Status").Text);
             }
         }
+
+        [Fact]
+        public void AssignedPhongSettingsChangeTheNextRender()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteCubeVolume(16));
+                int[] before = TestSupport.Pixel(TestSupport.Render(form, 2), 16, 16);
+
+                TestSupport.Get<NumericUpDown>(form, "nud_Ambient").Value = 0;
+                TestSupport.Get<NumericUpDown>(form, "nud_Diffuse").Value = 0.2m;
+                TestSupport.Get<NumericUpDown>(form, "nud_Specular").Value = 0;
+                TestSupport.Call(form, "perform_ActionButtonClick", TestSupport.Get<Button>(form, "but_DVRAssign"), EventArgs.Empty);
+                int[] after = TestSupport.Pixel(TestSupport.Render(form, 2), 16, 16);
+
+                Assert.True(after[2] < before[2], "before " + string.Join(",", before) + " after " + string.Join(",", after));
+            }
+        }
     }
 }
