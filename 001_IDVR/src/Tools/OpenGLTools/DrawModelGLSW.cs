@@ -1,9 +1,10 @@
 /*
  * Draws the raycaster's result on an OpenGL canvas, and converts a raw frame buffer into a GDI+
- * Bitmap. Draw clears the color buffer, binds the texture held in m_ResultTex with replace mode,
- * and stretches it over one quad the size of the canvas. The matrix is saved and restored around
- * the quad. The constructors and setters only store sizes, the frame buffer reference and the
- * background color, which is converted from 0..255 bytes to 0..1 floats. GetBitmap is static and
+ * Bitmap. Init maps canvas pixels onto the viewport. Draw clears the color buffer, uploads the
+ * frame buffer to the texture held in m_ResultTex, binds it with replace mode, and stretches it
+ * over one quad the size of the canvas. The matrix is saved and restored around the quad. The
+ * constructors and setters only store sizes, the frame buffer reference and the background
+ * color, which is converted from 0..255 bytes to 0..1 floats. GetBitmap is static and
  * independent of any instance. It reads packed RGB byte triples and either expands or averages
  * them, depending on the ratio of canvas width to rendering resolution.
  */
@@ -36,7 +37,7 @@ namespace IDVR.Tools.OpenGLTools
 		/// </summary>
 		private float[]				m_CanvasBackColor;
 		/// <summary>
-		/// OpenGL texture name bound by Draw. It is 0 after every constructor.
+		/// OpenGL texture name bound by Draw. It is 0 until the first Draw generates it.
 		/// </summary>
 		private UInt32				m_ResultTex;
 		#endregion
@@ -118,6 +119,21 @@ namespace IDVR.Tools.OpenGLTools
 		//-------------------------
 		//	Public members
 		//-------------------------
+		public override void Init()
+		{
+			//
+			// the quad's vertices are canvas pixels, with the origin at the bottom left
+			//
+			OpenGL.glViewport(0,0,this.m_CanvasWidth,this.m_CanvasHeight);
+			OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
+			OpenGL.glLoadIdentity();
+			OpenGL.glOrtho(0,this.m_CanvasWidth,0,this.m_CanvasHeight,-1,1);
+			OpenGL.glMatrixMode(OpenGL.GL_MODELVIEW);
+			OpenGL.glLoadIdentity();
+			// The proxy and the light arrow leave depth testing on in the same context, and their
+			// depth values would hide parts of the quad.
+			OpenGL.glDisable(OpenGL.GL_DEPTH_TEST);
+		}
 		public override void Draw()
 		{
 			//
@@ -129,7 +145,23 @@ namespace IDVR.Tools.OpenGLTools
 			OpenGL.glEnable(OpenGL.GL_TEXTURE_2D);
 			OpenGL.glTexEnvf(OpenGL.GL_TEXTURE_ENV,OpenGL.GL_TEXTURE_ENV_MODE,
 				OpenGL.GL_REPLACE);
+			if (this.m_ResultTex == 0)
+			{
+				uint[] textures = new uint[1];
+				OpenGL.glGenTextures(1,textures);
+				this.m_ResultTex = textures[0];
+			}
 			OpenGL.glBindTexture(OpenGL.GL_TEXTURE_2D,this.m_ResultTex);
+			//
+			// upload the frame buffer: RGB byte rows without padding, row 0 at the bottom like
+			// texture row 0. Magnified texels stay square blocks and minified ones are averaged,
+			// as in GetBitmap.
+			//
+			OpenGL.glPixelStorei(OpenGL.GL_UNPACK_ALIGNMENT,1);
+			OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D,OpenGL.GL_TEXTURE_MIN_FILTER,OpenGL.GL_LINEAR);
+			OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D,OpenGL.GL_TEXTURE_MAG_FILTER,OpenGL.GL_NEAREST);
+			OpenGL.glTexImage2D(OpenGL.GL_TEXTURE_2D,0,OpenGL.GL_RGB,this.m_TextureWidth,this.m_TextureHeight,0,
+				OpenGL.GL_RGB,OpenGL.GL_UNSIGNED_BYTE,this.m_FrameBuffer);
 			//
 			// push actual model view projection matrix
 			//
@@ -233,7 +265,7 @@ namespace IDVR.Tools.OpenGLTools
 		/// <param name="n_FrameBuffer"></param>
 		public void setFrameBuffer(Byte[] n_FrameBuffer)
 		{
-			// Only the reference is stored. Nothing is uploaded to a texture here.
+			// Only the reference is stored. Draw uploads it to the texture.
 			this.m_FrameBuffer = n_FrameBuffer;
 		}
 		/// <summary>
@@ -265,19 +297,19 @@ namespace IDVR.Tools.OpenGLTools
 			//
 			if (factor >= 1)		//pixel doubling
 			{
-				// In this branch the buffer is read in row order, one triple per output pixel,
-				// with the index advancing by three after each pixel.
+				// In this branch each output pixel takes the triple of the source pixel it covers.
+				// Bitmap row 0 is the top, frame buffer row 0 the bottom, so the row is flipped.
 				for(int y=0;y<n_CanvasHeight;y++)
 				{
 					for(int x=0;x<n_CanvasWidth;x++)
 					{
 						addr2			= Convert.ToInt32(Math.Floor(x/factor));
-						addr3			= Convert.ToInt32(Math.Floor(y/factor));
-						tempAddr3		= n_FrameBuffer[index];
-						tempAddr2		= n_FrameBuffer[index];
-						Color tmpColor	= Color.FromArgb(n_FrameBuffer[index], tempAddr2, tempAddr3);
+						addr3			= n_Resolution-1-Convert.ToInt32(Math.Floor(y/factor));
+						tempAddr3		= addr3*n_Resolution*3;
+						tempAddr2		= addr2*3;
+						index			= tempAddr3+tempAddr2;
+						Color tmpColor	= Color.FromArgb(n_FrameBuffer[index], n_FrameBuffer[index+1], n_FrameBuffer[index+2]);
 						Color newColor	= tmpColor;
-						index++;		index++;	index++;
 						Color pixelColor = newColor;
 						myBitmap.SetPixel(x, y, pixelColor);
 					}
@@ -300,12 +332,13 @@ namespace IDVR.Tools.OpenGLTools
 					g_sum = 0;
 					b_sum = 0;
 					// The two inner loops run from floor(x*newSize) to floor(x*newSize + newSize).
-					// With newSize 2, that is two steps each, so four RGB triples are summed per
-					// output pixel.
+					// With newSize 2, that is two steps each, so the four RGB triples of the source
+					// pixels under the output pixel are summed, rows flipped as above.
 					for(int r=Convert.ToInt32(Math.Floor(x*newSize));r<Convert.ToInt32(Math.Floor(x*newSize+newSize));r++)
 					{
 						for(int b=Convert.ToInt32(Math.Floor(y*newSize));b<Convert.ToInt32(Math.Floor(y*newSize+newSize));b++)
 						{
+							index = ((n_Resolution-1-b)*n_Resolution+r)*3;
 							r_sum = r_sum + n_FrameBuffer[index++];
 							g_sum = g_sum + n_FrameBuffer[index++];
 							b_sum = b_sum + n_FrameBuffer[index++];
