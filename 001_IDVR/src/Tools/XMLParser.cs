@@ -336,7 +336,7 @@ namespace IDVR.Tools
 						if(string.CompareOrdinal(n_XMLReader.GetAttribute(0), "samplingDistance") == 0)
 						{
 							float t_SamplingDistance = Convert.ToSingle(n_XMLReader.GetAttribute(1), NumberFormatInfo.InvariantInfo);
-                            if (t_SamplingDistance >= 0.0f && t_SamplingDistance <= 1.0f)
+                            if (t_SamplingDistance >= 0.0f && t_SamplingDistance <= 2.0f)
                             {
                                 DataLoader.Default_SamplingDistance = t_SamplingDistance;
                             }
@@ -707,12 +707,92 @@ namespace IDVR.Tools
 
 		#region Write functions
 
+		//write a whole configuration file, n_NewValues holds the values in the order the section writers take them
+		public unsafe void save_ConfigFile(Array n_NewValues)
+		{
+			XmlTextWriter t_SaveConfigFile = null;
+			int t_Index = 0;
+
+			try
+			{
+				t_SaveConfigFile = new XmlTextWriter(this.m_FilePath, System.Text.Encoding.UTF8);
+				t_SaveConfigFile.Formatting = Formatting.Indented;
+				t_SaveConfigFile.WriteStartDocument();
+				t_SaveConfigFile.WriteStartElement("configuration");
+				this.save_DatafileSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				this.save_PhongShadingSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				this.save_OptimationSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				this.save_DepthCueingSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				this.save_MIPSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				this.save_ContourSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				this.save_ToneSettings(t_SaveConfigFile, n_NewValues, &t_Index);
+				t_SaveConfigFile.WriteEndElement();
+				t_SaveConfigFile.WriteEndDocument();
+			}
+			finally
+			{
+				if(t_SaveConfigFile != null) t_SaveConfigFile.Close();
+			}
+		}
+
+
+		//write a transfer function to XML-file, as load_Transferfunction reads it (attributes by position: position first)
+		public void save_Transferfunction(Transferfunction n_Transferfunction)
+		{
+			XmlTextWriter t_SaveTransFunc = null;
+			IDictionaryEnumerator t_Enumerator = null;
+
+			try
+			{
+				t_SaveTransFunc = new XmlTextWriter(this.m_FilePath, System.Text.Encoding.UTF8);
+				t_SaveTransFunc.Formatting = Formatting.Indented;
+				t_SaveTransFunc.WriteStartDocument();
+				t_SaveTransFunc.WriteStartElement("Transferfunction");
+				t_SaveTransFunc.WriteAttributeString("functionLength", Convert.ToString(n_Transferfunction.FunctionLength, NumberFormatInfo.InvariantInfo));
+				t_SaveTransFunc.WriteStartElement("opacitySamples");
+				t_SaveTransFunc.WriteAttributeString("length", Convert.ToString(n_Transferfunction.OpacitySamples.Count, NumberFormatInfo.InvariantInfo));
+				t_Enumerator = n_Transferfunction.OpacitySamples.GetEnumerator();
+				while(t_Enumerator.MoveNext())
+				{
+					t_SaveTransFunc.WriteStartElement("sample");
+					t_SaveTransFunc.WriteAttributeString("position", Convert.ToSingle(t_Enumerator.Key, NumberFormatInfo.InvariantInfo).ToString("R", NumberFormatInfo.InvariantInfo));
+					t_SaveTransFunc.WriteAttributeString("opacity", Convert.ToSingle(t_Enumerator.Value, NumberFormatInfo.InvariantInfo).ToString("R", NumberFormatInfo.InvariantInfo));
+					t_SaveTransFunc.WriteEndElement();
+				}
+				t_SaveTransFunc.WriteEndElement();
+				t_SaveTransFunc.WriteStartElement("colorSamples");
+				t_SaveTransFunc.WriteAttributeString("length", Convert.ToString(n_Transferfunction.ColorSamples.Count, NumberFormatInfo.InvariantInfo));
+				t_Enumerator = n_Transferfunction.ColorSamples.GetEnumerator();
+				while(t_Enumerator.MoveNext())
+				{
+					t_SaveTransFunc.WriteStartElement("sample");
+					t_SaveTransFunc.WriteAttributeString("position", Convert.ToSingle(t_Enumerator.Key, NumberFormatInfo.InvariantInfo).ToString("R", NumberFormatInfo.InvariantInfo));
+					t_SaveTransFunc.WriteAttributeString("color", Convert.ToString(Convert.ToInt32(t_Enumerator.Value, NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo));
+					t_SaveTransFunc.WriteEndElement();
+				}
+				t_SaveTransFunc.WriteEndElement();
+				t_SaveTransFunc.WriteStartElement("interpolationFactor");
+				t_SaveTransFunc.WriteAttributeString("value", n_Transferfunction.InterpolationFactor.ToString("R", NumberFormatInfo.InvariantInfo));
+				t_SaveTransFunc.WriteEndElement();
+				t_SaveTransFunc.WriteStartElement("backColor");
+				t_SaveTransFunc.WriteAttributeString("value", Convert.ToString(n_Transferfunction.BackColor.ToArgb(), NumberFormatInfo.InvariantInfo));
+				t_SaveTransFunc.WriteEndElement();
+				t_SaveTransFunc.WriteEndElement();
+				t_SaveTransFunc.WriteEndDocument();
+			}
+			finally
+			{
+				if(t_SaveTransFunc != null) t_SaveTransFunc.Close();
+			}
+		}
+
+
 		//write all Volume.cs relevant variables to XML-file
 		private unsafe void save_DatafileSettings(XmlTextWriter n_SaveConfigFile, Array n_NewValues, int* n_Index)
 		{
 			n_SaveConfigFile.WriteStartElement("appSettings");
 			n_SaveConfigFile.WriteStartElement("add");
-			n_SaveConfigFile.WriteAttributeString("key", "grayLevels");
+			n_SaveConfigFile.WriteAttributeString("key", "densityScope");
 			n_SaveConfigFile.WriteAttributeString("value", Convert.ToString(n_NewValues.GetValue(*n_Index), NumberFormatInfo.InvariantInfo));
 			(*n_Index)++;
 			n_SaveConfigFile.WriteEndElement();
@@ -780,7 +860,7 @@ namespace IDVR.Tools
 		private unsafe void save_OptimationSettings(XmlTextWriter n_SaveConfigFile, Array n_NewValues, int* n_Index)
 		{
 			n_SaveConfigFile.WriteStartElement("optimationSettings");
-			n_SaveConfigFile.WriteComment("  The samplingDistance value must be between 0.0 and 1.0 ");
+			n_SaveConfigFile.WriteComment("  The samplingDistance value must be between 0.0 and 2.0 ");
 			n_SaveConfigFile.WriteStartElement("add");
 			n_SaveConfigFile.WriteAttributeString("key", "samplingDistance");
 			n_SaveConfigFile.WriteAttributeString("value", Convert.ToString(n_NewValues.GetValue(*n_Index), NumberFormatInfo.InvariantInfo));
@@ -826,7 +906,7 @@ namespace IDVR.Tools
 		private unsafe void save_MIPSettings(XmlTextWriter n_SaveConfigFile, Array n_NewValues, int* n_Index)
 		{
 			n_SaveConfigFile.WriteStartElement("mipSettings");
-			n_SaveConfigFile.WriteComment("  The mipThreshold value must be between 0 and 255 ");
+			n_SaveConfigFile.WriteComment("  The mipThreshold value must be between 0 and 4095 ");
 			n_SaveConfigFile.WriteStartElement("add");
 			n_SaveConfigFile.WriteAttributeString("key", "mipThreshold");
 			n_SaveConfigFile.WriteAttributeString("value", Convert.ToString(n_NewValues.GetValue(*n_Index), NumberFormatInfo.InvariantInfo));
