@@ -115,6 +115,21 @@ namespace IDVR
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            else if (((SaveFileDialog)sender).Equals(this.saveDia_SaveRenderedPicture)) //rendered picture
+            {
+                System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Tiff };
+                try
+                {
+                    //the picture as the canvas shows it
+                    IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(m_Canvas.DrawModel.getFrameBuffer(), m_Canvas.getCanvas().Width, m_Canvas.getCanvas().Height,
+                                                                     Convert.ToInt32(Math.Round(m_ImagePlane.Resolution)))
+                        .Save(this.saveDia_SaveRenderedPicture.FileName, formats[this.saveDia_SaveRenderedPicture.FilterIndex - 1]);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message, "Error by writing the Picture-File", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
         }
         #endregion
     }

@@ -19,6 +19,16 @@ namespace IDVR.Tests
                 Assert.True(centre[0] + centre[1] + centre[2] > 60, "centre " + string.Join(",", centre));
                 Assert.Equal(new int[] { 0, 0, 0 }, TestSupport.Pixel(frame, 0, 0));
                 Assert.Equal("Ready", TestSupport.Get<StatusBarPanel>(form, "sbp_Status").Text);
+
+                SaveFileDialog dialog = TestSupport.Get<SaveFileDialog>(form, "saveDia_SaveRenderedPicture");
+                dialog.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+                dialog.FilterIndex = 2;
+                TestSupport.Call(form, "perform_ActionSaveDialogOK", dialog, new System.ComponentModel.CancelEventArgs());
+                using (System.Drawing.Bitmap saved = new System.Drawing.Bitmap(dialog.FileName))
+                {
+                    System.Drawing.Color middle = saved.GetPixel(saved.Width / 2, saved.Height / 2);
+                    Assert.Equal(centre, new int[] { middle.R, middle.G, middle.B });
+                }
             }
         }
 
