@@ -21,7 +21,7 @@ namespace IDVR
 
             m_Canvas = new OpenGLCanvas(0, 0, l_CanvasLength, l_CanvasLength, l_CanvasLength, l_CanvasLength, colDia_BackColor.Color);
             m_Canvas.MdiParent = this;
-            m_Canvas.WindowState = FormWindowState.Maximized;
+            m_Canvas.Dock = DockStyle.Fill;
             m_Canvas.Show();
 
             m_PreviewCanvas = new OpenGLPreviewCanvas(PREVIEWCANVAS_DEFAULTPOSX, PREVIEWCANVAS_DEFAULTPOSY, colDia_BackColor.Color,
