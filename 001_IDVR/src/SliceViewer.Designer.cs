@@ -161,7 +161,8 @@ namespace IDVR
 			// 
 			// SliceViewer
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			// Not scaled when shown: the constructor has already sized openGLPanel to the slice.
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.ClientSize = new System.Drawing.Size(528, 632);
 			this.Controls.Add(this.grb_SliceControl);
 			this.Controls.Add(this.pan_Slices);

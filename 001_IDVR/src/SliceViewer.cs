@@ -58,8 +58,8 @@ namespace IDVR
 		private System.Windows.Forms.GroupBox grb_SliceControl;
 		private System.Windows.Forms.ComboBox cob_SliceXYZ;
 		/// <summary>
-		/// Slice index along the selected axis; resizeCanvas sets its Maximum to that axis' voxel
-		/// count and drawSlice reads its Value.
+		/// Slice index along the selected axis; resizeCanvas sets its Maximum to that axis' last
+		/// slice and drawSlice reads its Value.
 		/// </summary>
 		private System.Windows.Forms.TrackBar trb_Slices;
 		/// <summary>
@@ -149,7 +149,7 @@ namespace IDVR
 
 			// Indices 0, 1 and 2 of the dimension array are the voxel counts along X, Y and Z. An
 			// X slice spans Z by Y, a Y slice X by Z and a Z slice X by Y, and the axis' own count
-			// becomes the track bar maximum.
+			// less one, its last slice, becomes the track bar maximum.
 			switch (cob_SliceXYZ.SelectedIndex)
 			{
 				case (int) AxisOrientation.X :
@@ -158,7 +158,7 @@ namespace IDVR
 					// slice larger than the frame gets a negative offset.
 					openGLPanel.Location = new System.Drawing.Point((pan_Slices.Width - System.Convert.ToInt32(p_VolumeDimension[2]*m_SamplingFactor))/2, (pan_Slices.Height - System.Convert.ToInt32(p_VolumeDimension[1]*m_SamplingFactor))/2);
 					openGLPanel.Size = new System.Drawing.Size(System.Convert.ToInt32(p_VolumeDimension[2]*m_SamplingFactor), System.Convert.ToInt32(p_VolumeDimension[1]*m_SamplingFactor));
-					trb_Slices.Maximum = System.Convert.ToInt32((p_VolumeDimension[0]));
+					trb_Slices.Maximum = System.Convert.ToInt32((p_VolumeDimension[0])) - 1;
 					// Changing axis or zoom restarts at the first slice; the zoom handler puts the
 					// previous number back afterwards.
 					trb_Slices.Value = trb_Slices.Minimum; 
@@ -166,13 +166,13 @@ namespace IDVR
 				case (int) AxisOrientation.Y :
 					openGLPanel.Location = new System.Drawing.Point((pan_Slices.Width - System.Convert.ToInt32(p_VolumeDimension[0]*m_SamplingFactor))/2, (pan_Slices.Height - System.Convert.ToInt32(p_VolumeDimension[2]*m_SamplingFactor))/2);
 					openGLPanel.Size = new System.Drawing.Size(System.Convert.ToInt32(p_VolumeDimension[0]*m_SamplingFactor), System.Convert.ToInt32(p_VolumeDimension[2]*m_SamplingFactor));
-					trb_Slices.Maximum = System.Convert.ToInt32((p_VolumeDimension[1]));
+					trb_Slices.Maximum = System.Convert.ToInt32((p_VolumeDimension[1])) - 1;
 					trb_Slices.Value = trb_Slices.Minimum; 
 					break;
 				case (int) AxisOrientation.Z :
 					openGLPanel.Location = new System.Drawing.Point((pan_Slices.Width - System.Convert.ToInt32(p_VolumeDimension[0]*m_SamplingFactor))/2, (pan_Slices.Height - System.Convert.ToInt32(p_VolumeDimension[1]*m_SamplingFactor))/2);
 					openGLPanel.Size = new System.Drawing.Size(System.Convert.ToInt32(p_VolumeDimension[0]*m_SamplingFactor), System.Convert.ToInt32(p_VolumeDimension[1]*m_SamplingFactor));
-					trb_Slices.Maximum = System.Convert.ToInt32((p_VolumeDimension[2]));
+					trb_Slices.Maximum = System.Convert.ToInt32((p_VolumeDimension[2])) - 1;
 					trb_Slices.Value = trb_Slices.Minimum; 
 					break;
 			}
@@ -233,7 +233,9 @@ namespace IDVR
 				{
 					case (int) AxisOrientation.X :
 						// X slices are indexed [z, y]; the loops walk y in the outer loop and z in
-						// the inner one.
+						// the inner one. The slices hold the voxels as stored, with the object ID
+						// of a loaded mask in the top four bits, so each case keeps only the
+						// density, as the renderer does.
 						p_Voxel = m_VolumeData.getVoxelSliceX(((ushort) trb_Slices.Value));
 						p_ImageBuffer = new byte[p_VolumeDimension[2] * p_VolumeDimension[1] * 3];
 						p_ImageBuffer.Initialize();
@@ -242,7 +244,7 @@ namespace IDVR
 							for (k = 0; k < p_VolumeDimension[2]; k++)
 							{
 								p_Ray = new RaySample();
-								p_Ray.Density = p_Voxel[k, j];
+								p_Ray.Density = m_VolumeData.VoxelDataset.getVoxelDensity(p_Voxel[k, j]);
 								// Each voxel density goes through classification and then shading,
 								// and only the resulting Color channels are kept.
 								p_Ray = m_Classificator.doClassification(p_Ray);
@@ -276,7 +278,7 @@ namespace IDVR
 							for (j = 0; j < p_VolumeDimension[0]; j++)
 							{
 								p_Ray = new RaySample();
-								p_Ray.Density = p_Voxel[j, k];
+								p_Ray.Density = m_VolumeData.VoxelDataset.getVoxelDensity(p_Voxel[j, k]);
 								p_Ray = m_Classificator.doClassification(p_Ray);
 								p_Ray = m_Shader.doShading(p_Ray);
 
@@ -303,7 +305,7 @@ namespace IDVR
 							for (j = 0; j < p_VolumeDimension[0]; j++)
 							{
 								p_Ray = new RaySample();
-								p_Ray.Density = p_Voxel[j, k];
+								p_Ray.Density = m_VolumeData.VoxelDataset.getVoxelDensity(p_Voxel[j, k]);
 								p_Ray = m_Classificator.doClassification(p_Ray);
 								p_Ray = m_Shader.doShading(p_Ray);
 
@@ -450,7 +452,7 @@ namespace IDVR
 					try
 					{
 						// Key value 13 is Enter. The typed number is clamped to the track bar
-						// range, so 300 with a maximum of 128 becomes 128, and the corrected
+						// range, so 300 with a maximum of 127 becomes 127, and the corrected
 						// number is written back.
 						int SliceNumber = System.Convert.ToInt32(tex_SliceNumber.Text);
 						if (SliceNumber > trb_Slices.Maximum)
