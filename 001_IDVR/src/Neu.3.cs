@@ -168,7 +168,7 @@ namespace IDVR
 						}
 						if(scanValue < 0.1)
 						{
-							scanValue = 0.0;
+							scanValue = 0.1;
 						}
 
 						tex_SamplingDist.Text = scanValue.ToString();
@@ -176,7 +176,7 @@ namespace IDVR
 					}
 					catch(Exception e1)
 					{
-						tex_SamplingDist.Text = "0,7";
+						tex_SamplingDist.Text = (0.7f).ToString();
 						trb_SamplingDist.Value = 7;
 					}
 				}
@@ -211,11 +211,11 @@ namespace IDVR
 					double scanValue;
 					try
 					{
-						scanValue = Convert.ToInt32(this.tex_ContourThreshold.Text);
+						scanValue = Convert.ToDouble(this.tex_ContourThreshold.Text);
 
-						if(scanValue > 4095.0)
+						if(scanValue > 1.0)
 						{
-							scanValue = 4095.0;
+							scanValue = 1.0;
 						}
 						if(scanValue < 0.0)
 						{
@@ -224,12 +224,12 @@ namespace IDVR
 
 						
 						tex_ContourThreshold.Text = scanValue.ToString();
-						trb_ContourThreshold.Value = Convert.ToInt32(scanValue);
+						trb_ContourThreshold.Value = Convert.ToInt32(scanValue*100);
 					}
 					catch(Exception e1)
 					{
-						tex_ContourThreshold.Text = "4095";
-						trb_ContourThreshold.Value = 4095;
+						tex_ContourThreshold.Text = "1";
+						trb_ContourThreshold.Value = 100;
 					}
 				}
 				else if(((TextBox)sender).Equals(this.tex_ToneThreshold))
@@ -237,11 +237,11 @@ namespace IDVR
 					double scanValue;
 					try
 					{
-						scanValue = Convert.ToInt32(this.tex_ToneThreshold.Text);
+						scanValue = Convert.ToDouble(this.tex_ToneThreshold.Text);
 
-						if(scanValue > 4095.0)
+						if(scanValue > 1.0)
 						{
-							scanValue = 4095.0;
+							scanValue = 1.0;
 						}
 						if(scanValue < 0.0)
 						{
@@ -250,12 +250,12 @@ namespace IDVR
 
 						
 						tex_ToneThreshold.Text = scanValue.ToString();
-						trb_ToneThreshold.Value = Convert.ToInt32(scanValue);
+						trb_ToneThreshold.Value = Convert.ToInt32(scanValue*100);
 					}
 					catch(Exception e1)
 					{
-						tex_ToneThreshold.Text = "4095";
-						trb_ToneThreshold.Value = 4095;
+						tex_ToneThreshold.Text = "1";
+						trb_ToneThreshold.Value = 100;
 					}
 				}
 			}
@@ -643,8 +643,29 @@ namespace IDVR
                         this.m_Canvas.ImagePlaneModel = this.m_ImagePlane;
 						break;
 					default:
-						break;
+						return;
 				}
+
+				//the new plane's turn from the unturned one (horizontal X, vertical Y, view Z) has its unit vectors as columns;
+				//the proxy is seen with z towards the viewer, so it turns back by the transposed turn with z mirrored
+				Vector3 horizontal = Vector3.CreateNormalizedVector(m_ImagePlane.getHorizontalViewVector());
+				Vector3 vertical = Vector3.CreateNormalizedVector(m_ImagePlane.getVerticalViewVector());
+				Vector3 view = m_ImagePlane.ViewDirection;
+				Matrix4 viewTurn = new Matrix4(new double[,] {
+					{ horizontal.X, vertical.X, view.X, 0 },
+					{ horizontal.Y, vertical.Y, view.Y, 0 },
+					{ horizontal.Z, vertical.Z, view.Z, 0 },
+					{ 0, 0, 0, 1 } });
+				Matrix4 proxyTurn = new Matrix4(new double[,] {
+					{ horizontal.X, horizontal.Y, -horizontal.Z, 0 },
+					{ vertical.X, vertical.Y, -vertical.Z, 0 },
+					{ -view.X, -view.Y, view.Z, 0 },
+					{ 0, 0, 0, 1 } });
+
+				//this view is now the one the canvas resets to: proxy, light base and the status bar follow it
+				this.m_Canvas.setDefaultViewTurn(viewTurn, proxyTurn);
+				this.m_Canvas.resetViewPointPosition();
+				this.m_PreviewCanvas.OriginalImagePlane = this.m_ImagePlane;
 			}
 			else if(((ComboBox) sender).Equals(this.tbc_RenderLevel.ComboBox))
 			{

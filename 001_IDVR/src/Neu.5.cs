@@ -279,8 +279,8 @@ namespace IDVR
 					{
                          //If so, then set the Contour control elements to default values ...
                          rab_ContourLMip.Checked = true;
-                         trb_ContourThreshold.Value = Convert.ToInt16(Math.Round((double)DataLoader.Default_ContourThreshold));
-                         tex_ContourThreshold.Text = Convert.ToString(trb_ContourThreshold.Value);
+                         trb_ContourThreshold.Value = Convert.ToInt16(Math.Round(DataLoader.Default_ContourThreshold * 100.0));
+                         tex_ContourThreshold.Text = Convert.ToString(trb_ContourThreshold.Value / 100.0f);
                          colDia_ContourColor.Color = DataLoader.Default_ContourColor;
                          lab_ContourColor.BackColor = colDia_ContourColor.Color;
                          nud_ContourGradient.Value = Convert.ToDecimal(DataLoader.Default_ContourGradientThreshold);
@@ -470,8 +470,8 @@ namespace IDVR
 					{
                          //If so, then set the "Tone" control elements to default values ...
                          rab_ToneLMip.Checked = true;
-                         trb_ToneThreshold.Value = Convert.ToInt16(Math.Round((double)DataLoader.Default_ToneThreshold));
-                         tex_ToneThreshold.Text = Convert.ToString(trb_ToneThreshold.Value);
+                         trb_ToneThreshold.Value = Convert.ToInt16(Math.Round(DataLoader.Default_ToneThreshold * 100.0));
+                         tex_ToneThreshold.Text = Convert.ToString(trb_ToneThreshold.Value / 100.0f);
                          nud_ToneGradient.Value = Convert.ToDecimal(DataLoader.Default_ToneMagnitudeThreshold);
                          nud_ToneKC.Value = Convert.ToDecimal(DataLoader.Default_ToneKCold);
                          nud_ToneKW.Value = Convert.ToDecimal(DataLoader.Default_ToneKWarm);

@@ -149,6 +149,8 @@ namespace IDVR
 						this.nud_ToneKC.Value = Convert.ToDecimal(aktToneShader.ToneKCold);
 						this.colDia_ToneColorCold.Color = aktToneShader.ToneColdColor;
 						this.colDia_ToneColorWarm.Color = aktToneShader.ToneWarmColor;
+						this.lab_ToneColCold.BackColor = this.colDia_ToneColorCold.Color;
+						this.lab_ToneColWarm.BackColor = this.colDia_ToneColorWarm.Color;
 						this.nud_ToneKTF.Value = Convert.ToDecimal(DataLoader.Default_ToneKTF);
 					}
 					else if(aktRenderer.getRenderMode() == 4)
@@ -164,6 +166,8 @@ namespace IDVR
 						this.nud_ToneKC.Value =  Convert.ToDecimal(aktToneShader.ToneKCold);
 						this.colDia_ToneColorCold.Color = aktToneShader.ToneColdColor;
 						this.colDia_ToneColorWarm.Color = aktToneShader.ToneWarmColor;
+						this.lab_ToneColCold.BackColor = this.colDia_ToneColorCold.Color;
+						this.lab_ToneColWarm.BackColor = this.colDia_ToneColorWarm.Color;
 						this.nud_ToneKTF.Value =  Convert.ToDecimal(aktToneShader.ToneKTF);
 					}
 					else
@@ -178,6 +182,8 @@ namespace IDVR
 						this.nud_ToneKC.Value =  Convert.ToDecimal(DataLoader.Default_ToneKCold);
 						this.colDia_ToneColorCold.Color = DataLoader.Default_ToneColdColor;
 						this.colDia_ToneColorWarm.Color = DataLoader.Default_ToneWarmColor;						
+						this.lab_ToneColCold.BackColor = this.colDia_ToneColorCold.Color;
+						this.lab_ToneColWarm.BackColor = this.colDia_ToneColorWarm.Color;
 						this.nud_ToneKTF.Value =  Convert.ToDecimal(DataLoader.Default_ToneKTF);
 					}			
 				}

@@ -29,9 +29,8 @@ namespace IDVR
             m_PreviewCanvas.setControlSubItem(subItem_PreviewWindow);
             m_PreviewCanvas.setControlTbSubItem(tbSubItem_PreviewWindow);
 
-            stepLength = 1.0f;
-
             reinitialize_GUIComponents();
+            stepLength = (float)trb_SamplingDist.Value / 10.0f; //the sampling distance step width as tex_SamplingDist shows it
             setGUIElementsToNoDataLoadedStatus();
             setCanvasImageElements();
         }

@@ -111,23 +111,24 @@ namespace IDVR
         /// </summary>
         ArcBall m_ArcBallWorld;
         
-        Matrix4 m_ThisRotProxy;     //Matrices accumulated since last click.
-        Matrix4 m_LastRotProxy;     //Matrix stored when mouse has been clicked.
-        Matrix4 m_TransformMatrixProxy; //The current transformation matrix for the proxy object.
+        Matrix4 m_ThisRotProxy;     //Rotation of the last mouse move.
+        Matrix4 m_TransformMatrixProxy; //Rotation of the proxy object since the button was pressed.
 
-        Matrix4 m_ThisRotWorld;     //Matrices accumulated since last click.
-        Matrix4 m_LastRotWorld;     //Matrix stored when mouse has been clicked.
-        /// <summary>
-        /// Rebuilt on every drag step from m_ThisRotWorld and then premultiplied into
-        /// m_CurrentTransformWorld.
-        /// </summary>
-        Matrix4 m_TransformMatrixWorld; //The current transformation right we have so far, e.g. the product of all the past transformations.
+        Matrix4 m_ThisRotWorld;     //Rotation of the last mouse move.
 
         /// <summary>
-        /// Only mouse-up and resetViewPointPosition read or reset this matrix, so the image plane
-        /// and main light change on button release and not while dragging.
+        /// Only mouse-up reads this matrix, so the image plane and main light change on button
+        /// release and not while dragging.
         /// </summary>
-        Matrix4 m_CurrentTransformWorld;    //Matrix hat holds the last transformation in the world coordinate system.
+        Matrix4 m_CurrentTransformWorld;    //Rotation in the world coordinate system since the button was pressed.
+
+        /// <summary>
+        /// The turn of the default view (set by setDefaultViewTurn, identity for a new proxy):
+        /// resetViewPointPosition gives it to the main light base, and the proxy turn to the proxy,
+        /// the proxy light and (inverted) the arrow.
+        /// </summary>
+        Matrix4 m_DefaultViewTurn;
+        Matrix4 m_DefaultProxyTurn;
 
         /// <summary>
         /// Anchor of the right-button drag. After each move it is set to the end point, so each
@@ -158,13 +159,12 @@ namespace IDVR
 
             //Create various rotation matrix given mouse motion.
             m_ThisRotProxy          = Matrix4.CreateIdentityMatrix();   //temporary variable. 
-            m_LastRotProxy          = Matrix4.CreateIdentityMatrix();   //temporary 
             m_TransformMatrixProxy  = Matrix4.CreateIdentityMatrix();   //transformation matrix for proxy.
 
             m_ThisRotWorld          = Matrix4.CreateIdentityMatrix();   //temporary variable. 
-            m_LastRotWorld          = Matrix4.CreateIdentityMatrix();   //temporary 
-            m_TransformMatrixWorld  = Matrix4.CreateIdentityMatrix();   
             m_CurrentTransformWorld = Matrix4.CreateIdentityMatrix();   
+            m_DefaultViewTurn       = Matrix4.CreateIdentityMatrix();
+            m_DefaultProxyTurn      = Matrix4.CreateIdentityMatrix();
 
             // Overrides the fixed location and size from InitializeComponent. Resizing the panel
             // raises its SizeChanged event, which moves it to the centre of the form.
@@ -397,10 +397,14 @@ namespace IDVR
         {
             set
             {
+                // The proxy drawings get their own Light built from a new value, so rotations
+                // applied to m_ProxyLight do not go through m_MainLight. The same light again (a new
+                // light colour) only gives the proxy light its colour, so it keeps its turns.
+                if (m_ProxyLight != null && value == m_MainLight)
+                    m_ProxyLight.LightColor = value.LightColor;
+                else
+                    m_ProxyLight = new Light(value);
                 m_MainLight      = value;
-                // The proxy drawings get their own Light built from the value, so rotations
-                // applied to m_ProxyLight do not go through m_MainLight.
-                m_ProxyLight     = new Light(value);
 
                 if (m_ProxyObject != null)
                 {
@@ -450,14 +454,16 @@ namespace IDVR
 		{
 			set
 			{
-				// Stored for objects created later. The light object gets the color only when it
-				// is created, and nothing is repainted until the next draw call.
+				// Stored for objects created later and given to the existing ones; nothing is
+				// repainted until the next draw call.
 				m_CanvasBackColor = value;
 
 				if (m_ProxyObject != null)
                     m_ProxyObject.CanvasBackColor = m_CanvasBackColor;
 
-				
+				if (m_LightObject != null)
+                    m_LightObject.CanvasBackColor = m_CanvasBackColor;
+
                 if (m_DrawModel != null)
                     m_DrawModel.CanvasBackColor = m_CanvasBackColor;
 
@@ -518,9 +524,32 @@ namespace IDVR
 		}
 		
 
+		/// <summary>
+		/// Sets the view that resetViewPointPosition returns to: the turn of the image plane from
+		/// the unturned view and the matching turn of the proxy.
+		/// </summary>
+		public void setDefaultViewTurn(Matrix4 n_ViewTurn, Matrix4 n_ProxyTurn)
+		{
+			m_DefaultViewTurn  = n_ViewTurn;
+			m_DefaultProxyTurn = n_ProxyTurn;
+		}
+
+
 		public void setLightViewMode(byte n_LightViewMode)
 		{
 			m_LightViewMode = n_LightViewMode;
+
+            if (m_MainLight != null)
+            {
+                // The main light lights the renders, so it takes the mode too and its new offset
+                // direction is shown.
+                m_MainLight.LightViewMode = m_LightViewMode;
+                m_MainLight.calculateLightDirection();
+                m_LightDirectionPanel.Text = "Light:   "
+                    + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.X), 1).ToString() + "  |  "
+                    + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.Y), 1).ToString() + "  |  "
+                    + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.Z), 1).ToString();
+            }
 
             if (m_ProxyLight != null)
             {
@@ -560,9 +589,11 @@ namespace IDVR
 
 			
 			// Any earlier proxy is replaced. The new proxy has the current back color but no light
-			// model until LightModel is set again.
+			// model until LightModel is set again, and the default view is the unturned one.
 			m_ProxyObject = new ProxyObjectGL(n_CanvasLength, n_RelLength);
 			m_ProxyObject.CanvasBackColor = m_CanvasBackColor;
+			m_DefaultViewTurn  = Matrix4.CreateIdentityMatrix();
+			m_DefaultProxyTurn = Matrix4.CreateIdentityMatrix();
 		}
 
         public void createProxyObjectGL(int n_CanvasLength, float[] n_RelLength, Matrix4 n_TransMatrix )
@@ -777,22 +808,17 @@ namespace IDVR
             {
                 //Reset mouse rotation variables.
                 m_ThisRotProxy = Matrix4.CreateIdentityMatrix();
-                m_LastRotProxy = Matrix4.CreateIdentityMatrix();
 				m_TransformMatrixProxy = Matrix4.CreateIdentityMatrix();
 
                 m_ThisRotWorld = Matrix4.CreateIdentityMatrix();
-                m_LastRotWorld = Matrix4.CreateIdentityMatrix();
-                m_TransformMatrixWorld = Matrix4.CreateIdentityMatrix();
                 m_CurrentTransformWorld = Matrix4.CreateIdentityMatrix();
 
                 if (m_ImagePlane != null)
                 {
                     m_ImagePlane.resetMatrices();
-                    m_ImagePlane.resetPoints();
-                    // The image plane returns to the default view direction held by
-                    // Volume.DataLoader, and the status panel shows it rounded to one decimal per
-                    // axis.
-                    m_ImagePlane.ViewDirection = new Vector3((double)Volume.DataLoader.Default_Viewdirection_X,(double)Volume.DataLoader.Default_Viewdirection_Y,(double)Volume.DataLoader.Default_Viewdirection_Z);
+                    // The image plane returns to its default points and the view direction they
+                    // give, and the status panel shows it rounded to one decimal per axis.
+                    m_ImagePlane.transformImagePlane();
 
                     m_ViewDirectionPanel.Text = "View:   "
                     + decimal.Round(System.Convert.ToDecimal(m_ImagePlane.ViewDirection.X), 1).ToString() + "  |  "
@@ -804,7 +830,8 @@ namespace IDVR
                 {
                     // Only the base direction is reset, so any light offset applied with the right
                     // button stays, and the panel shows the resulting offset direction.
-                    m_MainLight.resetBaseLightDirection();
+                    m_MainLight.BaseRotation = m_DefaultViewTurn;
+                    m_MainLight.calculateLightDirection();
                     m_LightDirectionPanel.Text =	  "Light:   "
                         + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.X), 1).ToString() + "  |  "
 						+ decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.Y), 1).ToString() + "  |  "
@@ -814,24 +841,25 @@ namespace IDVR
 
                 if (m_ProxyLight != null)
                 {
-                    m_ProxyLight.resetBaseLightDirection();
+                    m_ProxyLight.BaseRotation = m_DefaultProxyTurn;
+                    m_ProxyLight.calculateLightDirection();
                 }
                                 
 
                 if (m_LightObject != null)
                 {
-                    // The arrow is drawn before the proxy is reset, so the last call, drawProxy,
-                    // leaves the proxy as the panel's Code.
-                    m_LightObject.BaseRotation = Matrix4.CreateIdentityMatrix();
-                    drawLightArrow();
+                    m_LightObject.BaseRotation = Matrix4.InvertMatrix(m_DefaultProxyTurn);
                 }
                 
 
                 if (m_ProxyObject != null)
                 {
-                    m_ProxyObject.TransformationMatrix = Matrix4.CreateIdentityMatrix();
-                    drawProxy();
+                    m_ProxyObject.TransformationMatrix = new Matrix4(m_DefaultProxyTurn);
                 }
+
+                // The proxy is drawn first and the arrow on top of it.
+                drawProxy();
+                drawLightArrow();
 
 
                 // Cleared so that another double-click does nothing until the left button is
@@ -916,11 +944,11 @@ namespace IDVR
 					// Flips y for the world ArcBall: on a 512-pixel panel, e.Y = 100 becomes 412.
 					PointF l_PointF = new PointF(e.X,m_OpenGLPanel.Size.Height - e.Y);
 
-					//Setup for rotation.
-					m_LastRotProxy = m_ThisRotProxy;      //Store the last rotation matrix.
+					//Setup for rotation: the drag starts unturned.
+					m_TransformMatrixProxy = Matrix4.CreateIdentityMatrix();
 					m_ArcBallProxy.click(l_Point);       //Tell ArcBall to store the win-coordinates
 
-					m_LastRotWorld = m_ThisRotWorld;      //Store the last rotation matrix.
+					m_CurrentTransformWorld = Matrix4.CreateIdentityMatrix();
 					m_ArcBallWorld.click(l_PointF);      //Tell ArcBall to store the win-coordinates
 
 					// The proxy is shown for the whole left drag in place of any result image.
@@ -959,9 +987,10 @@ namespace IDVR
 
                     //Volume Main Thread has to recalculate the clipping planes and
                     //propagate the change to the seperate renderers!
-        			m_ImagePlane.RotMatrix = m_CurrentTransformWorld;
-        			// Hands the world rotation accumulated during the drag to the image plane,
-        			// which recomputes its geometry, and the new view direction is then shown.
+        			m_ImagePlane.RotMatrix = Matrix4.MultiplyMatices(m_ImagePlane.RotMatrix, m_CurrentTransformWorld);
+        			// Adds the world rotation accumulated during the drag to the image plane's
+        			// turn (after it, as the proxy got the drag before its matrix), the plane
+        			// recomputes its geometry, and the new view direction is then shown.
         			m_ImagePlane.transformImagePlane();
 	
 
@@ -974,7 +1003,7 @@ namespace IDVR
 
         			// The main light's base follows the same world rotation so that it keeps its
         			// position relative to the view.
-        			m_MainLight.BaseRotation  = m_CurrentTransformWorld;
+        			m_MainLight.modifyBaseRotation(m_CurrentTransformWorld);
                     m_MainLight.calculateLightDirection();
 
 					m_LightDirectionPanel.Text = "Light:   "
@@ -983,13 +1012,13 @@ namespace IDVR
 						+ decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.Z), 1).ToString();
 
 
-                    // The proxy light follows the proxy matrix, and the arrow gets the inverse of
-                    // that matrix. The method ends showing the arrow.
-                    m_ProxyLight.BaseRotation = this.ProxyObject.TransformationMatrix;
+                    // The proxy light turns with the proxy, and the arrow gets the inverse of that
+                    // turn. The method ends showing the arrow.
+                    m_ProxyLight.BaseRotation = Matrix4.MultiplyMatices(m_TransformMatrixProxy, m_ProxyLight.BaseRotation);
                     m_ProxyLight.calculateLightDirection();
 
 
-                    m_LightObject.BaseRotation = Matrix4.InvertMatrix(this.ProxyObject.TransformationMatrix);
+                    m_LightObject.BaseRotation = Matrix4.MultiplyMatices(m_LightObject.BaseRotation, Matrix4.InvertMatrix(m_TransformMatrixProxy));
                     drawLightArrow();
         		}        
 
@@ -1022,35 +1051,29 @@ namespace IDVR
 
 					//Calculate the transformation matrix for the proxy object.
 					m_ArcBallProxy.drag(l_Point, l_CurrentRot);
-					// The drag vector becomes this step's rotation. It is combined with the stored
-					// rotation, copied into m_TransformMatrixProxy, and then premultiplied into
-					// the proxy's own matrix.
+					// The drag vector becomes this step's rotation. It is premultiplied into the
+					// proxy's own matrix and into the proxy turn of this drag.
 					m_ArcBallProxy.CreateRotationMatrixFromVector4(m_ThisRotProxy, l_CurrentRot);
-					m_ThisRotProxy = Matrix4.MultiplyMatices(m_ThisRotProxy, m_LastRotProxy);
-					m_ArcBallProxy.SetRotationFromMatrix(m_TransformMatrixProxy, m_ThisRotProxy);
-					m_ProxyObject.TransformationMatrix = Matrix4.MultiplyMatices(m_TransformMatrixProxy, m_ProxyObject.TransformationMatrix);
+					m_ProxyObject.TransformationMatrix = Matrix4.MultiplyMatices(m_ThisRotProxy, m_ProxyObject.TransformationMatrix);
+					m_TransformMatrixProxy = Matrix4.MultiplyMatices(m_ThisRotProxy, m_TransformMatrixProxy);
 
 					//Calculate the transformation matrix for the world.
 					m_ArcBallWorld.drag(l_PointWorld, l_CurrentRotWorld);
-					// The same chain runs on the world ArcBall with y flipped, and its result is
-					// premultiplied into m_CurrentTransformWorld, which mouse-up reads.
+					// The same runs on the world ArcBall with y flipped, and its step is added
+					// after m_CurrentTransformWorld, which mouse-up reads.
 					m_ArcBallWorld.CreateRotationMatrixFromVector4(m_ThisRotWorld, l_CurrentRotWorld);
-					m_ThisRotWorld = Matrix4.MultiplyMatices(m_ThisRotWorld, m_LastRotWorld);
-					m_ArcBallWorld.SetRotationFromMatrix(m_TransformMatrixWorld, m_ThisRotWorld);
-					m_CurrentTransformWorld = Matrix4.MultiplyMatices(m_TransformMatrixWorld, m_CurrentTransformWorld);
+					m_CurrentTransformWorld = Matrix4.MultiplyMatices(m_CurrentTransformWorld, m_ThisRotWorld);
                     
                     drawProxy();
 
-					//Reset the vectors and matrix for the next rotation step.
+					//Reset the vectors for the next rotation step.
 					m_ArcBallProxy.resetVectors();
 					// Re-anchoring at the current point makes the next move measure only the
 					// motion since this event.
 					m_ArcBallProxy.click(l_Point);
-					m_LastRotProxy = m_ThisRotProxy;
 
 					m_ArcBallWorld.resetVectors();
 					m_ArcBallWorld.click(l_PointWorld);
-					m_LastRotWorld = m_ThisRotWorld;
 				}
 
                     
@@ -1123,7 +1146,7 @@ namespace IDVR
 					// proxy by 1/0.9 (about 1.11), so the proxy grows as the image plane shrinks.
 					l_ScaleMatrix   = Matrix4.CreateScaleUniformMatrix(0.9,l_NullPoint);  
 					m_ImagePlane.modifyScaleMatrix(l_ScaleMatrix);
-					m_ImagePlane.calculateNewParameters();
+					m_ImagePlane.transformImagePlane();
 					
                     l_InverseScaleMatrix = Matrix4.CreateScaleUniformMatrix(1/0.9);
 					this.modifyProxyObjectTransMatrix(l_InverseScaleMatrix);
@@ -1137,7 +1160,7 @@ namespace IDVR
 					// 0.9, so one step forward and one back cancel.
 					l_ScaleMatrix   = Matrix4.CreateScaleUniformMatrix(1/0.9,l_NullPoint);
 					m_ImagePlane.modifyScaleMatrix(l_ScaleMatrix);
-					m_ImagePlane.calculateNewParameters();
+					m_ImagePlane.transformImagePlane();
 					
                     l_InverseScaleMatrix = Matrix4.CreateScaleUniformMatrix(0.9);
 					this.modifyProxyObjectTransMatrix(l_InverseScaleMatrix);

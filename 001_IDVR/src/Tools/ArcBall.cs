@@ -76,14 +76,6 @@ namespace IDVR.Tools
 					n_Target.setItem(row, column, m[row, column]);
 		}
 
-		/// <summary> Copies the rotation part of n_Rotation into n_Target, which keeps no translation. </summary>
-		public void SetRotationFromMatrix(Matrix4 n_Target, Matrix4 n_Rotation)
-		{
-			for (int row = 0; row < Matrix4.ORDER; row++)
-				for (int column = 0; column < Matrix4.ORDER; column++)
-					n_Target.setItem(row, column, (row < 3 && column < 3) ? n_Rotation.getItem(row, column) : (row == column ? 1.0 : 0.0));
-		}
-
 		/// <summary> Maps a panel point onto the unit sphere (points outside it onto its rim). </summary>
 		private Vector3 mapToSphere(PointF n_Point)
 		{

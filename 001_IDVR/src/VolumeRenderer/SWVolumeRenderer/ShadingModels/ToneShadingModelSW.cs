@@ -200,8 +200,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels
 
             tmpNL = (float)(n_RaySample.Gradient.GradientVector.dotProd(m_LightDirection));
 
-            // if the scaled gradient has a greater magnitude than the threshold and the angle between gradient and view direction, shade pixel
-            if ((tmpNL > 0.0f) && (n_RaySample.Gradient.ScaledLength >= m_GradientMagnitudeThreshold))
+            // if the scaled gradient has a greater magnitude than the threshold, shade pixel: warm towards the light, cold away from it
+            if (n_RaySample.Gradient.ScaledLength >= m_GradientMagnitudeThreshold)
             {
                 tmpR[0] = ((1.0f + tmpNL) / 2.0f) * (float)m_KWarm * m_WarmColor[0] + (1.0f - ((1.0f + tmpNL) / 2.0f)) * (float)m_KCold * m_ColdColor[0];
                 tmpR[1] = ((1.0f + tmpNL) / 2.0f) * (float)m_KWarm * m_WarmColor[1] + (1.0f - ((1.0f + tmpNL) / 2.0f)) * (float)m_KCold * m_ColdColor[1];
