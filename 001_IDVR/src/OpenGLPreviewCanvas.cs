@@ -12,6 +12,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 using TD.SandBar;
 using OpenGLPanel;
@@ -20,6 +21,8 @@ using IDVR.Interfaces;
 using IDVR.Tools.OpenGLTools;
 using IDVR.Volume.DataStructures;
 using IDVR.VolumeRenderer.RenderPrimitives;
+using IDVR.VolumeRenderer.SWVolumeRenderer;
+using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
 
 namespace IDVR
 {
@@ -230,7 +233,7 @@ namespace IDVR
 			// 
 			// OpenGLPreviewCanvas
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None; //the panel keeps the size the code gives it
 			this.BackColor = System.Drawing.SystemColors.ControlDark;
 			this.ClientSize = new System.Drawing.Size(244, 200);
 			this.Controls.Add(this.but_Clear);
@@ -383,6 +386,7 @@ namespace IDVR
 		/// <seealso cref="IDVR.Interfaces.IOpenGLCanvas" />
 		public void drawImage(byte[] n_FrameBuffer)
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(delegate { drawImage(n_FrameBuffer); })); return; } //the render thread hands the image on: draw it on the window's thread
 			// Nothing is drawn unless a preview image plane is set. Its Resolution is rounded and
 			// used as both image width and height, so the frame buffer is taken as square; for
 			// example, a Resolution of 199.6 gives a 200 by 200 image drawn into the 200 by 200
@@ -410,6 +414,7 @@ namespace IDVR
 		/// <seealso cref="startRenderingProcess" />
 		private void setReadyStatus()
 		{
+			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setReadyStatus)); return; } //started as a thread: touch the controls on the window's thread
 			// Returns to READY so the buttons work again, and drops the sized preview plane so
 			// drawImage draws nothing until a new one is set. It then resets the cursor on this
 			// window and on the parent.
@@ -454,6 +459,58 @@ namespace IDVR
 		/// </summary>
 		private void startRenderingProcess()
 		{
+			ProgressWin l_ProgressWin = null;
+			Thread l_ThreadSetReady = null;
+			Thread l_ThreadRendering = null;
+			RenderMachineSW l_RenderMachine = null;
+
+			// The preview looks from the view of the original image plane, one ray a pixel of the
+			// panel. Interpolation, gradient estimation and sampling distance stay at the render
+			// machine's defaults, since the preview has no controls for them.
+			m_PreviewImagePlane = new ImagePlane(m_OriginalImagePlane);
+			m_PreviewImagePlane.Resolution = panGL_Preview.Width;
+			m_PreviewImagePlane.transformImagePlane();
+
+			l_RenderMachine = new RenderMachineSW(m_Dataset, m_PreviewImagePlane, m_CanvasBackColor, this);
+			l_RenderMachine.TwoLevelRendering = m_TwoLevelRendering;
+			l_RenderMachine.ImportanceDrivenRendering = m_IDVR;
+			l_RenderMachine.OpacityThreshold = m_OpacityThreshold;
+			l_RenderMachine.GradientThreshold = m_GradientThreshold;
+
+			// every shader gets the view and the light of this preview
+			foreach (object l_ObjectID in m_Dataset.getObjectIDs())
+			{
+				IShadingModel l_Shader = m_Dataset.getObjectMember(Convert.ToUInt16(l_ObjectID)).RenderModel.getShader();
+
+				if (l_Shader is PhongShadingModelSW)
+					((PhongShadingModelSW)l_Shader).setViewLightParameters(m_PreviewImagePlane.ViewDirection, m_PreviewImagePlane.getCurrentLeftUpperPoint(), m_LightModel);
+				else if (l_Shader is ContourShadingModelSW)
+					((ContourShadingModelSW)l_Shader).ViewDirection = m_PreviewImagePlane.ViewDirection;
+				else if (l_Shader is ToneShadingModelSW)
+					((ToneShadingModelSW)l_Shader).LightDirection = m_LightModel.OffsetLightDirection;
+			}
+
+			// Closing the progress window cancels the preview, as it does the main rendering.
+			l_ProgressWin = new ProgressWin("Preview Rendering Process Control", "The preview is being rendered now.");
+			l_ProgressWin.MdiParent = m_ParentForm;
+			((Control)l_ProgressWin).Show();
+			l_RenderMachine.setProgressWin(l_ProgressWin);
+
+			// setReadyStatus runs after the image is drawn and ends the RENDERING status.
+			l_ThreadSetReady = new Thread(new ThreadStart(this.setReadyStatus));
+			l_ThreadSetReady.IsBackground = true;
+			l_RenderMachine.setGUIHandler(l_ThreadSetReady);
+
+			m_Status = (byte) OpenGLPreviewCanvas.RENDERING;
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			if (m_ParentForm != null)
+			{
+				m_ParentForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			}
+
+			l_ThreadRendering = new Thread(new ThreadStart(l_RenderMachine.start_Raycasting));
+			l_ThreadRendering.IsBackground = true;
+			l_ThreadRendering.Start();
 		}
 
 		/// <summary>
