@@ -30,6 +30,7 @@ namespace IDVR
 						if((ImgRes_16/4) < minRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(minRes_16*4)/trb_ImageRes.Maximum);
+							this.trb_CanvasSize.Value = trb_ImageRes.Value/4;
 						}
 						else
 						{
@@ -40,6 +41,7 @@ namespace IDVR
 						if((ImgRes_16/2) < minRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(minRes_16*2)/trb_ImageRes.Maximum);
+							this.trb_CanvasSize.Value = trb_ImageRes.Value/2;
 						}
 						else
 						{
@@ -53,6 +55,7 @@ namespace IDVR
 						if((ImgRes_16*2) > maxRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(maxRes_16/2)/trb_ImageRes.Maximum);
+							this.trb_CanvasSize.Value = trb_ImageRes.Value*2;
 						}
 						else
 						{
@@ -63,6 +66,7 @@ namespace IDVR
 						if((ImgRes_16*4) > maxRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(maxRes_16/4)/trb_ImageRes.Maximum);
+							this.trb_CanvasSize.Value = trb_ImageRes.Value*4;
 						}
 						else
 						{
@@ -87,6 +91,7 @@ namespace IDVR
 						if(canvasSize_16*4 > maxSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(maxSize_16/4)/trb_CanvasSize.Maximum);
+							trb_ImageRes.Value = trb_CanvasSize.Value*4;
 						}
 						else
 						{
@@ -97,6 +102,7 @@ namespace IDVR
 						if(canvasSize_16*2 > maxSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(maxSize_16/2)/trb_CanvasSize.Maximum);
+							trb_ImageRes.Value = trb_CanvasSize.Value*2;
 						}
 						else
 						{
@@ -110,6 +116,7 @@ namespace IDVR
 						if((canvasSize_16/2) < minSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(minSize_16*2)/trb_CanvasSize.Maximum);
+							trb_ImageRes.Value = trb_CanvasSize.Value/2;
 						}
 						else
 						{
@@ -120,6 +127,7 @@ namespace IDVR
 						if((canvasSize_16/4) < minSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(minSize_16*4)/trb_CanvasSize.Maximum);
+							trb_ImageRes.Value = trb_CanvasSize.Value/4;
 						}
 						else
 						{

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using IDVR.Interfaces;
 using IDVR.VolumeRenderer.RenderPrimitives;
 using IDVR.VolumeRenderer.SWVolumeRenderer;
+using IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations;
 using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
 
 namespace IDVR
@@ -30,6 +31,10 @@ namespace IDVR
             m_PreviewCanvas.setControlTbSubItem(tbSubItem_PreviewWindow);
 
             reinitialize_GUIComponents();
+            //the modes that the menu ticks and the status bar show from the start
+            m_DensityInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+            m_GradientInterpolationMode = InterpolationSW.BY_TRILINIEAR;
+            m_VoxelIDInterpolationMode = InterpolationSW.BY_NEARESTNEIGHBOUR;
             stepLength = (float)trb_SamplingDist.Value / 10.0f; //the sampling distance step width as tex_SamplingDist shows it
             setGUIElementsToNoDataLoadedStatus();
             setCanvasImageElements();

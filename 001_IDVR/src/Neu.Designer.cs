@@ -1995,6 +1995,7 @@ namespace IDVR
 			this.trb_SamplingDist.LargeChange = 2;
 			this.trb_SamplingDist.Location = new System.Drawing.Point(4, 30);
 			this.trb_SamplingDist.Maximum = 20;
+			this.trb_SamplingDist.Minimum = 1;
 			this.trb_SamplingDist.Name = "trb_SamplingDist";
 			this.trb_SamplingDist.Size = new System.Drawing.Size(260, 45);
 			this.trb_SamplingDist.TabIndex = 2;
