@@ -410,7 +410,7 @@ namespace IDVR
 			// 
 			// stp_FrameCount
 			// 
-			this.stp_FrameCount.Width = 170;
+			this.stp_FrameCount.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Contents;
 			// 
 			// stp_LengthInSeconds
 			// 
@@ -541,11 +541,11 @@ namespace IDVR
 
 			ObjectIDs = m_RayCaster.Data.getObjectIDs();
 
-			// Members are fetched by position, 0 up to the number of IDs minus one, cast to
-			// UInt16.
+			// Members are fetched by the IDs the dataset holds, which leave gaps once an object
+			// has been deleted.
 			for(counter = 0; counter < ObjectIDs.Length; counter++)
 			{
-				tempRenderer = m_RayCaster.Data.getObjectMember((UInt16)counter).RenderModel;
+				tempRenderer = m_RayCaster.Data.getObjectMember((UInt16)ObjectIDs.GetValue(counter)).RenderModel;
 		
 				// The shader's exact runtime type is compared, so a subclass of these shaders
 				// falls through and is left untouched.
@@ -656,6 +656,10 @@ namespace IDVR
 			{
 				progWin.Description = "Frame number " + loopCounter.ToString() + " of " + m_FrameCount.ToString() + " is being rendered.";						
 
+				// The frames render on this thread: the progress window is painted, and can be
+				// closed, only while its messages are handled here.
+				Application.DoEvents();
+
 				//Rotate imagePlane vectors
 				if(rab_WorldSystem.Checked)
 				{
@@ -719,10 +723,9 @@ namespace IDVR
 					}
 				}
 				
-				// The frame number is appended straight to the directory text, so frames land
-				// inside the folder only if the text ends with a path separator, giving names such
-				// as 1.tiff, 2.tiff.
-				savePath = teb_SaveDirectory.Text + loopCounter.ToString() + ".tiff";
+				// The frames land inside the folder, typed with or without a closing path
+				// separator, under names such as 1.tiff, 2.tiff.
+				savePath = System.IO.Path.Combine(teb_SaveDirectory.Text, loopCounter.ToString() + ".tiff");
 							
 				IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(m_RayCaster.getFrameBuffer(), m_CanvasWidth, m_CanvasHeight, Convert.ToInt32(m_RayCaster.ImagePlane.Resolution)).Save(savePath, System.Drawing.Imaging.ImageFormat.Tiff);
 			}
