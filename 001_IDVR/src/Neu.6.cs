@@ -434,19 +434,7 @@ namespace IDVR
             {
                 if (!subItem_AnimationEditor.Checked && m_RenderType == SOFTWARE)
                 {
-                    m_ImagePlane.Resolution = trb_ImageRes.Value * trb_ImageRes.Maximum; 
-                    IDVR.VolumeRenderer.RenderPrimitives.ImagePlane m_ImagePlane_accTOangle = new IDVR.VolumeRenderer.RenderPrimitives.ImagePlane(m_ImagePlane);
-                    m_ImagePlane_accTOangle.transformImagePlane();
-                    IDVR.VolumeRenderer.SWVolumeRenderer.RenderMachineSW m_RenderMachine = new IDVR.VolumeRenderer.SWVolumeRenderer.RenderMachineSW(m_VolumeData.m_Dataset, m_ImagePlane_accTOangle, colDia_BackColor.Color, null);
-                    m_RenderMachine.DensityInterpolationMode = (SByte)m_DensityInterpolationMode;
-                    m_RenderMachine.GradientEstimationMode = (SByte)m_GradientEstimationMode;
-                    m_RenderMachine.VoxelIDInterpolationMode = (SByte)m_VoxelIDInterpolationMode;
-                    m_RenderMachine.GradientInterpolationMode = (SByte)m_GradientInterpolationMode;
-                    m_RenderMachine.SampingDistance = trb_SamplingDist.Value / (trb_SamplingDist.Maximum / 2d);
-                    m_RenderMachine.TwoLevelRendering = chb_TwoLevelVR.Checked;
-                    m_RenderMachine.ImportanceDrivenRendering = chb_IDVR.Checked;
-                    m_RenderMachine.OpacityThreshold = Convert.ToDouble(nud_OpacityThreshold.Value);
-                    m_RenderMachine.GradientThreshold = Convert.ToDouble(nud_GradientThreshold.Value);
+                    IDVR.VolumeRenderer.SWVolumeRenderer.RenderMachineSW m_RenderMachine = createRenderMachine(null);
                     FileInfo tmpDataFileinfo = new FileInfo(openDia_LoadDataFile.FileName);
                     //== show animation editor window
                     AnimationWin AW = new AnimationWin(m_RenderMachine, tmpDataFileinfo.Name, m_Canvas.getCanvas().Width, m_Canvas.getCanvas().Height, new IDVR.VolumeRenderer.RenderPrimitives.Light(m_Light));

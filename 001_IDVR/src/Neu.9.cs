@@ -6,7 +6,6 @@ using IDVR.Interfaces;
 using IDVR.VolumeRenderer.RenderPrimitives;
 using IDVR.VolumeRenderer.SWVolumeRenderer;
 using IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations;
-using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
 
 namespace IDVR
 {
@@ -53,21 +52,17 @@ namespace IDVR
         }
 
         /// <summary>
-        /// Renders the loaded dataset with the software ray caster on its own thread.
+        /// The software ray caster for the loaded dataset, set up as the controls stand: a transformed copy of the
+        /// image plane at the chosen resolution, the background colour, interpolation and gradient modes, sampling
+        /// distance, two-level and importance flags and thresholds.
         /// </summary>
-        private void startRenderingProcess()
+        private RenderMachineSW createRenderMachine(IOpenGLCanvas n_Canvas)
         {
-            IDVR.ProgressWin l_ProgressWin = null;
-            Thread l_ThreadGUISetRendered = null;
-            Thread l_ThreadRendering = null;
-            RenderMachineSW l_RenderMachine = null;
-            ImagePlane l_ImagePlane = null;
-
             m_ImagePlane.Resolution = trb_ImageRes.Value * trb_ImageRes.Maximum;
-            l_ImagePlane = new ImagePlane(m_ImagePlane);
+            ImagePlane l_ImagePlane = new ImagePlane(m_ImagePlane);
             l_ImagePlane.transformImagePlane();
 
-            l_RenderMachine = new RenderMachineSW(m_VolumeData.m_Dataset, l_ImagePlane, colDia_BackColor.Color, m_Canvas);
+            RenderMachineSW l_RenderMachine = new RenderMachineSW(m_VolumeData.m_Dataset, l_ImagePlane, colDia_BackColor.Color, n_Canvas);
             l_RenderMachine.DensityInterpolationMode = (SByte)m_DensityInterpolationMode;
             l_RenderMachine.GradientEstimationMode = (SByte)m_GradientEstimationMode;
             l_RenderMachine.GradientInterpolationMode = (SByte)m_GradientInterpolationMode;
@@ -77,19 +72,21 @@ namespace IDVR
             l_RenderMachine.ImportanceDrivenRendering = chb_IDVR.Checked;
             l_RenderMachine.OpacityThreshold = Convert.ToDouble(nud_OpacityThreshold.Value);
             l_RenderMachine.GradientThreshold = Convert.ToDouble(nud_GradientThreshold.Value);
+            return l_RenderMachine;
+        }
 
-            //every shader gets the view and the light of this rendering
-            foreach (object l_ObjectID in m_VolumeData.m_Dataset.getObjectIDs())
-            {
-                IShadingModel l_Shader = m_VolumeData.m_Dataset.getObjectMember(Convert.ToUInt16(l_ObjectID)).RenderModel.getShader();
+        /// <summary>
+        /// Renders the loaded dataset with the software ray caster on its own thread.
+        /// </summary>
+        private void startRenderingProcess()
+        {
+            IDVR.ProgressWin l_ProgressWin = null;
+            Thread l_ThreadGUISetRendered = null;
+            Thread l_ThreadRendering = null;
+            RenderMachineSW l_RenderMachine = null;
 
-                if (l_Shader is PhongShadingModelSW)
-                    ((PhongShadingModelSW)l_Shader).setViewLightParameters(l_ImagePlane.ViewDirection, l_ImagePlane.getCurrentLeftUpperPoint(), m_Light);
-                else if (l_Shader is ContourShadingModelSW)
-                    ((ContourShadingModelSW)l_Shader).ViewDirection = l_ImagePlane.ViewDirection;
-                else if (l_Shader is ToneShadingModelSW)
-                    ((ToneShadingModelSW)l_Shader).LightDirection = m_Light.OffsetLightDirection;
-            }
+            l_RenderMachine = createRenderMachine(m_Canvas);
+            l_RenderMachine.setShaderViewLight(m_Light);
 
             l_ProgressWin = new IDVR.ProgressWin("Rendering Process Control", "The volume is being rendered now.");
             l_ProgressWin.MdiParent = this;

@@ -22,7 +22,6 @@ using IDVR.Tools.OpenGLTools;
 using IDVR.Volume.DataStructures;
 using IDVR.VolumeRenderer.RenderPrimitives;
 using IDVR.VolumeRenderer.SWVolumeRenderer;
-using IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels;
 
 namespace IDVR
 {
@@ -477,18 +476,7 @@ namespace IDVR
 			l_RenderMachine.OpacityThreshold = m_OpacityThreshold;
 			l_RenderMachine.GradientThreshold = m_GradientThreshold;
 
-			// every shader gets the view and the light of this preview
-			foreach (object l_ObjectID in m_Dataset.getObjectIDs())
-			{
-				IShadingModel l_Shader = m_Dataset.getObjectMember(Convert.ToUInt16(l_ObjectID)).RenderModel.getShader();
-
-				if (l_Shader is PhongShadingModelSW)
-					((PhongShadingModelSW)l_Shader).setViewLightParameters(m_PreviewImagePlane.ViewDirection, m_PreviewImagePlane.getCurrentLeftUpperPoint(), m_LightModel);
-				else if (l_Shader is ContourShadingModelSW)
-					((ContourShadingModelSW)l_Shader).ViewDirection = m_PreviewImagePlane.ViewDirection;
-				else if (l_Shader is ToneShadingModelSW)
-					((ToneShadingModelSW)l_Shader).LightDirection = m_LightModel.OffsetLightDirection;
-			}
+			l_RenderMachine.setShaderViewLight(m_LightModel);
 
 			// Closing the progress window cancels the preview, as it does the main rendering.
 			l_ProgressWin = new ProgressWin("Preview Rendering Process Control", "The preview is being rendered now.");

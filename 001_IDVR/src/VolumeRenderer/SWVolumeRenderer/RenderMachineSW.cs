@@ -1533,6 +1533,24 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
         {
             m_GUIHandler = n_GUIHandler;
         }//setGUIHandler
+
+        /// <summary>
+        /// Hands every object's shader the view of this image plane and the light (the shaders have none of their own).
+        /// </summary>
+        public void setShaderViewLight(IDVR.VolumeRenderer.RenderPrimitives.Light n_Light)
+        {
+            foreach (object objectID in m_DataSet.getObjectIDs())
+            {
+                IDVR.Interfaces.IShadingModel shader = m_DataSet.getObjectMember(Convert.ToUInt16(objectID)).RenderModel.getShader();
+
+                if (shader is ShadingModels.PhongShadingModelSW)
+                    ((ShadingModels.PhongShadingModelSW)shader).setViewLightParameters(m_ImagePlane.ViewDirection, m_ImagePlane.getCurrentLeftUpperPoint(), n_Light);
+                else if (shader is ShadingModels.ContourShadingModelSW)
+                    ((ShadingModels.ContourShadingModelSW)shader).ViewDirection = m_ImagePlane.ViewDirection;
+                else if (shader is ShadingModels.ToneShadingModelSW)
+                    ((ShadingModels.ToneShadingModelSW)shader).LightDirection = n_Light.OffsetLightDirection;
+            }
+        }//setShaderViewLight
         #endregion
 
         #region "Private Methods"
