@@ -541,11 +541,11 @@ namespace IDVR
 
 			ObjectIDs = m_RayCaster.Data.getObjectIDs();
 
-			// Members are fetched by the IDs the dataset holds, which leave gaps once an object
-			// has been deleted.
+			// Members are fetched by position, 0 up to the number of IDs minus one, cast to
+			// UInt16.
 			for(counter = 0; counter < ObjectIDs.Length; counter++)
 			{
-				tempRenderer = m_RayCaster.Data.getObjectMember((UInt16)ObjectIDs.GetValue(counter)).RenderModel;
+				tempRenderer = m_RayCaster.Data.getObjectMember((UInt16)counter).RenderModel;
 		
 				// The shader's exact runtime type is compared, so a subclass of these shaders
 				// falls through and is left untouched.

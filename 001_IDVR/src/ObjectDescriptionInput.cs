@@ -85,11 +85,12 @@ namespace IDVR
 			// Extract file name and delete extension
 			//
 			n_MaskFileName = this.m_VolumeData.FileName;
-			// Example: for "C:\data\liver.mask", LastIndexOf('\\') is 7, so the name starts at 8.
+			// Example: for "C:\data\liver.mask", the last separator ('\\' here, '/' under Mono on
+			// Linux) is at 7, so the name starts at 8.
 			// indexEnd is 18 - 13 = 5, the length of ".mask". Substring(8, 18 - 8 - 5) then gives
 			// "liver".
 			this.teb_MaskFile.Text = n_MaskFileName;
-			int indexStart			= n_MaskFileName.LastIndexOf('\\');
+			int indexStart			= n_MaskFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			indexStart				= indexStart + 1;
 			int indexEnd			= n_MaskFileName.Length - (n_MaskFileName.LastIndexOf('.'));
 			// The TextChanged handler is already hooked up by InitializeComponent, so assigning a
@@ -169,7 +170,7 @@ namespace IDVR
 				System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.label1.Location = new System.Drawing.Point(48, 16);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(280, 16);
+			this.label1.Size = new System.Drawing.Size(280, 20);
 			this.label1.TabIndex = 6;
 			this.label1.Text = "Please enter a name for the choosen object";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.TopCenter;

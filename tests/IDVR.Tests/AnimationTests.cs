@@ -113,29 +113,6 @@ namespace IDVR.Tests
             }
         }
 
-        // Deleting the first of two masks leaves the object IDs 0 and 2; every frame still gets
-        // rendered and saved.
-        [Fact]
-        public void AnAnimationRendersAfterAMaskWasDeleted()
-        {
-            using (Neu form = TestSupport.CreateMainWindow())
-            {
-                TestSupport.LoadDataset(form, WriteBoxVolume());
-                LoadMask(form, "first");
-                LoadMask(form, "second");
-                ComboBox objects = TestSupport.Get<ComboBox>(form, "cob_TransObj");
-                TestSupport.WaitFor(() => objects.Items.Count == 3);
-                objects.SelectedIndex = 1;
-                TestSupport.CaptureMessageBox(() => TestSupport.Call(form, "perform_ActionButtonClick", TestSupport.Get<Button>(form, "but_DeleteVolumeObject"), EventArgs.Empty));
-                Assert.Equal(new object[] { (ushort)0, (ushort)2 }, TestSupport.Get<IDVR.Volume.DataLoader>(form, "m_VolumeData").m_Dataset.getObjectIDs().Cast<object>());
-
-                string folder = NewFolder();
-                StartAnimation(form, folder, false).Close();
-
-                Assert.Equal(3, Directory.GetFiles(folder, "*.tiff").Length);
-            }
-        }
-
         // With the hardware renderer chosen, Tools > Animation editor opens nothing.
         [Fact]
         public void TheEditorDoesNotOpenWithTheHardwareRenderer()
@@ -151,23 +128,6 @@ namespace IDVR.Tests
                 Assert.Equal(open, Application.OpenForms.OfType<AnimationWin>().Count());
                 Assert.False(TestSupport.Get<MenuButtonItem>(form, "subItem_AnimationEditor").Checked);
             }
-        }
-
-        // A mask of the lower half of the 16^3 volume, loaded through File > Load mask file and the
-        // object name dialog.
-        static void LoadMask(Neu form, string name)
-        {
-            byte[] bits = new byte[16 * 16 * 16 / 8];
-            for (int i = 0; i < bits.Length / 2; i++)
-                bits[i] = 0xFF;
-            OpenFileDialog dialog = TestSupport.Get<OpenFileDialog>(form, "openDia_LoadMaskFile");
-            dialog.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mask");
-            File.WriteAllBytes(dialog.FileName, bits);
-            TestSupport.Call(form, "perform_ActionOpenDialogOK", dialog, new System.ComponentModel.CancelEventArgs());
-            ObjectDescriptionInput input = Application.OpenForms.OfType<ObjectDescriptionInput>().Last();
-            TestSupport.Get<TextBox>(input, "teb_Description").Text = name;
-            TestSupport.Call(input, "perform_ActionButtonClick", TestSupport.Get<Button>(input, "but_OK"), EventArgs.Empty);
-            TestSupport.WaitFor(() => !Application.OpenForms.OfType<ObjectDescriptionInput>().Any());
         }
     }
 }

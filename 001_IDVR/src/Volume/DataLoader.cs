@@ -437,7 +437,7 @@ namespace IDVR.Volume
             {
                 filestream = new FileStream(m_FileName, FileMode.Open, FileAccess.Read);
                 reader = new BinaryReader(filestream);
-                int progressValue = Convert.ToInt32(Math.Round((reader.BaseStream.Length * 0.01f)));
+                int progressValue = Math.Max(1, Convert.ToInt32(Math.Round((reader.BaseStream.Length * 0.01f)))); //at least 1: masks under 50 bytes
                 objectID = m_Dataset.addObject(n_ObjectDescription, DataLoader.GeneralImportance, null);
 
                 //Visualisation of process***********************

@@ -153,26 +153,31 @@ namespace IDVR.Volume.DataStructures
 
 			try
 			{
-				//search voxels which have the same object id and set them to 0
+				//search voxels which have the same object id and set them to 0,
+				//the voxels of the objects behind it move down by one id
 				for (depth = 0; depth < m_VoxelData.VolumeDimension[2]; depth++)
 					for (row = 0; row < m_VoxelData.VolumeDimension[1]; row++)
 						for (column = 0; column < m_VoxelData.VolumeDimension[0]; column++)
 						{
-							if (m_VoxelData.getVoxelObjectID((ushort)column,
-								(ushort)row, (ushort)depth) == n_ObjectID)
+							ushort id = m_VoxelData.getVoxelObjectID((ushort)column, (ushort)row, (ushort)depth);
+							if (id == n_ObjectID)
 								m_VoxelData.setVoxelObjectID((ushort)column, (ushort)row, (ushort)depth,
 									NO_OBJECT);
+							else if (id > n_ObjectID)
+								m_VoxelData.setVoxelObjectID((ushort)column, (ushort)row, (ushort)depth,
+									(ushort)(id - 1));
 						}
 
 				//the voxel doesn't have this object anymore, so remove it from the list
 				m_ObjectList.Remove((object)n_ObjectID);
 
-				//reorder the list of objects
-				for (column = n_ObjectID +1; column < m_ObjectList.Count; column++)
+				//reorder the list of objects (the keys are ushort)
+				for (column = n_ObjectID +1; column < m_NextFreeObjectKey; column++)
 				{
 					try
 					{
-						m_ObjectList.Add((object)(column-1), m_ObjectList[column]);
+						m_ObjectList.Add((object)(ushort)(column-1), m_ObjectList[(ushort)column]);
+						m_ObjectList.Remove((object)(ushort)column);
 					} 
 					catch(System.ArgumentException e1)
 					{
