@@ -459,6 +459,7 @@ namespace IDVR
                         if (m_Canvas != null)
                         {
                             m_Canvas.setLightViewMode(m_LightViewMode);
+                            setLightDirectionDisplay();
                         }//End if canvas != null
                     }//End if not checked
                 }//End check if lightviewmode absolute
@@ -472,6 +473,7 @@ namespace IDVR
                         if (m_Canvas != null)
                         {
                             m_Canvas.setLightViewMode(m_LightViewMode);
+                            setLightDirectionDisplay();
                         }//End if canvas != null
                     }//End if not checked
                 }//End check if lightviewmode relative

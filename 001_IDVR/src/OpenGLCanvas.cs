@@ -541,14 +541,9 @@ namespace IDVR
 
             if (m_MainLight != null)
             {
-                // The main light lights the renders, so it takes the mode too and its new offset
-                // direction is shown.
+                // The main light lights the renders, so it takes the mode too.
                 m_MainLight.LightViewMode = m_LightViewMode;
                 m_MainLight.calculateLightDirection();
-                m_LightDirectionPanel.Text = "Light:   "
-                    + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.X), 1).ToString() + "  |  "
-                    + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.Y), 1).ToString() + "  |  "
-                    + decimal.Round(System.Convert.ToDecimal(m_MainLight.OffsetLightDirection.Z), 1).ToString();
             }
 
             if (m_ProxyLight != null)
