@@ -989,6 +989,7 @@ namespace IDVR
 			// 
 			// sbp_VolumeDimension
 			// 
+			this.sbp_VolumeDimension.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Contents;
 			this.sbp_VolumeDimension.Text = "Dataset Dimension:";
 			this.sbp_VolumeDimension.Width = 180;
 			// 

@@ -179,6 +179,7 @@ namespace IDVR
 
 		public new void Close()
 		{
+			if (!m_IsActive) { return; }
 			if (this.InvokeRequired) { this.Invoke(new MethodInvoker(Close)); return; }
 			base.Close();
 		}

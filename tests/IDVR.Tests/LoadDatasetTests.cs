@@ -28,6 +28,34 @@ namespace IDVR.Tests
             }
         }
 
+        [Fact]
+        public void ClosingTheProgressWindowCancelsTheLoadAndLeavesNoData()
+        {
+            string path = TestSupport.WriteCubeVolume(8);
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, path);
+                // Set up as loadDatasetFile does, with the progress window closed by the user.
+                DataLoader loader = TestSupport.Get<DataLoader>(form, "m_VolumeData");
+                ProgressWin progress = new ProgressWin("Loading Process Control", "");
+                progress.MdiParent = form;
+                progress.Show();
+                progress.Close();
+                loader.FileName = path;
+                loader.setProgressbarHandler(progress);
+                loader.setGUIHandler1(new System.Threading.Thread(() => TestSupport.Call(form, "setGUIElementsToReadyStatus")));
+                loader.setGUIHandler2(new System.Threading.Thread(() => TestSupport.Call(form, "setGUIElementsToNoDataLoadedStatus")));
+                Exception thrown = null;
+                System.Threading.Thread reading = new System.Threading.Thread(() => { try { loader.readDataFile(); } catch (Exception e) { thrown = e; } });
+                reading.Start();
+
+                TestSupport.WaitFor(() => !reading.IsAlive && TestSupport.Get<byte>(form, "m_SystemStatus") == 0);
+                Assert.Null(thrown);
+                Assert.Null(loader.m_Dataset);
+                Assert.Equal("No data is loaded", TestSupport.Get<StatusBarPanel>(form, "sbp_Status").Text);
+            }
+        }
+
         [Theory]
         [InlineData(GradientEstimationSW.BY_DIFFERENCES)]
         [InlineData(GradientEstimationSW.BY_4DREGRESSION)]
