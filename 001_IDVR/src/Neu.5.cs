@@ -195,6 +195,7 @@ namespace IDVR
                     if(colDia_MipColor.ShowDialog(this) == DialogResult.OK)
 					{
                          lab_MipColor.BackColor = colDia_MipColor.Color;
+                         colDia_MipColor.Color = colDia_MipColor.Color; //Mono's dialog keeps the pick apart: handed back, a later Reset or object switch sets its colour
 					}
                }
                #endregion
@@ -207,6 +208,7 @@ namespace IDVR
                     if(colDia_ContourColor.ShowDialog(this) == DialogResult.OK)
 					{
                          lab_ContourColor.BackColor = colDia_ContourColor.Color;
+                         colDia_ContourColor.Color = colDia_ContourColor.Color; //the pick handed back, as for MIP
 					}
                }
 
@@ -308,6 +310,7 @@ namespace IDVR
                     if(colDia_ToneColorWarm.ShowDialog(this) == DialogResult.OK)
 					{
                          lab_ToneColWarm.BackColor = colDia_ToneColorWarm.Color;
+                         colDia_ToneColorWarm.Color = colDia_ToneColorWarm.Color; //the pick handed back, as for MIP
 					}
                }
 
@@ -318,6 +321,7 @@ namespace IDVR
                     if(colDia_ToneColorCold.ShowDialog(this) == DialogResult.OK)
 					{
                          lab_ToneColCold.BackColor = colDia_ToneColorCold.Color;
+                         colDia_ToneColorCold.Color = colDia_ToneColorCold.Color; //the pick handed back, as for MIP
 					}
                }
 

@@ -641,6 +641,7 @@ namespace IDVR
 							
 							Color tempColor  = new Color();
 							tempColor = colDia_ChoseColor.Color;
+							colDia_ChoseColor.Color = tempColor; //handed back, so that the Color button opens on the background colour under Mono
 							// Stored as an ARGB int; every reader turns it back into a colour with
 							// Color.FromArgb(Convert.ToInt32(...)).
 							int argb = tempColor.ToArgb();

@@ -129,6 +129,24 @@ namespace IDVR.Tests
         }
 
         [Fact]
+        public void ResetAfterAPickedColourRendersInTheDefaultColour()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, Ball(2000));
+                TestSupport.Get<TabControl>(form, "tab_RenderControl").SelectedTab = TestSupport.Get<TabPage>(form, "tabPage_MIP");
+                TestSupport.PickColour(TestSupport.Get<ColorDialog>(form, "colDia_MipColor"), Color.Red, () =>
+                    TestSupport.Call(form, "perform_ActionButtonClick", TestSupport.Get<Button>(form, "but_MipColor"), EventArgs.Empty));
+                Assign(form, "MIP");
+                Assert.Equal(new int[] { 249, 0, 0 }, TestSupport.Pixel(TestSupport.Render(form, 2), 16, 16));
+                TestSupport.Call(form, "perform_ActionButtonClick", TestSupport.Get<Button>(form, "but_MipReset"), EventArgs.Empty);
+
+                Assert.Equal(Color.White.ToArgb(), TestSupport.Get<Label>(form, "lab_MipColor").BackColor.ToArgb());
+                Assert.Equal(new int[] { 249, 249, 249 }, TestSupport.Pixel(TestSupport.Render(form, 2), 16, 16));
+            }
+        }
+
+        [Fact]
         public void BackOnTheToneTabTheControlsShowTheObjectsToneSettings()
         {
             using (Neu form = TestSupport.CreateMainWindow())

@@ -106,6 +106,26 @@ namespace IDVR.Tests
             return shown;
         }
 
+        // Runs the action and, in the colour dialog it opens, picks the colour and presses OK as a
+        // user does (Mono's dialog shows the pick in its selectedColorPanel).
+        public static void PickColour(ColorDialog dialog, System.Drawing.Color colour, Action action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form shown = Get<Form>(dialog, "form");
+                if (shown == null || !shown.Visible)
+                    return;
+                timer.Stop();
+                Get<Panel>(dialog, "selectedColorPanel").BackColor = colour;
+                Get<Button>(dialog, "okButton").PerformClick();
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+        }
+
         public static T Get<T>(object target, string name)
         {
             return (T)Field(target.GetType(), name).GetValue(target);
