@@ -20,15 +20,49 @@ namespace IDVR.Tests
                 Assert.Equal(new int[] { 0, 0, 0 }, TestSupport.Pixel(frame, 0, 0));
                 Assert.Equal("Ready", TestSupport.Get<StatusBarPanel>(form, "sbp_Status").Text);
 
-                SaveFileDialog dialog = TestSupport.Get<SaveFileDialog>(form, "saveDia_SaveRenderedPicture");
-                dialog.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
-                dialog.FilterIndex = 2;
-                TestSupport.Call(form, "perform_ActionSaveDialogOK", dialog, new System.ComponentModel.CancelEventArgs());
-                using (System.Drawing.Bitmap saved = new System.Drawing.Bitmap(dialog.FileName))
+                using (System.Drawing.Bitmap saved = TestSupport.SavePicture(form))
                 {
                     System.Drawing.Color middle = saved.GetPixel(saved.Width / 2, saved.Height / 2);
                     Assert.Equal(centre, new int[] { middle.R, middle.G, middle.B });
                 }
+            }
+        }
+
+        // The first row from the top, in the middle column, that is not background.
+        static int TopRow(System.Drawing.Bitmap picture)
+        {
+            int y = 0;
+            while (picture.GetPixel(picture.Width / 2, y).GetBrightness() < 0.1)
+                y++;
+            return y;
+        }
+
+        static System.Drawing.Bitmap Screen(Neu form)
+        {
+            Control canvas = TestSupport.Get<OpenGLCanvas>(form, "m_Canvas").getCanvas();
+            canvas.Refresh();
+            Application.DoEvents();
+            System.Drawing.Bitmap screen = new System.Drawing.Bitmap(canvas.Width, canvas.Height);
+            System.Drawing.Graphics.FromImage(screen).CopyFromScreen(canvas.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, canvas.Size);
+            return screen;
+        }
+
+        [Fact]
+        public void UpMovesTheCanvasPictureUpAsTheProxyAndTheSavedPictureIsTheCanvas()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteCubeVolume(16));
+                TestSupport.Render(form, 2);
+                int before = TopRow(Screen(form));
+                for (int i = 0; i < 10; i++)
+                    TestSupport.Call(form, "perform_ActionTbButtonActivate", TestSupport.Get<TD.SandBar.ButtonItem>(form, "tbb_TranslateUp"), EventArgs.Empty);
+                TestSupport.Render(form, 2);
+
+                int after = TopRow(Screen(form));
+                Assert.True(after < before, before + " -> " + after);
+                using (System.Drawing.Bitmap saved = TestSupport.SavePicture(form))
+                    Assert.Equal(after, TopRow(saved));
             }
         }
 

@@ -53,7 +53,7 @@ namespace IDVR.Tests
         }
 
         // Renders through the form's Render button at the given image resolution (track bar value
-        // times 16 pixels) and gives back the frame buffer: RGB bytes, row 0 at the bottom.
+        // times 16 pixels) and gives back the frame buffer: RGB bytes, row 0 at the top.
         public static byte[] Render(Neu form, int imageResolutionSteps)
         {
             Get<TrackBar>(form, "trb_ImageRes").Value = imageResolutionSteps;
@@ -62,7 +62,17 @@ namespace IDVR.Tests
             return Get<OpenGLCanvas>(form, "m_Canvas").DrawModel.getFrameBuffer();
         }
 
-        // The RGB of pixel (x, y) of a square frame buffer, y counted from the bottom.
+        // Saves the rendered picture through File > Save rendered picture as a PNG and loads it.
+        public static System.Drawing.Bitmap SavePicture(Neu form)
+        {
+            SaveFileDialog dialog = Get<SaveFileDialog>(form, "saveDia_SaveRenderedPicture");
+            dialog.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            dialog.FilterIndex = 2;
+            Call(form, "perform_ActionSaveDialogOK", dialog, new System.ComponentModel.CancelEventArgs());
+            return new System.Drawing.Bitmap(dialog.FileName);
+        }
+
+        // The RGB of pixel (x, y) of a square frame buffer, y counted from the top.
         public static int[] Pixel(byte[] frameBuffer, int x, int y)
         {
             int side = (int)Math.Round(Math.Sqrt(frameBuffer.Length / 3));

@@ -122,12 +122,12 @@ namespace IDVR.Tools.OpenGLTools
 		public override void Init()
 		{
 			//
-			// the quad's vertices are canvas pixels, with the origin at the bottom left
+			// the quad's vertices are canvas pixels, with the origin at the top left
 			//
 			OpenGL.glViewport(0,0,this.m_CanvasWidth,this.m_CanvasHeight);
 			OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
 			OpenGL.glLoadIdentity();
-			OpenGL.glOrtho(0,this.m_CanvasWidth,0,this.m_CanvasHeight,-1,1);
+			OpenGL.glOrtho(0,this.m_CanvasWidth,this.m_CanvasHeight,0,-1,1);
 			OpenGL.glMatrixMode(OpenGL.GL_MODELVIEW);
 			OpenGL.glLoadIdentity();
 			// The proxy and the light arrow leave depth testing on in the same context, and their
@@ -153,8 +153,8 @@ namespace IDVR.Tools.OpenGLTools
 			}
 			OpenGL.glBindTexture(OpenGL.GL_TEXTURE_2D,this.m_ResultTex);
 			//
-			// upload the frame buffer: RGB byte rows without padding, row 0 at the bottom like
-			// texture row 0. Magnified texels stay square blocks and minified ones are averaged,
+			// upload the frame buffer: RGB byte rows without padding, row 0 at the top like
+			// texture row 0 and the bitmap of GetBitmap. Magnified texels stay square blocks and minified ones are averaged,
 			// as in GetBitmap.
 			//
 			OpenGL.glPixelStorei(OpenGL.GL_UNPACK_ALIGNMENT,1);
@@ -298,13 +298,12 @@ namespace IDVR.Tools.OpenGLTools
 			if (factor >= 1)		//pixel doubling
 			{
 				// In this branch each output pixel takes the triple of the source pixel it covers.
-				// Bitmap row 0 is the top, frame buffer row 0 the bottom, so the row is flipped.
 				for(int y=0;y<n_CanvasHeight;y++)
 				{
 					for(int x=0;x<n_CanvasWidth;x++)
 					{
 						addr2			= Convert.ToInt32(Math.Floor(x/factor));
-						addr3			= n_Resolution-1-Convert.ToInt32(Math.Floor(y/factor));
+						addr3			= Convert.ToInt32(Math.Floor(y/factor));
 						tempAddr3		= addr3*n_Resolution*3;
 						tempAddr2		= addr2*3;
 						index			= tempAddr3+tempAddr2;
@@ -333,12 +332,12 @@ namespace IDVR.Tools.OpenGLTools
 					b_sum = 0;
 					// The two inner loops run from floor(x*newSize) to floor(x*newSize + newSize).
 					// With newSize 2, that is two steps each, so the four RGB triples of the source
-					// pixels under the output pixel are summed, rows flipped as above.
+					// pixels under the output pixel are summed.
 					for(int r=Convert.ToInt32(Math.Floor(x*newSize));r<Convert.ToInt32(Math.Floor(x*newSize+newSize));r++)
 					{
 						for(int b=Convert.ToInt32(Math.Floor(y*newSize));b<Convert.ToInt32(Math.Floor(y*newSize+newSize));b++)
 						{
-							index = ((n_Resolution-1-b)*n_Resolution+r)*3;
+							index = (b*n_Resolution+r)*3;
 							r_sum = r_sum + n_FrameBuffer[index++];
 							g_sum = g_sum + n_FrameBuffer[index++];
 							b_sum = b_sum + n_FrameBuffer[index++];
