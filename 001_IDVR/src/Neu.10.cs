@@ -120,9 +120,9 @@ namespace IDVR
                 System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Tiff };
                 try
                 {
-                    //the picture as the canvas shows it
+                    //the picture as the canvas shows it, at the resolution it was rendered with
                     IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(m_Canvas.DrawModel.getFrameBuffer(), m_Canvas.getCanvas().Width, m_Canvas.getCanvas().Height,
-                                                                     Convert.ToInt32(Math.Round(m_ImagePlane.Resolution)))
+                                                                     m_Canvas.DrawModel.TextureWidth)
                         .Save(this.saveDia_SaveRenderedPicture.FileName, formats[this.saveDia_SaveRenderedPicture.FilterIndex - 1]);
                 }
                 catch (Exception ex)

@@ -107,8 +107,11 @@ namespace IDVR.Tests
                 Assert.Equal(0, data.getObjectMember(1).getHistogramValue(623));
                 Assert.Equal(new object[] { data.getGeneralDataObject().ObjectDescription, "corner" }, TestSupport.Get<ComboBox>(form, "cob_TransObj").Items.Cast());
 
-                string shown = TestSupport.CaptureMessageBox(() => PressOK(OpenMask(form, mask), "corner"));
+                ObjectDescriptionInput again = OpenMask(form, mask);
+                string shown = TestSupport.CaptureMessageBox(() => PressOK(again, "corner"));
                 Assert.Equal("Error by reading the .MASK File: The given object name is already used. Please choose a different name for this object.", shown);
+                // the refused dialog still starts the two-level status switch: let it end before the form does
+                TestSupport.WaitFor(() => !TestSupport.Get<System.Threading.Thread>(again, "m_GUIElementHandler").IsAlive);
                 Assert.Equal(2, data.ObjectCount);
             }
         }

@@ -67,6 +67,36 @@ namespace IDVR.Tests
         }
 
         [Fact]
+        public void AfterTheResolutionMovedTheSavedPictureIsTheRenderedOneAtTheCanvasSize()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteCubeVolume(16));
+                byte[] frame = TestSupport.Render(form, 16);
+                TrackBar resolution = TestSupport.Get<TrackBar>(form, "trb_ImageRes");
+                resolution.Value = 12;
+                TestSupport.Call(form, "perform_ActionTrackBarScroll", resolution, EventArgs.Empty);
+
+                System.Drawing.Bitmap saved = null;
+                Assert.Null(TestSupport.CaptureMessageBox(() => saved = TestSupport.SavePicture(form)));
+                using (saved)
+                {
+                    Assert.Equal(192, saved.Width);
+                    int differing = 0;
+                    for (int y = 0; y < 192; y++)
+                        for (int x = 0; x < 192; x++)
+                        {
+                            int[] rendered = TestSupport.Pixel(frame, x * 4 / 3, y * 4 / 3);
+                            System.Drawing.Color pixel = saved.GetPixel(x, y);
+                            if (Math.Abs(pixel.R - rendered[0]) + Math.Abs(pixel.G - rendered[1]) + Math.Abs(pixel.B - rendered[2]) > 40)
+                                differing++;
+                        }
+                    Assert.True(differing < 192 * 192 / 20, differing + " pixels differ");
+                }
+            }
+        }
+
+        [Fact]
         public void AssignedPhongSettingsChangeTheNextRender()
         {
             using (Neu form = TestSupport.CreateMainWindow())

@@ -330,6 +330,7 @@ namespace IDVR.Tools.OpenGLTools
 					r_sum = 0;
 					g_sum = 0;
 					b_sum = 0;
+					int count = 0;
 					// The two inner loops run from floor(x*newSize) to floor(x*newSize + newSize).
 					// With newSize 2, that is two steps each, so the four RGB triples of the source
 					// pixels under the output pixel are summed.
@@ -341,13 +342,14 @@ namespace IDVR.Tools.OpenGLTools
 							r_sum = r_sum + n_FrameBuffer[index++];
 							g_sum = g_sum + n_FrameBuffer[index++];
 							b_sum = b_sum + n_FrameBuffer[index++];
+							count++;
 						}
 					}
-					// The sums are divided by newSize squared and rounded to give the average. For
+					// The sums are divided by the number of samples summed and rounded to give the average. For
 					// example, a red sum of 400 over 4 samples gives 100.
-					r_sum = Convert.ToInt32(Math.Round(((float)r_sum)/(newSize*newSize)));
-					g_sum = Convert.ToInt32(Math.Round(((float)g_sum)/(newSize*newSize)));
-					b_sum = Convert.ToInt32(Math.Round(((float)b_sum)/(newSize*newSize)));
+					r_sum = Convert.ToInt32(Math.Round(((float)r_sum)/count));
+					g_sum = Convert.ToInt32(Math.Round(((float)g_sum)/count));
+					b_sum = Convert.ToInt32(Math.Round(((float)b_sum)/count));
 					Color temp				= Color.FromArgb(r_sum, g_sum, b_sum);
 					Color tempColor			= temp;
 					Color retColor			= tempColor;
