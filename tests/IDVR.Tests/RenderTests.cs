@@ -43,7 +43,8 @@ namespace IDVR.Tests
             canvas.Refresh();
             Application.DoEvents();
             System.Drawing.Bitmap screen = new System.Drawing.Bitmap(canvas.Width, canvas.Height);
-            System.Drawing.Graphics.FromImage(screen).CopyFromScreen(canvas.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, canvas.Size);
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(screen))
+                graphics.CopyFromScreen(canvas.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, canvas.Size);
             return screen;
         }
 

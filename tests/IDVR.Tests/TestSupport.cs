@@ -93,26 +93,37 @@ namespace IDVR.Tests
             }
         }
 
-        // Runs the action and closes the first message box it shows; gives back "caption: text".
-        public static string CaptureMessageBox(Action action)
+        // Runs the action, which shows a modal window, while a timer offers every tick to answer,
+        // until answer reports that it has dealt with the window.
+        static void AnswerWhileRunning(Func<bool> answer, Action action)
         {
-            string shown = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form open in Application.OpenForms)
-                    if (open.GetType().Name == "MessageBoxForm")
-                    {
-                        timer.Stop();
-                        shown = open.Text + ": " + Get<string>(open, "msgbox_text");
-                        open.Close();
-                        return;
-                    }
+                if (answer())
+                    timer.Stop();
             };
             timer.Start();
             action();
             timer.Stop();
+        }
+
+        // Runs the action and closes the first message box it shows; gives back "caption: text".
+        public static string CaptureMessageBox(Action action)
+        {
+            string shown = null;
+            AnswerWhileRunning(() =>
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open.GetType().Name == "MessageBoxForm")
+                    {
+                        shown = open.Text + ": " + Get<string>(open, "msgbox_text");
+                        open.Close();
+                        return true;
+                    }
+                return false;
+            }, action);
             return shown;
         }
 
@@ -120,20 +131,15 @@ namespace IDVR.Tests
         // user does (Mono's dialog shows the pick in its selectedColorPanel).
         public static void PickColour(ColorDialog dialog, System.Drawing.Color colour, Action action)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
+            AnswerWhileRunning(() =>
             {
                 Form shown = Get<Form>(dialog, "form");
                 if (shown == null || !shown.Visible)
-                    return;
-                timer.Stop();
+                    return false;
                 Get<Panel>(dialog, "selectedColorPanel").BackColor = colour;
                 Get<Button>(dialog, "okButton").PerformClick();
-            };
-            timer.Start();
-            action();
-            timer.Stop();
+                return true;
+            }, action);
         }
 
         public static T Get<T>(object target, string name)

@@ -154,8 +154,8 @@ namespace IDVR.Tools.OpenGLTools
 			OpenGL.glBindTexture(OpenGL.GL_TEXTURE_2D,this.m_ResultTex);
 			//
 			// upload the frame buffer: RGB byte rows without padding, row 0 at the top like
-			// texture row 0 and the bitmap of GetBitmap. Magnified texels stay square blocks and minified ones are averaged,
-			// as in GetBitmap.
+			// texture row 0 and the bitmap of GetBitmap. Magnified texels stay square blocks and
+			// minified ones are averaged, as in GetBitmap.
 			//
 			OpenGL.glPixelStorei(OpenGL.GL_UNPACK_ALIGNMENT,1);
 			OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D,OpenGL.GL_TEXTURE_MIN_FILTER,OpenGL.GL_LINEAR);
@@ -345,8 +345,8 @@ namespace IDVR.Tools.OpenGLTools
 							count++;
 						}
 					}
-					// The sums are divided by the number of samples summed and rounded to give the average. For
-					// example, a red sum of 400 over 4 samples gives 100.
+					// The sums are divided by the number of samples summed and rounded to give the
+					// average. For example, a red sum of 400 over 4 samples gives 100.
 					r_sum = Convert.ToInt32(Math.Round(((float)r_sum)/count));
 					g_sum = Convert.ToInt32(Math.Round(((float)g_sum)/count));
 					b_sum = Convert.ToInt32(Math.Round(((float)b_sum)/count));
