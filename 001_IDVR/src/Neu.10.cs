@@ -120,9 +120,11 @@ namespace IDVR
                 System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Tiff };
                 try
                 {
-                    //the picture as the canvas shows it, at the resolution it was rendered with
-                    IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(m_Canvas.DrawModel.getFrameBuffer(), m_Canvas.getCanvas().Width, m_Canvas.getCanvas().Height,
-                                                                     m_Canvas.DrawModel.TextureWidth)
+                    //the picture as the canvas shows it, at the resolution it was rendered with:
+                    //the frame buffer holds side x side RGB triples
+                    byte[] frameBuffer = m_Canvas.DrawModel.getFrameBuffer();
+                    IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(frameBuffer, m_Canvas.getCanvas().Width, m_Canvas.getCanvas().Height,
+                                                                     (int)Math.Round(Math.Sqrt(frameBuffer.Length / 3)))
                         .Save(this.saveDia_SaveRenderedPicture.FileName, formats[this.saveDia_SaveRenderedPicture.FilterIndex - 1]);
                 }
                 catch (Exception ex)

@@ -77,6 +77,8 @@ namespace IDVR.Tests
                 TrackBar resolution = TestSupport.Get<TrackBar>(form, "trb_ImageRes");
                 resolution.Value = 12;
                 TestSupport.Call(form, "perform_ActionTrackBarScroll", resolution, EventArgs.Empty);
+                // the view preset hands the canvas the new resolution while its frame buffer keeps the render
+                TestSupport.Get<TD.SandBar.ComboBoxItem>(form, "tbc_ViewDirection").ComboBox.SelectedIndex = 0;
 
                 System.Drawing.Bitmap saved = null;
                 Assert.Null(TestSupport.CaptureMessageBox(() => saved = TestSupport.SavePicture(form)));
