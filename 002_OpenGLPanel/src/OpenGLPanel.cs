@@ -131,6 +131,14 @@ namespace OpenGLPanel
 			Context.Grab();
 		}
 		
+		// the context lets go of the window before the window goes; a new window gets a new context
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			DisposeContext();
+			Reinitialize();
+			base.OnHandleDestroyed(e);
+		}
+
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			base.OnSizeChanged(e);
