@@ -695,12 +695,12 @@ namespace IDVR
 
 				if(canceled)
 				{
-					// Percent is accumulated, and the bar steps once the total passes 1, keeping
-					// the fraction. At 0.5 per frame (200 frames) the total runs 0.5, 1.0, 1.5,
-					// steps, then falls back to 0.5.
+					// Percent is accumulated, and the bar steps once the total reaches 1, keeping
+					// the fraction. At 0.5 per frame (200 frames) the total runs 0.5, 1.0, steps,
+					// then falls back to 0.
 					actualIndex = actualIndex + percentage;
 
-					if(actualIndex > 1)
+					if(actualIndex >= 1)
 					{
 						try
 						{
@@ -727,7 +727,8 @@ namespace IDVR
 				// separator, under names such as 1.tiff, 2.tiff.
 				savePath = System.IO.Path.Combine(teb_SaveDirectory.Text, loopCounter.ToString() + ".tiff");
 							
-				IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(m_RayCaster.getFrameBuffer(), m_CanvasWidth, m_CanvasHeight, Convert.ToInt32(m_RayCaster.ImagePlane.Resolution)).Save(savePath, System.Drawing.Imaging.ImageFormat.Tiff);
+				using (System.Drawing.Bitmap frame = IDVR.Tools.OpenGLTools.DrawModelGLSW.GetBitmap(m_RayCaster.getFrameBuffer(), m_CanvasWidth, m_CanvasHeight, Convert.ToInt32(m_RayCaster.ImagePlane.Resolution)))
+					frame.Save(savePath, System.Drawing.Imaging.ImageFormat.Tiff);
 			}
 
 			// The window is closed here only if the user has not already closed it.

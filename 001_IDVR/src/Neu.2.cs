@@ -68,10 +68,10 @@ namespace IDVR
             {
                 offset3 = new Vector3(0.0, -Math.Round((dimens_x - dimens_y) / 2.0), -(Math.Max(Math.Max(dimens[0], dimens[1]), dimens[2])));
 
-                m_ImagePlane = new ImagePlane(new Vector3(offset3.X, offset3.Y + dimens_y, offset3.Z),
-                                              new Vector3(offset3.X + dimens_y, offset3.Y + dimens_y, offset3.Z),
+                m_ImagePlane = new ImagePlane(new Vector3(offset3.X, offset3.Y + dimens_x, offset3.Z),
+                                              new Vector3(offset3.X + dimens_x, offset3.Y + dimens_x, offset3.Z),
                                               offset3,
-                                              new Vector3(offset3.X + dimens_y, offset3.Y, offset3.Z),
+                                              new Vector3(offset3.X + dimens_x, offset3.Y, offset3.Z),
                                               (short)(trb_ImageRes.Value * trb_ImageRes.Maximum),
                                               dimens);
             }

@@ -489,7 +489,7 @@ namespace IDVR
                                 new Vector3(
                                     -Math.Max(Math.Max(volumeDims[0], volumeDims[1]), volumeDims[2]),
                                     -Math.Round((double)(volDimX - volDimY))/ 2.0,
-                                    (double)volDimY);
+                                    (double)volDimX);
                             m_ImagePlane =
                                 new ImagePlane(
                                     new Vector3(tmpImgPlaneCenter8.X , tmpImgPlaneCenter8.Y + volDimX , tmpImgPlaneCenter8.Z),
@@ -554,7 +554,7 @@ namespace IDVR
                         {
                             tmpImgPlaneCenter4 =
                                 new Vector3(
-                                    (double)volumeDims[2] - (Math.Round((double)(volDimY - volDimX))/ 2.0),
+                                    -(Math.Round((double)(volDimY - volDimX))/ 2.0),
                                     -Math.Max(Math.Max(volumeDims[0], volumeDims[1]), volumeDims[2]),
                                     (double)volumeDims[2]);
 
@@ -612,10 +612,10 @@ namespace IDVR
                             m_ImagePlane =
                                 new
                                     ImagePlane(
-                                        new Vector3(tmpImgPlaneCenter2.X, tmpImgPlaneCenter2.Y +(double)volDimY, tmpImgPlaneCenter2.Z),
-                                        new Vector3(tmpImgPlaneCenter2.X + (double)volDimY, tmpImgPlaneCenter2.Y + (double)volDimY, tmpImgPlaneCenter2.Z),
+                                        new Vector3(tmpImgPlaneCenter2.X, tmpImgPlaneCenter2.Y +(double)volDimX, tmpImgPlaneCenter2.Z),
+                                        new Vector3(tmpImgPlaneCenter2.X + (double)volDimX, tmpImgPlaneCenter2.Y + (double)volDimX, tmpImgPlaneCenter2.Z),
                                         tmpImgPlaneCenter2,
-                                        new Vector3(tmpImgPlaneCenter2.X + (double)volDimY, tmpImgPlaneCenter2.Y, tmpImgPlaneCenter2.Z),
+                                        new Vector3(tmpImgPlaneCenter2.X + (double)volDimX, tmpImgPlaneCenter2.Y, tmpImgPlaneCenter2.Z),
                                         (short)(trb_ImageRes.Value * trb_ImageRes.Maximum),
                                         volumeDims);
                         }

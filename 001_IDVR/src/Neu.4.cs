@@ -33,7 +33,15 @@ namespace IDVR
                 else
                 {
                     
-                    IRenderer vCurrentRenderer = m_VolumeData.m_Dataset.getObjectMember((ushort)cob_TransObj.SelectedIndex).RenderModel;
+                    IRenderer vCurrentRenderer;
+                    try
+                    {
+                        vCurrentRenderer = m_VolumeData.m_Dataset.getObjectMember((ushort)cob_TransObj.SelectedIndex).RenderModel;
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
                     if (vCurrentRenderer == null)
                         vTransferfunction = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
                     else if (vCurrentRenderer.getRenderMode() == 0)
@@ -77,7 +85,8 @@ namespace IDVR
                     int vY2 = Convert.ToInt32(vOpacityPoints[vOpacityIndices[vIndex + 1]]);
 
                     Color vLineColor = System.Drawing.Color.Gray;
-                    vDrawCount.DrawLine(new System.Drawing.Pen(vLineColor, 2), vX1, vY1, vX2, vY2);
+                    using (System.Drawing.Pen vLinePen = new System.Drawing.Pen(vLineColor, 2))
+                        vDrawCount.DrawLine(vLinePen, vX1, vY1, vX2, vY2);
 
 
                     // berechne Steigung zwischen points
@@ -111,6 +120,7 @@ namespace IDVR
                                 int        vYValue     = (int)Math.Round((vY1 + ((vColorPointXValue - vX1) * vAlpha)));
 
                                 vDrawCount.FillEllipse(vColorBrush, vColorPointXValue - 3, vYValue - 3, 6, 6);
+                                vColorBrush.Dispose();
 
                             }
                         }
@@ -124,8 +134,10 @@ namespace IDVR
                     int vYValue = System.Convert.ToInt32(vIndex2.Value);
                     System.Drawing.SolidBrush vOpacityBrush = new System.Drawing.SolidBrush(System.Drawing.Color.DarkGray);
                     vDrawCount.FillRectangle(vOpacityBrush, vXValue - 2, vYValue - 2, 4, 4);
+                    vOpacityBrush.Dispose();
 
                 }
+                vDrawCount.Dispose();
                 //Ende der TF Funktion im Aktionspanel
                 #endregion
 
@@ -209,10 +221,12 @@ namespace IDVR
                         Color vCurrentColor = vColorsRendered[vXCount];
                         Pen vCurPen = new Pen(vCurrentColor);
                         vDrawGraphics.DrawLine(vCurPen, vXCount, 0, vXCount, vPanelHeight);
+                        vCurPen.Dispose();
                     }
                  
                
                }
+               vDrawGraphics.Dispose();
             }
                 
 	    }

@@ -78,12 +78,12 @@ namespace IDVR
                     if(renderMode.getRenderMode() == 0) 
                     {
                          //If so, then reset the DVR parameters to the respective default values ...
-                         nud_Ambient.Value = Convert.ToDecimal( ((PhongShadingModelSW)renderMode.getShader()).Ambient);
-                         nud_Diffuse.Value = Convert.ToDecimal( ((PhongShadingModelSW)renderMode.getShader()).Diffuse);
-                         nud_Specular.Value = Convert.ToDecimal( ((PhongShadingModelSW)renderMode.getShader()).Specular);
-                         nud_SpExponent.Value = Convert.ToDecimal( ((PhongShadingModelSW)renderMode.getShader()).SpExponent);
-                         nud_DepthK1.Value = Convert.ToDecimal( ((PhongShadingModelSW)renderMode.getShader()).DepthK1);
-                         nud_DepthK2.Value = Convert.ToDecimal( ((PhongShadingModelSW)renderMode.getShader()).DepthK2);
+                         nud_Ambient.Value = Convert.ToDecimal(DataLoader.Default_Ambient);
+                         nud_Diffuse.Value = Convert.ToDecimal(DataLoader.Default_Diffuse);
+                         nud_Specular.Value = Convert.ToDecimal(DataLoader.Default_Specular);
+                         nud_SpExponent.Value = Convert.ToDecimal(DataLoader.Default_SpExponent);
+                         nud_DepthK1.Value = Convert.ToDecimal(DataLoader.Default_K1DepthCueing);
+                         nud_DepthK2.Value = Convert.ToDecimal(DataLoader.Default_K2DepthCueing);
 
                          //... and use the default general transfer function for DVR.
                          Transferfunction transfer = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);

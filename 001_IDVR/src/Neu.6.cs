@@ -45,9 +45,9 @@ namespace IDVR
                             PBW.Show();
                             m_VolumeData.setProgressbarHandler(PBW);
 
-                            m_VolumeData.calculateGradients();
+                            bool l_Calculated = m_VolumeData.calculateGradients();
                             this.Cursor = System.Windows.Forms.Cursors.Default;         //reset cursor to default
-                            m_VolumeData.m_Dataset.GradientsPreCalculated = true;
+                            m_VolumeData.m_Dataset.GradientsPreCalculated = l_Calculated;
                         }//End memory check
                     }//End check datastatus
                 }//End if not already set
@@ -82,9 +82,9 @@ namespace IDVR
                             PBW.Show();
                             m_VolumeData.setProgressbarHandler(PBW);
 
-                            m_VolumeData.calculateGradients();
+                            bool l_Calculated = m_VolumeData.calculateGradients();
                             this.Cursor = System.Windows.Forms.Cursors.Default;         //reset cursor to default
-                            m_VolumeData.m_Dataset.GradientsPreCalculated = true;
+                            m_VolumeData.m_Dataset.GradientsPreCalculated = l_Calculated;
                         }//End memory check
                     }//End check datastatus
                 }//End if not already set
@@ -507,6 +507,7 @@ namespace IDVR
                     tmpWin.setControlTbSubItem(tbSubItem_EditTransferfunction);    // control toolbar state
                     tmpWin.Show();
                     subItem_EditTransferFunction.Checked = true;
+                    tbSubItem_EditTransferfunction.Checked = true;
                 }//End if not already shown
             }
         }
@@ -541,11 +542,11 @@ namespace IDVR
             }
             else if (((MenuButtonItem)sender).Equals(tbSubItem_StopRendering))
             {
-                if (this.ActiveMdiChild != null && this.ActiveMdiChild.GetType() == typeof(ProgressWin))
+                if (m_RenderingProgressWin != null)
                 {
-                    this.ActiveMdiChild.Close();
+                    m_RenderingProgressWin.Close();
                 }//End if progress window
-                tmpThread = System.Threading.Thread.CurrentThread;
+                tmpThread = m_RenderingThread;
                 //kill the thread that is called "RENDERINGTHREAD"
                 if (0 == string.CompareOrdinal(tmpThread.Name, RENDERINGTHREAD))
                 {

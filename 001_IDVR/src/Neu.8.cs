@@ -298,6 +298,11 @@ namespace IDVR
 				}
 				else
 				{
+					if(this.m_PreviewCanvas != null)
+					{
+						this.m_PreviewCanvas.IDVR = false;
+					}
+
 					this.lab_IDVRObject.Enabled = false;
 					this.cob_IDVRObject.Enabled = false;
 					this.nud_IDVRObjectImportance.Enabled = false;

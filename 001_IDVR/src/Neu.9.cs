@@ -12,6 +12,12 @@ namespace IDVR
     public partial class Neu : System.Windows.Forms.Form
     {
         /// <summary>
+        /// The thread and the progress window of the last started render, which the stop button ends.
+        /// </summary>
+        private Thread m_RenderingThread;
+        private IDVR.ProgressWin m_RenderingProgressWin;
+
+        /// <summary>
         /// Creates what the handlers need before any of them runs: the canvas that shows the renders as
         /// MDI child, the preview canvas, the configured defaults in the controls and the no-data status.
         /// </summary>
@@ -93,6 +99,7 @@ namespace IDVR
             ((Control)l_ProgressWin).Location = new Point((this.Size.Width / 2) - l_ProgressWin.Size.Width, (this.Size.Height / 4) - (l_ProgressWin.Size.Height / 2));
             ((Control)l_ProgressWin).Show();
             l_RenderMachine.setProgressWin(l_ProgressWin);
+            m_RenderingProgressWin = l_ProgressWin;
 
             l_ThreadGUISetRendered = new Thread(new ThreadStart(this.setGUIElementsToRenderedStatus));
             l_ThreadGUISetRendered.IsBackground = true;
@@ -107,6 +114,7 @@ namespace IDVR
             l_ThreadRendering = new Thread(new ThreadStart(l_RenderMachine.start_Raycasting));
             l_ThreadRendering.Name = RENDERINGTHREAD;
             l_ThreadRendering.IsBackground = true;
+            m_RenderingThread = l_ThreadRendering;
             l_ThreadRendering.Start();
         }
     }

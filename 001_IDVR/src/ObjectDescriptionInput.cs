@@ -305,6 +305,13 @@ namespace IDVR
 					// if an error occured, show the error message box
 					//
 					MessageBox.Show(this,fileException.Message, "Error by reading the .MASK File",MessageBoxButtons.OK, MessageBoxIcon.Error); 
+					// as on a name clash: cursors back, the handler thread started and the dialog closed,
+					// with the progress window that the read left open
+					if (this.m_ProgressBarDisplay != null)
+					{
+						this.m_ProgressBarDisplay.Close();
+					}
+					this.setGUIElementsToObjectLoadedStatus();
 				}
 
 			}

@@ -554,6 +554,10 @@ namespace IDVR
 						else
 						{
 							int tempKeyLeft = x-1;
+							if (tempKeyLeft < 0)
+							{
+								tempKeyLeft = 1; //no pixel left of 0: beside it, as an opacity point on key 0
+							}
 							colorSamples[tempKeyLeft]=valueToMove;
 							
 						}
@@ -703,6 +707,7 @@ namespace IDVR
 				// x+1, in the same shade.
 				x = x + 1;				
 				g.DrawLine(linePen, x, 0, x, pan_Density.Size.Height);
+				linePen.Dispose();
 
 				//increase intensity
 				try	
@@ -717,7 +722,8 @@ namespace IDVR
 					linePen = new Pen(c_white);
 				}
 			}
-			
+			linePen.Dispose();
+			g.Dispose();
 		}
 
 		/// <summary>
@@ -881,7 +887,8 @@ namespace IDVR
                 
 				// Histogram bins are read by pixel column, so the downsampled histogram needs at
 				// least Width-1 entries.
-				g.DrawLine(new Pen(Color.LightGray), n, pan_Histogram.Size.Height , n, pan_Histogram.Size.Height - Convert.ToInt32(Math.Round(histDensity.getHistogramValue((ushort)n) / maxHeight)));
+				using (Pen columnPen = new Pen(Color.LightGray))
+					g.DrawLine(columnPen, n, pan_Histogram.Size.Height , n, pan_Histogram.Size.Height - Convert.ToInt32(Math.Round(histDensity.getHistogramValue((ushort)n) / maxHeight)));
 			}
 			
 			//drawing of opacity controlsample-connections in panel
@@ -893,7 +900,8 @@ namespace IDVR
 				x1 = sortedIndicesOpacity[n + 1];
 				y1 = Convert.ToInt32(opacitySamples[sortedIndicesOpacity[n + 1]]);
 
-				g.DrawLine(new Pen(Color.Gray, 2), x0, y0, x1, y1);
+				using (Pen segmentPen = new Pen(Color.Gray, 2))
+					g.DrawLine(segmentPen, x0, y0, x1, y1);
 
 				// Slope in y pixels per x pixel, used to place the colour dots on the line; a
 				// zero-width segment is given slope 0 instead of dividing by zero.
@@ -924,6 +932,7 @@ namespace IDVR
 								//keyY is the absolute value (in pixels) pointed x value
 								int yY = Convert.ToInt32(Math.Round((double)(y0 + ((keyY - x0) * m))));
 								g.FillEllipse(b, keyY - 4, yY - 4, 8, 8);
+								b.Dispose();
 							}
 						}
 					}
@@ -942,8 +951,10 @@ namespace IDVR
 				
 				
 				Color b3 = Color.DarkGray;
-				g.FillRectangle(new SolidBrush(b3), keyX - 4, keyY-4, 8, 8);
+				using (SolidBrush pointBrush = new SolidBrush(b3))
+					g.FillRectangle(pointBrush, keyX - 4, keyY-4, 8, 8);
 			}
+			g.Dispose();
 		}
 		/// <summary>
 		/// Draws one vertical line per pixel column from c_TransferFunc, or clears to the
@@ -966,9 +977,11 @@ namespace IDVR
 			{
 				for(i=0;i<pan_RGB.Size.Width;i++)
 				{
-					g.DrawLine(new Pen(c_TransferFunc[i]), i, 0, i, pan_RGB.Size.Height);
+					using (Pen columnPen = new Pen(c_TransferFunc[i]))
+						g.DrawLine(columnPen, i, 0, i, pan_RGB.Size.Height);
 				}
 			}
+			g.Dispose();
 		}
 
 		/// <summary>
@@ -1272,6 +1285,7 @@ namespace IDVR
 		/// </summary>
 		private void perform_ActionTrackbarScroll(object sender, System.EventArgs e)
 		{
+			m_InterpolationFactor = (double)trb_Interpolation.Value/(double)trb_Interpolation.Maximum;
 			if (sortedIndicesColor == null)
 			{
 				sort_ColorIndices();

@@ -56,6 +56,26 @@ namespace IDVR.Tests
             }
         }
 
+        [Fact]
+        public void ClosingTheProgressWindowDuringTheGradientsLeavesThemToTheRenderer()
+        {
+            string path = TestSupport.WriteCubeVolume(64);
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.Set(form, "m_GradientEstimationMode", (byte)GradientEstimationSW.BY_4DREGRESSION);
+                OpenFileDialog dialog = TestSupport.Get<OpenFileDialog>(form, "openDia_LoadDataFile");
+                dialog.FileName = path;
+                TestSupport.Call(form, "perform_ActionOpenDialogOK", dialog, new System.ComponentModel.CancelEventArgs());
+                DataLoader loader = TestSupport.Get<DataLoader>(form, "m_VolumeData");
+                ProgressWin progress = TestSupport.Get<ProgressWin>(loader, "m_ProgressbarHandler");
+                TestSupport.WaitFor(() => progress.Text == "Gradient Calculation Process");
+                progress.Close();
+
+                TestSupport.WaitFor(() => TestSupport.Get<byte>(form, "m_SystemStatus") == 1);
+                Assert.False(loader.m_Dataset.GradientsPreCalculated);
+            }
+        }
+
         [Theory]
         [InlineData(GradientEstimationSW.BY_DIFFERENCES)]
         [InlineData(GradientEstimationSW.BY_4DREGRESSION)]

@@ -2,8 +2,10 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using IDVR.Tools;
 using IDVR.Volume;
 using IDVR.Volume.DataStructures;
+using IDVR.VolumeRenderer.RenderPrimitives;
 using Xunit;
 
 namespace IDVR.Tests
@@ -167,6 +169,74 @@ namespace IDVR.Tests
                 int[] hidden = TestSupport.Pixel(twoLevel, 16, 16), shown = TestSupport.Pixel(importance, 16, 16), again = TestSupport.Pixel(reset, 16, 16);
                 Assert.True(shown[0] - shown[1] > 150, "importance-driven " + Text(shown));
                 Assert.True(hidden[0] - hidden[1] < 20 && again[0] - again[1] < 20, "two-level " + Text(hidden) + " after reset " + Text(again));
+
+                // the preview renders as the check box says
+                OpenGLPreviewCanvas preview = TestSupport.Get<OpenGLPreviewCanvas>(form, "m_PreviewCanvas");
+                Assert.True(TestSupport.Get<bool>(preview, "m_IDVR"));
+                TestSupport.Get<CheckBox>(form, "chb_IDVR").Checked = false;
+                Assert.False(TestSupport.Get<bool>(preview, "m_IDVR"));
+            }
+        }
+
+        // A 7 x 3 footprint: the core, the most important object, lies in pixel (1, 1) behind the
+        // general object and alone in pixel (5, 1).
+        [Fact]
+        public void TheFootprintFindsTheMostImportantObjectBehindAnotherAndInTheNearestNeighbour()
+        {
+            VolumeData data = new VolumeData(new ushort[] { 4, 4, 4 }, 4096);
+            data.addGeneralObject("general", 0, null);
+            ushort core = data.addObject("core", 10, null);
+            Footprint footprint = new Footprint(7, 3, null, 1, data);
+            footprint.getFootprint()[1, 1] = new System.Collections.ArrayList { new FootprintElement(core, 10, 5), new FootprintElement(0, 0, 2) };
+            footprint.getFootprint()[5, 1] = new System.Collections.ArrayList { new FootprintElement(core, 10, 5) };
+            footprint.setSlope(1);
+            footprint.setGradientScaleFactor(1);
+
+            footprint.calculateDistanceArray();
+            // a pixel that holds the core has no distance to it
+            Assert.Equal(double.MinValue, footprint.getDistanceToObjectWithMaxImportance(1, 1));
+            // from pixel (2, 1) the nearest core pixel is its left neighbour: the gradient points away from it
+            Gradient gradient = footprint.modifyGradient(2, 1, 1, Matrix4.CreateIdentityMatrix());
+            Assert.True(gradient.GradientVector.X > 0, "gradient x " + gradient.GradientVector.X);
+        }
+
+        [Fact]
+        public void AMaskThatCannotBeReadIsReportedAndTheFormIsUsableAgain()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteVolume(8, 8, 8, (x, y, z) => 1000));
+                string mask = WriteMask(8, 8, 8, (x, y, z) => x < 4);
+                ObjectDescriptionInput input = OpenMask(form, mask);
+                File.Delete(mask);
+
+                string shown = TestSupport.CaptureMessageBox(() => PressOK(input, "gone"));
+                Assert.StartsWith("Error by reading the .MASK File: ", shown);
+                Assert.True(input.IsDisposed);
+                Assert.Equal(Cursors.Default, form.Cursor);
+                TestSupport.WaitFor(() => !TestSupport.Get<System.Threading.Thread>(input, "m_GUIElementHandler").IsAlive);
+                Assert.Equal(1, Dataset(form).ObjectCount);
+            }
+        }
+
+        [Fact]
+        public void ClosingTheProgressWindowCancelsTheMaskLoad()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteVolume(8, 8, 8, (x, y, z) => 1000));
+                // set up as the object dialog does, with the progress window closed by the user
+                DataLoader loader = TestSupport.Get<DataLoader>(form, "m_VolumeData");
+                ProgressWin progress = new ProgressWin("Loading Process Control", "");
+                progress.MdiParent = form;
+                progress.Show();
+                progress.Close();
+                loader.FileName = WriteMask(8, 8, 8, (x, y, z) => x < 4);
+                loader.setProgressbarHandler(progress);
+
+                loader.readMaskFile("left");
+                Assert.Equal(1, Dataset(form).ObjectCount);
+                Assert.Equal(0, Dataset(form).VoxelDataset.getVoxelObjectID(0, 0, 0));
             }
         }
 

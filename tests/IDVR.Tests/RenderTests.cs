@@ -100,7 +100,44 @@ namespace IDVR.Tests
         }
 
         [Fact]
-        public void AssignedPhongSettingsChangeTheNextRender()
+        public void StopEndsTheRenderAlsoWhileTheCanvasIsTheActiveWindow()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteCubeVolume(64));
+                OpenGLCanvas canvas = TestSupport.Get<OpenGLCanvas>(form, "m_Canvas");
+                TestSupport.Get<TrackBar>(form, "trb_ImageRes").Value = 16;
+                TestSupport.Call(form, "perform_ActionButtonClick", TestSupport.Get<Button>(form, "but_Render"), EventArgs.Empty);
+                // the user clicks into the canvas, then on Stop
+                canvas.Activate();
+                Application.DoEvents();
+                Assert.Same(canvas, form.ActiveMdiChild);
+                TestSupport.Call(form, "perform_ActionTbMenueButtonItemActivate", TestSupport.Get<TD.SandBar.MenuButtonItem>(form, "tbSubItem_StopRendering"), EventArgs.Empty);
+
+                System.Threading.Thread rendering = TestSupport.Get<System.Threading.Thread>(form, "m_RenderingThread");
+                TestSupport.WaitFor(() => !rendering.IsAlive);
+                Assert.Null(canvas.DrawModel.getFrameBuffer());
+                Assert.False(TestSupport.Get<ProgressWin>(form, "m_RenderingProgressWin").isWindowActive());
+                Assert.Equal("Ready", TestSupport.Get<StatusBarPanel>(form, "sbp_Status").Text);
+            }
+        }
+
+        // Front to back: red samples of opacity 0.5, twice, leave a quarter of a white background
+        // to show, and the ray ends opaque.
+        [Fact]
+        public void BehindTwoHalfTransparentSamplesAQuarterOfTheBackgroundShows()
+        {
+            IDVR.VolumeRenderer.SWVolumeRenderer.CompositingModels.DvrCompositingModelSW compositor = new IDVR.VolumeRenderer.SWVolumeRenderer.CompositingModels.DvrCompositingModelSW();
+            for (int i = 0; i < 2; i++)
+                compositor.doCompositing(new IDVR.VolumeRenderer.RenderPrimitives.RaySample(new float[] { 1, 0, 0 }, 0.5f, 0));
+            compositor.doCompositingBackground(new float[] { 1, 1, 1 });
+
+            Assert.Equal(new float[] { 1, 0.25f, 0.25f }, compositor.Intensity);
+            Assert.Equal(1f, compositor.Opacity);
+        }
+
+        [Fact]
+        public void AssignedPhongSettingsChangeTheNextRenderAndResetBringsBackTheDefaults()
         {
             using (Neu form = TestSupport.CreateMainWindow())
             {
@@ -114,6 +151,10 @@ namespace IDVR.Tests
                 int[] after = TestSupport.Pixel(TestSupport.Render(form, 2), 16, 16);
 
                 Assert.True(after[2] < before[2], "before " + string.Join(",", before) + " after " + string.Join(",", after));
+
+                TestSupport.Call(form, "perform_ActionButtonClick", TestSupport.Get<Button>(form, "but_DVRReset"), EventArgs.Empty);
+                Assert.Equal(0.5m, TestSupport.Get<NumericUpDown>(form, "nud_Ambient").Value);
+                Assert.Equal(before, TestSupport.Pixel(TestSupport.Render(form, 2), 16, 16));
             }
         }
     }

@@ -66,6 +66,22 @@ namespace IDVR.Tests
             }
         }
 
+        // The editor's histogram has a column for each eight densities: column n counts 8n .. 8n+7.
+        [Fact]
+        public void TheHistogramCountsEachDensityInTheColumnOfItsBin()
+        {
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteVolume(4, 4, 4, (x, y, z) => x == 0 ? 800 : 0));
+                Histogram histogram = TestSupport.Get<Volume.DataLoader>(form, "m_VolumeData").m_Dataset.getGeneralDataObject().DensityHistogram;
+                Histogram columns = histogram.getDownSampledHistogramValues(TransferFuncWin.SAMPLE_FACTOR);
+
+                // 16 voxels at 800, averaged over the 8 densities of the bin
+                Assert.Equal(new[] { 0, 2, 0 }, new[] { columns.getHistogramValue(99), columns.getHistogramValue(100), columns.getHistogramValue(101) });
+                Assert.Equal(1, histogram.getDownSampledHistogramValues(16).getHistogramValue(50));
+            }
+        }
+
         [Fact]
         public void DraggingAPointMovesItWithoutLeavingACopy()
         {

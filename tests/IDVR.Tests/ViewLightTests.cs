@@ -129,6 +129,30 @@ namespace IDVR.Tests
             }
         }
 
+        // A slab that spans the longest side of a box twice as long as it is high and deep: the default
+        // view (preset -1) and each preset show all of it across the middle of the picture.
+        [Theory]
+        [InlineData(48, 24, 24, -1)]
+        [InlineData(48, 24, 24, 2)]
+        [InlineData(24, 24, 48, 0)]
+        [InlineData(24, 24, 48, 1)]
+        public void TheViewShowsTheWholeOfALongVolume(int dimX, int dimY, int dimZ, int preset)
+        {
+            Func<int, int, bool> across = (v, dim) => dim == 48 ? v >= 2 && v < 46 : v >= 4 && v < 20;
+            using (Neu form = TestSupport.CreateMainWindow())
+            {
+                TestSupport.LoadDataset(form, TestSupport.WriteVolume(dimX, dimY, dimZ, (x, y, z) => across(x, dimX) && across(y, dimY) && across(z, dimZ) ? 3000 : 0));
+                if (preset >= 0)
+                    TestSupport.Get<TD.SandBar.ComboBoxItem>(form, "tbc_ViewDirection").ComboBox.SelectedIndex = preset;
+                byte[] frame = TestSupport.Render(form, 2);
+
+                foreach (int[] lit in new[] { new[] { 16, 16 }, new[] { 3, 16 }, new[] { 28, 16 } })
+                    Assert.True(TestSupport.Pixel(frame, lit[0], lit[1])[0] > 100, "pixel " + lit[0] + "," + lit[1] + " is background");
+                Assert.Equal(new int[] { 0, 0, 0 }, TestSupport.Pixel(frame, 16, 3));
+                Assert.Equal(new int[] { 0, 0, 0 }, TestSupport.Pixel(frame, 16, 28));
+            }
+        }
+
         static Neu LoadedForm()
         {
             Neu form = TestSupport.CreateMainWindow();

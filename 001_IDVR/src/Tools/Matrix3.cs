@@ -28,7 +28,7 @@ namespace IDVR.Tools
         /// <param name="n_Matrix">Eine schon existente Matrix, die kopiert werden soll.</param>
         public Matrix3(Matrix3 n_Matrix)
         {
-            m_MatrixElements = n_Matrix.getArray();
+            m_MatrixElements = (double[,])n_Matrix.getArray().Clone();
         }
 
         /// <summary>

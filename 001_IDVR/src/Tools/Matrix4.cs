@@ -443,8 +443,8 @@ namespace IDVR.Tools
 
             temp_matrix_Rot = new double[4, 4];
 
-            temp_matrix_Rot[0, 0] = 1; temp_matrix_Rot[0, 1] = 0; temp_matrix_Rot[0, 2] = 0; temp_matrix_Rot[0, 3] = 0;
-            temp_matrix_Rot[1, 0] = 0; temp_matrix_Rot[1, 1] = -1; temp_matrix_Rot[1, 2] = 0; temp_matrix_Rot[1, 3] = 0;
+            temp_matrix_Rot[0, 0] = -1; temp_matrix_Rot[0, 1] = 0; temp_matrix_Rot[0, 2] = 0; temp_matrix_Rot[0, 3] = 0;
+            temp_matrix_Rot[1, 0] = 0; temp_matrix_Rot[1, 1] = 1; temp_matrix_Rot[1, 2] = 0; temp_matrix_Rot[1, 3] = 0;
             temp_matrix_Rot[2, 0] = 0; temp_matrix_Rot[2, 1] = 0; temp_matrix_Rot[2, 2] = 1; temp_matrix_Rot[2, 3] = 0;
             temp_matrix_Rot[3, 0] = 0; temp_matrix_Rot[3, 1] = 0; temp_matrix_Rot[3, 2] = 0; temp_matrix_Rot[3, 3] = 1;
 
@@ -463,8 +463,8 @@ namespace IDVR.Tools
 
             temp_matrix_Rot = new double[4, 4];
 
-            temp_matrix_Rot[0, 0] = -1; temp_matrix_Rot[0, 1] = 0; temp_matrix_Rot[0, 2] = 0; temp_matrix_Rot[0, 3] = 0;
-            temp_matrix_Rot[1, 0] = 0; temp_matrix_Rot[1, 1] = 1; temp_matrix_Rot[1, 2] = 0; temp_matrix_Rot[1, 3] = 0;
+            temp_matrix_Rot[0, 0] = 1; temp_matrix_Rot[0, 1] = 0; temp_matrix_Rot[0, 2] = 0; temp_matrix_Rot[0, 3] = 0;
+            temp_matrix_Rot[1, 0] = 0; temp_matrix_Rot[1, 1] = -1; temp_matrix_Rot[1, 2] = 0; temp_matrix_Rot[1, 3] = 0;
             temp_matrix_Rot[2, 0] = 0; temp_matrix_Rot[2, 1] = 0; temp_matrix_Rot[2, 2] = 1; temp_matrix_Rot[2, 3] = 0;
             temp_matrix_Rot[3, 0] = 0; temp_matrix_Rot[3, 1] = 0; temp_matrix_Rot[3, 2] = 0; temp_matrix_Rot[3, 3] = 1;
 

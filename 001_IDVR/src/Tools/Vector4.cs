@@ -199,6 +199,8 @@ namespace IDVR.Tools
 		/// </summary>
 		public Vector3 getVector3()
 		{
+			if (m_W == 0) //a direction, as GetVector4OfVector3 makes it: nothing to divide by
+				return new Vector3(m_X, m_Y, m_Z);
 			return new Vector3(m_X/m_W, m_Y/m_W, m_Z/m_W);
 		}		
 

@@ -376,8 +376,8 @@ namespace IDVR.Volume
 
                 if (currMemoryNeeded <= MaxUsableMemory)
                 {
-                    this.calculateGradients();
-                    this.m_Dataset.GradientsPreCalculated = true;
+                    bool calculated = this.calculateGradients();
+                    this.m_Dataset.GradientsPreCalculated = calculated;
                 }
 
 
@@ -480,6 +480,7 @@ namespace IDVR.Volume
                             filestream.Close();
                             this.m_ProgressbarHandler.Close();
                             this.resetObjectIDs();
+                            return objectID;
                         }
                     }
                 }
@@ -487,6 +488,10 @@ namespace IDVR.Volume
             }
             catch (Exception ex)
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 throw new Exception(ex.Message, ex);
             }
 
@@ -508,7 +513,8 @@ namespace IDVR.Volume
         /// <summary>
         /// This method calculates the gradients of every voxel in the dataset.
         /// </summary>
-        public void calculateGradients()
+        /// <returns>false if the calculation was cancelled or failed and the gradients were reset.</returns>
+        public bool calculateGradients()
         { 
             ushort[] v_Dimension = null;
             short xx, yy, zz;
@@ -598,15 +604,24 @@ namespace IDVR.Volume
             }
             catch (Exception)
             {
-                this.m_ProgressbarHandler.Close();
+                if (displayProgressbar == true)
+                {
+                    this.m_ProgressbarHandler.Close();
+                }
                 this.m_Dataset.VoxelDataset.resetVoxelGradients();
+                this.m_ProgressbarHandler = null;
+                return false;
             }
 
             //ensure if progress bar does not work properly
-            this.m_ProgressbarHandler.setProgressbarToMaximum();
+            if (displayProgressbar == true)
+            {
+                this.m_ProgressbarHandler.setProgressbarToMaximum();
 
-            this.m_ProgressbarHandler.Close();
+                this.m_ProgressbarHandler.Close();
+            }
             this.m_ProgressbarHandler = null;
+            return true;
         } //end calculateGradients
 
         /// <summary>

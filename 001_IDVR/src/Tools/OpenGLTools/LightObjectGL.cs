@@ -66,9 +66,9 @@ namespace IDVR.Tools.OpenGLTools
         public LightObjectGL()
         {
             m_CanvasLength = 0;
-            m_DefaultRotation = null;
-            m_BaseRotation = null;
-            m_OffsetRotation = null;
+            m_DefaultRotation = Matrix4.CreateIdentityMatrix();
+            m_BaseRotation = Matrix4.CreateIdentityMatrix();
+            m_OffsetRotation = Matrix4.CreateIdentityMatrix();
             m_CanvasBackColor = new float[3]; // {r,g,b}
             m_CanvasBackColor.Initialize();
             m_IsProxyDrawn = false;

@@ -77,9 +77,9 @@ namespace IDVR.Tools.OpenGLTools
 		public ProxyObjectGL()
 		{
 			this.m_CanvasLength = 0;
-			this.m_RelLength = null;
-			this.m_AbsLength = null;
-			this.m_TransMatrix = null;
+			this.m_RelLength = new float[3];
+			this.m_AbsLength = new float[3];
+			this.m_TransMatrix = Matrix4.CreateIdentityMatrix();
 			this.m_CanvasBackColor = new float[3];
 		}
 

@@ -74,8 +74,8 @@ namespace IDVR.Volume.DataStructures
             {
                 if (i != 8 && i % n_SampleFactor == 0)
                 {
-                    // index adjusted for not including 0-8
-                    h.addNewValue((ushort)(((i / n_SampleFactor) - 2)), Convert.ToInt32(Math.Round((double)(ii) / (double)(n_SampleFactor))));
+                    // bin of the densities i - n_SampleFactor .. i - 1
+                    h.addNewValue((ushort)(((i / n_SampleFactor) - 1)), Convert.ToInt32(Math.Round((double)(ii) / (double)(n_SampleFactor))));
                     ii = 0;
                 }
                 ii += m_DensityFrequency[i];

@@ -120,6 +120,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
             }
 
             //3. ebene
+            t = -1.0; //a plane parallel to the view gives no intersection
             a = 0.0;
             b = 1.0;
             c = 0.0;
@@ -158,6 +159,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
             }
 
             //5. ebene
+            t = -1.0; //a plane parallel to the view gives no intersection
             a = 0.0;
             b = 0.0;
             c = 1.0;

@@ -100,19 +100,20 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
                 SourceFileStream = File.OpenText(n_Filename);
                 ShaderSource = SourceFileStream.ReadToEnd();
 
-                if (ShaderSource == null)
+                if (ShaderSource.Length == 0)
                     throw new Exception("The source code of \"" + n_Filename + "\" seems to be empty.");
 
                 //
-                // Finally copy the string contents to a byte array and return that array.
+                // Finally copy the string contents to a zero-terminated byte array and return that array.
                 //
                 char[] ShaderSourceArray = ShaderSource.ToCharArray();
-                ShaderSourceBytes = (sbyte*)cs.csgl.@new((uint)(ShaderSourceArray.Length));
+                ShaderSourceBytes = (sbyte*)cs.csgl.@new((uint)(ShaderSourceArray.Length + 1));
 
                 for (i = 0; i < ShaderSourceArray.Length; i++)
                 {
                     ShaderSourceBytes[i] = (sbyte)ShaderSourceArray[i];
                 }
+                ShaderSourceBytes[ShaderSourceArray.Length] = 0;
             }
             catch (Exception)
             {

@@ -363,7 +363,10 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
                         {
                             tmp = (FootprintElement)m_Footprint[i, j][k];
                             if (tmp.getObjectID() == m_ObjectIDWithMaxImportance)
+                            {
                                 m_DistanceToObjectWithMaxImportance[i, j] = 0;
+                                break;
+                            }
                             else
                                 m_DistanceToObjectWithMaxImportance[i, j] = Double.MaxValue;
                         }
@@ -514,7 +517,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
                 }
 
                 // second check : on top of the right column
-                for (int i = 1; i < numberOfChecks; i++)
+                for (int i = 0; i < numberOfChecks; i++)
                 {
                     int tmpX = n_X + dist;
                     int tmpY = n_Y - dist + i;
@@ -552,7 +555,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
                 }
 
                 // third check : on top of the bottom row
-                for (int i = 1; i < numberOfChecks; i++)
+                for (int i = 0; i < numberOfChecks; i++)
                 {
                     int tmpX = n_X + dist - i;
                     int tmpY = n_Y + dist;
@@ -590,7 +593,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
                 }
 
                 // fourth check : on top of the left column
-                for (int i = 1; i < numberOfChecks - 1; i++)
+                for (int i = 0; i < numberOfChecks; i++)
                 {
                     int tmpX = n_X - dist;
                     int tmpY = n_Y + dist - i;

@@ -40,8 +40,8 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
 
             this.m_VolumeDimension = n_ImagePlane.VolumeDimension;
 
-            this.m_DefaultPoints = n_ImagePlane.DefaultPoints;
-            this.m_TransformedPoints = n_ImagePlane.TransformedPoints;
+            this.m_DefaultPoints = (Vector3[])n_ImagePlane.DefaultPoints.Clone();
+            this.m_TransformedPoints = (Vector3[])n_ImagePlane.TransformedPoints.Clone();
 
             this.m_ViewDirection = n_ImagePlane.ViewDirection;
             this.m_NullPoint = n_ImagePlane.NullPoint;
@@ -559,7 +559,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
             vec_B = vec_Vector.Y;
             vec_C = vec_Vector.Z;
 
-            vec_d = Vector3.DotProd(vec_Vector, this.m_TransformedPoints[0]);
+            vec_d = -Vector3.DotProd(vec_Vector, this.m_TransformedPoints[0]);
 
             vec_Scale = (new Vector3(vec_A, vec_B, vec_C)).magnitude();
             if (vec_d > 0)

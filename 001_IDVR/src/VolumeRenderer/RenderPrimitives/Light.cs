@@ -54,7 +54,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
             this.m_OffsetLightDirection = n_Light.OffsetLightDirection;
             this.m_OffsetRotation = n_Light.OffsetRotation;
             this.m_BaseRotation = n_Light.BaseRotation;
-            this.m_LightViewMode = (byte)ABSOLUTELIGHTVIEW;
+            this.m_LightViewMode = n_Light.LightViewMode;
 
         }
 

@@ -36,7 +36,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.CompositingModels {
 		/// <summary>
 		/// Worked example with red 1 and opacity 0.5 twice. After the first sample, red is 0.5,
 		/// opacity 0.5 and background weight 0.5. After the second, red is 0.5 + 0.5·1·0.5 = 0.75,
-		/// opacity 0.75 and background weight 0.5·0.25 = 0.125.
+		/// opacity 0.75 and background weight 0.5·0.5 = 0.25.
 		/// </summary>
 		public virtual void doCompositing(RaySample n_RaySample) {
 			float[] tempColor = null; //the returned colors from shaded Model
@@ -51,8 +51,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.CompositingModels {
 
 			// Opacity_{i+1} = Opacity_{i} + (1 - Opacity_{i}) * n_RaySample.Opacity;
 			m_Opacity = m_Opacity + (1 - m_Opacity) * n_RaySample.Opacity;
-			// BackgroundOpacity_{i+1} = BackgroundOpacity_{i} * (1 - Opacity_{i})
-			m_BackgroundOpacity = m_BackgroundOpacity * (1 - m_Opacity);
+			// BackgroundOpacity_{i+1} = BackgroundOpacity_{i} * (1 - n_RaySample.Opacity)
+			m_BackgroundOpacity = m_BackgroundOpacity * (1 - n_RaySample.Opacity);
 
 			// don't oversaturate
 			if (m_Intensity[(int)colorIndices.RED] > 1.0f) 
@@ -65,7 +65,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.CompositingModels {
 
 		/// <summary>
 		/// Adds the background colour scaled by the remaining background weight. In the example
-		/// above, a white background adds 0.125 to each channel before clamping.
+		/// above, a white background adds 0.25 to each channel before clamping.
 		/// </summary>
 		public virtual void doCompositingBackground(float[] n_BackColor) {
 			m_Intensity[(int)colorIndices.RED] = m_Intensity[(int)colorIndices.RED] + m_BackgroundOpacity * n_BackColor[(int)colorIndices.RED];

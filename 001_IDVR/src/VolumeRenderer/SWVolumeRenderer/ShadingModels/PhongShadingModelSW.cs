@@ -81,7 +81,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels {
 		}
 		
 		/// <summary>
-		/// This constructor sets both depth-cue coefficients to 0 and sets no transfer function.
+		/// This constructor shades without depth cueing (k_1 = 1, k_2 = 0) and with the general transfer
+		/// function.
 		/// </summary>
 		public PhongShadingModelSW(double n_Ambient, double n_Diffuse, double n_Specular,
 															double n_SpExponent) {
@@ -92,14 +93,14 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels {
 			 
 			d = 0.0;
 			k_2=0.0;
-			k_1=0.0;
+			k_1=1.0;
 
 			H = null;
 			V = null;
 			L = null;
 
 			c_p = new float[3];
-			m_TransferFunc = null;
+			m_TransferFunc = Transferfunction.CreateGeneralTransfer(Volume.DataLoader.DensityScope);
 		}
 
 		public PhongShadingModelSW() {
@@ -118,7 +119,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels {
 			L = null;
 
 			c_p = new float[3];
-			m_TransferFunc = null;
+			m_TransferFunc = Transferfunction.CreateGeneralTransfer(Volume.DataLoader.DensityScope);
 		}
 
 		//*** METHODS ***
