@@ -376,8 +376,7 @@ namespace IDVR.Volume
 
                 if (currMemoryNeeded <= MaxUsableMemory)
                 {
-                    bool calculated = this.calculateGradients();
-                    this.m_Dataset.GradientsPreCalculated = calculated;
+                    this.m_Dataset.GradientsPreCalculated = this.calculateGradients();
                 }
 
 
