@@ -32,7 +32,7 @@ namespace IDVR
     {
         #region METHODS
 
-        #region Article PRIVATE METHODS
+        #region PRIVATE METHODS
 
         /// <summary>
         /// Set all Form-Elements to idle/ready status 
