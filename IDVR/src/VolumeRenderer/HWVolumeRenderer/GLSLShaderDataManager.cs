@@ -1,4 +1,7 @@
 using System;
+using System.Runtime.InteropServices;
+
+using CsGL.OpenGL;
 
 using IDVR.Tools;
 using IDVR.Volume.DataStructures;
@@ -269,7 +272,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
 
             ushort tfDimension = (ushort)n_Tranferfunction.FunctionLength;
 
-            float* TextureData = (float*)cs.csgl.@new((uint)(4 * sizeof(float) * tfDimension));
+            float* TextureData = (float*)Marshal.AllocHGlobal(4 * sizeof(float) * tfDimension);
 
 
             for (int ii = 0; ii < n_Tranferfunction.FunctionLength; ii++)
@@ -283,14 +286,14 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
             }
 
             // texture object for the Transferfunction
-            cs.csgl.glBindTexture(cs.csgl.GL_TEXTURE_1D, m_TransferFunction_tex);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_1D, cs.csgl.GL_TEXTURE_WRAP_S, cs.csgl.GL_CLAMP);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_1D, cs.csgl.GL_TEXTURE_MAG_FILTER, cs.csgl.GL_LINEAR);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_1D, cs.csgl.GL_TEXTURE_MIN_FILTER, cs.csgl.GL_LINEAR);
+            OpenGL.glBindTexture(OpenGL.GL_TEXTURE_1D, m_TransferFunction_tex);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_1D, OpenGL.GL_TEXTURE_WRAP_S, OpenGL.GL_CLAMP);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_1D, OpenGL.GL_TEXTURE_MAG_FILTER, OpenGL.GL_LINEAR);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_1D, OpenGL.GL_TEXTURE_MIN_FILTER, OpenGL.GL_LINEAR);
 
-            cs.csgl.glTexImage1D(cs.csgl.GL_TEXTURE_1D, 0, cs.csgl.GL_RGBA, n_Tranferfunction.FunctionLength, 0, cs.csgl.GL_RGBA, cs.csgl.GL_FLOAT, TextureData);
+            OpenGL.glTexImage1D(OpenGL.GL_TEXTURE_1D, 0, OpenGL.GL_RGBA, n_Tranferfunction.FunctionLength, 0, OpenGL.GL_RGBA, OpenGL.GL_FLOAT, TextureData);
 
-            cs.csgl.delete(TextureData);
+            Marshal.FreeHGlobal((IntPtr)TextureData);
         }
 
         /// <summary>
@@ -301,8 +304,8 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
         public unsafe void createTransferFunctionTextureObjectFromInterpolation(System.Drawing.Color n_Color, ushort n_TransferfunctionLength)
         {
             float FunctionParameter;
-            float[] ZeroColor = new float[(int)cs.csgl.vec3f_SIZE];
-            float[] ColorDifference = new float[(int)cs.csgl.vec3f_SIZE];
+            float[] ZeroColor = new float[3];
+            float[] ColorDifference = new float[3];
             int ii;
 
             ZeroColor.Initialize();
@@ -317,7 +320,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
 
             FunctionParameter = 0;
 
-            float* TextureData = (float*)cs.csgl.@new((uint)(4 * sizeof(float) * n_TransferfunctionLength));
+            float* TextureData = (float*)Marshal.AllocHGlobal(4 * sizeof(float) * n_TransferfunctionLength);
 
             for (ii = 0; ii < n_TransferfunctionLength; ii++)
             {
@@ -330,14 +333,14 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
                 TextureData[4 * ii + 3] = FunctionParameter;
             }
 
-            cs.csgl.glBindTexture(cs.csgl.GL_TEXTURE_1D, m_TransferFunction_tex);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_1D, cs.csgl.GL_TEXTURE_WRAP_S, cs.csgl.GL_CLAMP);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_1D, cs.csgl.GL_TEXTURE_MAG_FILTER, cs.csgl.GL_LINEAR);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_1D, cs.csgl.GL_TEXTURE_MIN_FILTER, cs.csgl.GL_LINEAR);
+            OpenGL.glBindTexture(OpenGL.GL_TEXTURE_1D, m_TransferFunction_tex);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_1D, OpenGL.GL_TEXTURE_WRAP_S, OpenGL.GL_CLAMP);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_1D, OpenGL.GL_TEXTURE_MAG_FILTER, OpenGL.GL_LINEAR);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_1D, OpenGL.GL_TEXTURE_MIN_FILTER, OpenGL.GL_LINEAR);
 
-            cs.csgl.glTexImage1D(cs.csgl.GL_TEXTURE_1D, 0, cs.csgl.GL_RGBA, n_TransferfunctionLength, 0, cs.csgl.GL_RGBA, cs.csgl.GL_FLOAT, TextureData);
+            OpenGL.glTexImage1D(OpenGL.GL_TEXTURE_1D, 0, OpenGL.GL_RGBA, n_TransferfunctionLength, 0, OpenGL.GL_RGBA, OpenGL.GL_FLOAT, TextureData);
 
-            cs.csgl.delete(TextureData);
+            Marshal.FreeHGlobal((IntPtr)TextureData);
         }
 
         /// <summary>
@@ -369,7 +372,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
 
             ushort ImagePlaneResolution = (ushort)n_ImagePlane.Resolution;
 
-            float* entryPoints = (float*)cs.csgl.@new((uint)(4 * sizeof(float) * ImagePlaneResolution * ImagePlaneResolution));
+            float* entryPoints = (float*)Marshal.AllocHGlobal(4 * sizeof(float) * ImagePlaneResolution * ImagePlaneResolution);
 
             for (y = 0; y < ImagePlaneResolution; y++)
                 for (x = 0; x < ImagePlaneResolution; x++)
@@ -404,18 +407,18 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
                  }
 
             // create  texture object
-            cs.csgl.glBindTexture(cs.csgl.GL_TEXTURE_2D, m_EntryPoint_tex);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_2D, cs.csgl.GL_TEXTURE_WRAP_S, cs.csgl.GL_CLAMP);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_2D, cs.csgl.GL_TEXTURE_WRAP_T, cs.csgl.GL_CLAMP);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_2D, cs.csgl.GL_TEXTURE_MAG_FILTER, cs.csgl.GL_LINEAR);
-            cs.csgl.glTexParameteri(cs.csgl.GL_TEXTURE_2D, cs.csgl.GL_TEXTURE_MIN_FILTER, cs.csgl.GL_LINEAR);
+            OpenGL.glBindTexture(OpenGL.GL_TEXTURE_2D, m_EntryPoint_tex);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D, OpenGL.GL_TEXTURE_WRAP_S, OpenGL.GL_CLAMP);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D, OpenGL.GL_TEXTURE_WRAP_T, OpenGL.GL_CLAMP);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D, OpenGL.GL_TEXTURE_MAG_FILTER, OpenGL.GL_LINEAR);
+            OpenGL.glTexParameteri(OpenGL.GL_TEXTURE_2D, OpenGL.GL_TEXTURE_MIN_FILTER, OpenGL.GL_LINEAR);
 
-            cs.csgl.glTexImage2D(cs.csgl.GL_TEXTURE_2D, 0, cs.csgl.GL_RGBA, (int)ImagePlaneResolution, (int)ImagePlaneResolution, 0, cs.csgl.GL_RGBA, cs.csgl.GL_FLOAT, entryPoints);
+            OpenGL.glTexImage2D(OpenGL.GL_TEXTURE_2D, 0, OpenGL.GL_RGBA, (int)ImagePlaneResolution, (int)ImagePlaneResolution, 0, OpenGL.GL_RGBA, OpenGL.GL_FLOAT, entryPoints);
 
             // die gesamt anzahl der samples entlang des sichtstrahls im voume-container, setzten
             m_MaxNumOfSamples = (uint)((double)MaxIntersectionLength);
 
-            cs.csgl.delete(entryPoints);
+            Marshal.FreeHGlobal((IntPtr)entryPoints);
         }
 
 

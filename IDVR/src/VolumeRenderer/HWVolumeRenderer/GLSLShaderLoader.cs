@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 
+using CsGL.OpenGL;
+
 namespace IDVR.VolumeRenderer.HWVolumeRenderer
 {
     /// <summary>
@@ -107,7 +109,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
                 // Finally copy the string contents to a zero-terminated byte array and return that array.
                 //
                 char[] ShaderSourceArray = ShaderSource.ToCharArray();
-                ShaderSourceBytes = (sbyte*)cs.csgl.@new((uint)(ShaderSourceArray.Length + 1));
+                ShaderSourceBytes = (sbyte*)Marshal.AllocHGlobal(ShaderSourceArray.Length + 1);
 
                 for (i = 0; i < ShaderSourceArray.Length; i++)
                 {
@@ -138,12 +140,12 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
 
             var LogfileStream = File.AppendText(m_LogFilename);
 
-            glErr = cs.csgl.glGetError();
-            while (glErr != cs.csgl.GL_NO_ERROR)
+            glErr = OpenGL.glGetError();
+            while (glErr != OpenGL.GL_NO_ERROR)
             {
-                LogfileStream.WriteLine("OpenGL error has occured in \"" + new string(n_Filename) + "\" @ line " + n_Line.ToString() + " : " + cs.csgl.gluErrorString(glErr));
+                LogfileStream.WriteLine("OpenGL error has occured in \"" + new string(n_Filename) + "\" @ line " + n_Line.ToString() + " : " + GLU.gluErrorString(glErr));
                 retCode = true;
-                glErr = cs.csgl.glGetError();
+                glErr = OpenGL.glGetError();
             }
 
             LogfileStream.Close();
