@@ -6,10 +6,8 @@ namespace IDVR
 	/// </summary>
 	public static class Module
 	{
-		public const int ag = 3;
-		public const int ah = 3;
-		public const int ai = 3;
-		public const int const_3D = 3;
+		public const int COLOR_COMPONENT_COUNT = 3;
+		public const int VECTOR_COMPONENT_COUNT = 3;
 		public const int MODEL_AMBIENT_PROPERTY_COUNT = 4;
 		public const int DIFFUSE_PROPERTY_COUNT = 4;
 		public const int SPECULAR_PROPERTY_COUNT = 4;

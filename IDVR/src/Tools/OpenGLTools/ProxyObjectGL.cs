@@ -169,17 +169,17 @@ namespace IDVR.Tools.OpenGLTools
 			//use light declarations
 			if (m_LightModel != null)
 			{
-				float[] modelAmbient = new float[(int)IDVR.Module.MODEL_AMBIENT_PROPERTY_COUNT];
+				float[] modelAmbient = new float[IDVR.Module.MODEL_AMBIENT_PROPERTY_COUNT];
 				modelAmbient[0] = m_LightModel.getNormalizedLightColorArray()[0] / 2;
 				modelAmbient[1] = m_LightModel.getNormalizedLightColorArray()[1] / 2;
 				modelAmbient[2] = m_LightModel.getNormalizedLightColorArray()[2] / 2;
 				modelAmbient[3] = 1;
-				float[] diffuse1 = new float[(int)IDVR.Module.DIFFUSE_PROPERTY_COUNT];
+				float[] diffuse1 = new float[IDVR.Module.DIFFUSE_PROPERTY_COUNT];
 				diffuse1[0] = m_LightModel.getNormalizedLightColorArray()[0];
 				diffuse1[1] = m_LightModel.getNormalizedLightColorArray()[1];
 				diffuse1[2] = m_LightModel.getNormalizedLightColorArray()[2];
 				diffuse1[3] = 1;
-				float[] specular1 = new float[(int)IDVR.Module.SPECULAR_PROPERTY_COUNT];
+				float[] specular1 = new float[IDVR.Module.SPECULAR_PROPERTY_COUNT];
 				specular1[0] = m_LightModel.getNormalizedLightColorArray()[0];
 				specular1[1] = m_LightModel.getNormalizedLightColorArray()[1];
 				specular1[2] = m_LightModel.getNormalizedLightColorArray()[2];
@@ -194,7 +194,7 @@ namespace IDVR.Tools.OpenGLTools
 			}
 			else
 			{
-				float[] lgt = new float[(int)IDVR.Module.LIGHT_MODEL_COUNT];
+				float[] lgt = new float[IDVR.Module.LIGHT_MODEL_COUNT];
 				lgt[0] = 0.6f;
 				lgt[1] = 0.6f;
 				lgt[2] = 0.6f;

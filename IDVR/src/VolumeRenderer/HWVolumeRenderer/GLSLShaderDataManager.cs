@@ -304,8 +304,8 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
         public unsafe void createTransferFunctionTextureObjectFromInterpolation(System.Drawing.Color n_Color, ushort n_TransferfunctionLength)
         {
             float FunctionParameter;
-            float[] ZeroColor = new float[3];
-            float[] ColorDifference = new float[3];
+            float[] ZeroColor = new float[Module.COLOR_COMPONENT_COUNT];
+            float[] ColorDifference = new float[Module.COLOR_COMPONENT_COUNT];
             int ii;
 
             ZeroColor.Initialize();

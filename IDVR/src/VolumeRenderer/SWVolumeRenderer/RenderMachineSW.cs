@@ -418,7 +418,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
 
             observationHorizontTest = false;
             isProgressWinExisting = true;
-            bg = new float[(int)Module.ag];
+            bg = new float[Module.COLOR_COMPONENT_COUNT];
             bg.Initialize();
             bg[0] = m_BackColor.R / 255f;
             bg[1] = m_BackColor.G / 255f;
@@ -661,7 +661,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             usedObjectIDs = null;
             observationHorizontTest = false;
             isProgressWinExisting = true;
-            bg = new float[(int)Module.ah];
+            bg = new float[Module.COLOR_COMPONENT_COUNT];
             bg.Initialize();
             bg[0] = m_BackColor.R / 255f;
             bg[1] = m_BackColor.G / 255f;
@@ -976,7 +976,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             belongingDistance = 0;
             currentDepth = 0;
             maximumImportanceLocation = 0;
-            bg = new float[(int)Module.ai];
+            bg = new float[Module.COLOR_COMPONENT_COUNT];
 			bg.Initialize();
 			bg[0] = m_BackColor.R / 255f;
 			bg[1] = m_BackColor.G / 255f;

@@ -134,8 +134,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations {
 						+ arrGradKernel[21] + arrGradKernel[22] + arrGradKernel[23] + arrGradKernel[24] + arrGradKernel[25] + arrGradKernel[26];
 			} catch(Exception) { z_d=x_d=y_d=0.0;}
 
-            // The array is sized by Module.const_3D, and the next three lines fill indices 0 to 2.
-            temp = new float[(int)Module.const_3D];
+            // The array is sized by Module.VECTOR_COMPONENT_COUNT, and the next three lines fill indices 0 to 2.
+            temp = new float[Module.VECTOR_COMPONENT_COUNT];
 			temp[0] = (float)x_d;
 			temp[1] = (float)y_d;
 			temp[2] = (float)z_d;
