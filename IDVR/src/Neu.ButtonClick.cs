@@ -41,7 +41,7 @@ namespace IDVR
                     if(m_TransFuncInput.FunctionLength != 0) //Use "customized transfer function"
                     {
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                              new RendererSW( (sbyte)0,
+                              new RendererSW( RendererSW.TF_PHONG_DVR,
                               new TFClassificationModelSW(m_TransFuncInput),
                               new PhongShadingModelSW(Convert.ToDouble(nud_Ambient.Value), Convert.ToDouble(nud_Diffuse.Value), Convert.ToDouble(nud_Specular.Value), Convert.ToDouble(nud_SpExponent.Value),
                               Convert.ToDouble(nud_DepthK1.Value), Convert.ToDouble(nud_DepthK2.Value), m_TransFuncInput),
@@ -51,7 +51,7 @@ namespace IDVR
                     {
                          Transferfunction transfer = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                              new RendererSW( (sbyte)0,
+                              new RendererSW( RendererSW.TF_PHONG_DVR,
                               new TFClassificationModelSW(transfer),
                               new PhongShadingModelSW(Convert.ToDouble(nud_Ambient.Value), Convert.ToDouble(nud_Diffuse.Value), Convert.ToDouble(nud_Specular.Value), Convert.ToDouble(nud_SpExponent.Value),
                                                       Convert.ToDouble(nud_DepthK1.Value), Convert.ToDouble(nud_DepthK2.Value), transfer),
@@ -75,7 +75,7 @@ namespace IDVR
                     if(renderMode == null) return;
 
                     //Check if the selected object has been rendered with DVR ...
-                    if(renderMode.getRenderMode() == 0) 
+                    if(renderMode.getRenderMode() == RendererSW.TF_PHONG_DVR) 
                     {
                          //If so, then reset the DVR parameters to the respective default values ...
                          nud_Ambient.Value = Convert.ToDecimal(DataLoader.Default_Ambient);
@@ -88,7 +88,7 @@ namespace IDVR
                          //... and use the default general transfer function for DVR.
                          Transferfunction transfer = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                              new RendererSW( (sbyte)0,
+                              new RendererSW( RendererSW.TF_PHONG_DVR,
                               new TFClassificationModelSW(transfer),
                               new PhongShadingModelSW(Convert.ToDouble(nud_Ambient.Value), Convert.ToDouble(nud_Diffuse.Value), Convert.ToDouble(nud_Specular.Value), Convert.ToDouble(nud_SpExponent.Value),
                               Convert.ToDouble(nud_DepthK1.Value), Convert.ToDouble(nud_DepthK2.Value), transfer),
@@ -114,10 +114,10 @@ namespace IDVR
 					if(rab_MipLinClassification.Checked)
 					{
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                   new RendererSW((sbyte)1,
+                                   new RendererSW(RendererSW.LIN_MIP_LMIP,
                                    new LinearClassificationModelSW(DataLoader.DensityScope),
                                    new MipShadingModelSW(DataLoader.DensityScope, colDia_MipColor.Color),
-                                   new LMipCompositingModelSW(trb_MipThreshold.Value, 1));
+                                   new LMipCompositingModelSW(trb_MipThreshold.Value, LMipCompositingModelSW.DENSITY_PROJECTION));
 					}
 					else if(rab_MipTFClassification.Checked)
 					{
@@ -125,18 +125,18 @@ namespace IDVR
                          if(m_TransFuncInput.FunctionLength != 0) //"MIP-Based" remains = 0
                          {
                               m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                        new RendererSW((sbyte)6,
+                                        new RendererSW(RendererSW.TF_MIP_LMIP,
                                         new TFClassificationModelSW(m_TransFuncInput),
                                         new MipShadingModelSW(DataLoader.DensityScope, colDia_MipColor.Color), //Now, local shading
-										new LMipCompositingModelSW(trb_MipThreshold.Value, 1));
+										new LMipCompositingModelSW(trb_MipThreshold.Value, LMipCompositingModelSW.DENSITY_PROJECTION));
                          }
                          else //default "MIP-Based" remains = 0; "0": density = classification
                          {
                               m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                        new RendererSW((sbyte)6,
+                                        new RendererSW(RendererSW.TF_MIP_LMIP,
                                         new TFClassificationModelSW(Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope)),
                                         new MipShadingModelSW(DataLoader.DensityScope, colDia_MipColor.Color), //Now, local shading
-                                        new LMipCompositingModelSW(trb_MipThreshold.Value, 1));
+                                        new LMipCompositingModelSW(trb_MipThreshold.Value, LMipCompositingModelSW.DENSITY_PROJECTION));
                          }
 					}
                }
@@ -156,7 +156,7 @@ namespace IDVR
                     if(renderMode == null) return;
 
 					//Check if the selected object has been rendered with MIP ...
-					if(renderMode.getRenderMode() == 1 || renderMode.getRenderMode() == 6) 
+					if(renderMode.getRenderMode() == RendererSW.LIN_MIP_LMIP || renderMode.getRenderMode() == RendererSW.TF_MIP_LMIP) 
 					{
                          //If so, then set the MIP control elements to default values.
                          rab_MipLinClassification.Checked = true;
@@ -165,10 +165,10 @@ namespace IDVR
                          colDia_MipColor.Color = DataLoader.Default_MipColor;
                          lab_MipColor.BackColor = colDia_MipColor.Color;
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                   new RendererSW((sbyte)1,
+                                   new RendererSW(RendererSW.LIN_MIP_LMIP,
                                    new LinearClassificationModelSW(DataLoader.DensityScope),
                                    new MipShadingModelSW(DataLoader.DensityScope, colDia_MipColor.Color),
-                                   new LMipCompositingModelSW(trb_MipThreshold.Value, 1));
+                                   new LMipCompositingModelSW(trb_MipThreshold.Value, LMipCompositingModelSW.DENSITY_PROJECTION));
 					}
                }
                #endregion
@@ -227,7 +227,7 @@ namespace IDVR
                          if(m_TransFuncInput.FunctionLength != 0)
                          {
                               m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                        new RendererSW( (sbyte)2,
+                                        new RendererSW( RendererSW.TF_CONTOUR_DVR,
                                         new TFClassificationModelSW(m_TransFuncInput),
                                         new ContourShadingModelSW(DataLoader.DensityScope,
                                         Convert.ToDouble(nud_ContourGradient.Value), 
@@ -240,7 +240,7 @@ namespace IDVR
                               Transferfunction transfer = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
 
                               m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                        new RendererSW( (sbyte)2,
+                                        new RendererSW( RendererSW.TF_CONTOUR_DVR,
                                         new TFClassificationModelSW(transfer),
                                         new ContourShadingModelSW(DataLoader.DensityScope,
                                         Convert.ToDouble(nud_ContourGradient.Value), 
@@ -252,13 +252,13 @@ namespace IDVR
 					else if(rab_ContourLMip.Checked) //LMIP
 					{
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                   new RendererSW( (sbyte)3,
+                                   new RendererSW( RendererSW.LIN_CONTOUR_LMIP,
                                    new LinearClassificationModelSW(DataLoader.DensityScope),
                                    new ContourShadingModelSW(DataLoader.DensityScope,
                                    Convert.ToDouble(nud_ContourGradient.Value),
                                    Convert.ToInt32(nud_ContourExponent.Value), colDia_ContourColor.Color),
                                    new LMipCompositingModelSW((float)(trb_ContourThreshold.Value) / 100f,
-                                   0));
+                                   LMipCompositingModelSW.INTENSITY_PROJECTION));
 					}
                }
 
@@ -276,8 +276,8 @@ namespace IDVR
                     if(renderMode == null) return;
 
 					//Check if the selected object has been rendered with Contours ...
-					if(renderMode.getRenderMode() == 2 ||
-                       renderMode.getRenderMode() == 3) 
+					if(renderMode.getRenderMode() == RendererSW.TF_CONTOUR_DVR ||
+                       renderMode.getRenderMode() == RendererSW.LIN_CONTOUR_LMIP) 
 					{
                          //If so, then set the Contour control elements to default values ...
                          rab_ContourLMip.Checked = true;
@@ -291,13 +291,13 @@ namespace IDVR
 
                         //... and perform the according rendering.
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                   new RendererSW((sbyte)3, 
+                                   new RendererSW(RendererSW.LIN_CONTOUR_LMIP, 
                                    new LinearClassificationModelSW(DataLoader.DensityScope), 
                                    new ContourShadingModelSW(DataLoader.DensityScope, 
                                    Convert.ToDouble(nud_ContourGradient.Value), 
                                    Convert.ToInt32(nud_ContourExponent.Value), colDia_ContourColor.Color),
                                    new LMipCompositingModelSW((float)(trb_ContourThreshold.Value) / 
-                                   100f, 0));
+                                   100f, LMipCompositingModelSW.INTENSITY_PROJECTION));
 					}
                }
                #endregion
@@ -339,7 +339,7 @@ namespace IDVR
                          //Use "customized transfer function"
                          if(m_TransFuncInput.FunctionLength != 0)
                          {
-                              m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = new RendererSW((sbyte)4, 
+                              m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = new RendererSW(RendererSW.TF_TONE_DVR, 
                                    new TFClassificationModelSW(m_TransFuncInput),
                                    new ToneShadingModelSW(DataLoader.DensityScope, 
                                    Convert.ToDouble(nud_ToneGradient.Value),
@@ -352,7 +352,7 @@ namespace IDVR
                          else //TF input = 0 ---> use general transfer function
                          {
                               Transferfunction transfer = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
-                              m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = new RendererSW((sbyte)4,
+                              m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = new RendererSW(RendererSW.TF_TONE_DVR,
                                    new TFClassificationModelSW(transfer),
                                    new ToneShadingModelSW(DataLoader.DensityScope, 
                                    Convert.ToDouble(nud_ToneGradient.Value), 
@@ -365,14 +365,14 @@ namespace IDVR
 					else if(rab_ToneLMip.Checked) //LMIP
 					{
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                   new RendererSW((sbyte)5, 
+                                   new RendererSW(RendererSW.LIN_TONE_LMIP, 
                                    new LinearClassificationModelSW(DataLoader.DensityScope), 
                                    new ToneShadingModelSW(DataLoader.DensityScope, 
                                    Convert.ToDouble(nud_ToneGradient.Value), 
                                    Convert.ToDouble(nud_ToneKW.Value), colDia_ToneColorWarm.Color, 
                                    Convert.ToDouble(nud_ToneKC.Value), colDia_ToneColorCold.Color, 
                                    m_Light.OffsetLightDirection),
-                                   new LMipCompositingModelSW((float)(trb_ToneThreshold.Value) / 100f, 0));
+                                   new LMipCompositingModelSW((float)(trb_ToneThreshold.Value) / 100f, LMipCompositingModelSW.INTENSITY_PROJECTION));
                     }
                }
 
@@ -469,8 +469,8 @@ namespace IDVR
                     if(renderMode == null) return;
 
 					//Check if the selected object has been rendered with "Tone" ...
-					if(renderMode.getRenderMode() == 4 ||
-                       renderMode.getRenderMode() == 5) 
+					if(renderMode.getRenderMode() == RendererSW.TF_TONE_DVR ||
+                       renderMode.getRenderMode() == RendererSW.LIN_TONE_LMIP) 
 					{
                          //If so, then set the "Tone" control elements to default values ...
                          rab_ToneLMip.Checked = true;
@@ -487,7 +487,7 @@ namespace IDVR
 
                          //... and perform the according rendering.
                          m_VolumeData.m_Dataset.getObjectMember(volObjNr).RenderModel = 
-                                   new RendererSW((sbyte)5, 
+                                   new RendererSW(RendererSW.LIN_TONE_LMIP, 
                                    new LinearClassificationModelSW(DataLoader.DensityScope), 
                                    new ToneShadingModelSW(DataLoader.DensityScope, 
                                    Convert.ToDouble(nud_ToneGradient.Value),
@@ -496,7 +496,7 @@ namespace IDVR
                                    Convert.ToDouble(nud_ToneKC.Value), 
                                    colDia_ToneColorCold.Color,
                                    m_Light.OffsetLightDirection),
-                                   new LMipCompositingModelSW((float)(trb_ToneThreshold.Value) / 100f, 0));
+                                   new LMipCompositingModelSW((float)(trb_ToneThreshold.Value) / 100f, LMipCompositingModelSW.INTENSITY_PROJECTION));
 					}
                }
                #endregion
@@ -520,7 +520,7 @@ namespace IDVR
                else if((sender as Button).Equals(but_IDVRReset)) //"Reset IDVR Settings"
                {
                     //Reset importance values of volume objects to 0
-                    for(int nr = 0; nr < (int)m_VolumeData.m_Dataset.ObjectCount; nr++)
+                    for(int nr = 0; nr < m_VolumeData.m_Dataset.ObjectCount; nr++)
                     {
                          m_VolumeData.m_Dataset.getObjectMember((ushort)nr).Importance = 0;
                     }

@@ -351,7 +351,7 @@ namespace IDVR
                 if (m_PreviewCanvas != null)
                 {
                     Point tmpPoint = new Point();
-                    tmpPoint = new Point(0, 0);
+                    tmpPoint = new Point(PREVIEWCANVAS_DEFAULTPOSX, PREVIEWCANVAS_DEFAULTPOSY);
                     m_PreviewCanvas.Location = tmpPoint;
                     m_PreviewCanvas.Invalidate();
                 }//End if null
@@ -372,7 +372,7 @@ namespace IDVR
                     }
                     catch (Exception e1)
                     {
-                        m_PreviewCanvas = new OpenGLPreviewCanvas(0, 0, colDia_BackColor.Color, Convert.ToSingle(nud_OpacityThreshold.Value), Convert.ToSingle(nud_GradientThreshold.Value), this);
+                        m_PreviewCanvas = new OpenGLPreviewCanvas(PREVIEWCANVAS_DEFAULTPOSX, PREVIEWCANVAS_DEFAULTPOSY, colDia_BackColor.Color, Convert.ToSingle(nud_OpacityThreshold.Value), Convert.ToSingle(nud_GradientThreshold.Value), this);
                         m_PreviewCanvas.setControlSubItem(subItem_PreviewWindow);
                         m_PreviewCanvas.setControlTbSubItem(tbSubItem_PreviewWindow);
                         m_PreviewCanvas.ShowInTaskbar = true;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using IDVR.Interfaces;
 using IDVR.Volume;
 using IDVR.Volume.DataStructures;
+using IDVR.VolumeRenderer.SWVolumeRenderer;
 using IDVR.VolumeRenderer.SWVolumeRenderer.ClassificationModels;
 
 namespace IDVR
@@ -14,7 +15,7 @@ namespace IDVR
 
 	    private void perform_ActionPanelPaint (object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-            if (((Panel)sender).Equals(pan_TFPreview) && tab_RenderControl.SelectedIndex == tabPage_DVR.TabIndex-1 && m_SystemStatus != 0)
+            if (((Panel)sender).Equals(pan_TFPreview) && tab_RenderControl.SelectedIndex == tabPage_DVR.TabIndex-1 && m_SystemStatus != NODATALOADED)
             {
                 Transferfunction vTransferfunction = null;
                 bool vTransLoaded = false;
@@ -44,7 +45,7 @@ namespace IDVR
                     }
                     if (vCurrentRenderer == null)
                         vTransferfunction = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
-                    else if (vCurrentRenderer.getRenderMode() == 0)
+                    else if (vCurrentRenderer.getRenderMode() == RendererSW.TF_PHONG_DVR)
                         vTransferfunction = ((TFClassificationModelSW)vCurrentRenderer.getClassificator()).TransferFunc;
                     else
                         vTransferfunction = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
@@ -73,8 +74,8 @@ namespace IDVR
                 int[] vColorIndices = TransferFuncWin.SortOpacityIndices(vColorPoints);
                 
                 //start Drawing :)
-                System.Drawing.Graphics     vDrawCount;
-                vDrawCount = pan_TFPreview.CreateGraphics();
+                System.Drawing.Graphics     vDrawGraphics;
+                vDrawGraphics = pan_TFPreview.CreateGraphics();
                
                 //Zeichne normale Punkte ein
                 for (int vIndex = 0; vIndex < vOpacityPoints.Count - 1; vIndex++)
@@ -86,7 +87,7 @@ namespace IDVR
 
                     Color vLineColor = System.Drawing.Color.Gray;
                     using (System.Drawing.Pen vLinePen = new System.Drawing.Pen(vLineColor, 2))
-                        vDrawCount.DrawLine(vLinePen, vX1, vY1, vX2, vY2);
+                        vDrawGraphics.DrawLine(vLinePen, vX1, vY1, vX2, vY2);
 
 
                     // berechne Steigung zwischen points
@@ -111,15 +112,14 @@ namespace IDVR
                                 break;
 
                             Color vMyColor         = Color.FromArgb(System.Convert.ToInt32(vColorPoints[vColorIndices[cPointsCount]]));
-                            Color vMyColorBrushes = vMyColor;
 
                             if (vColorPointXValue >= vX1 && vColorPointXValue <= vX2)
                             {
 
-                                SolidBrush vColorBrush = new SolidBrush(vMyColorBrushes);
+                                SolidBrush vColorBrush = new SolidBrush(vMyColor);
                                 int        vYValue     = (int)Math.Round((vY1 + ((vColorPointXValue - vX1) * vAlpha)));
 
-                                vDrawCount.FillEllipse(vColorBrush, vColorPointXValue - 3, vYValue - 3, 6, 6);
+                                vDrawGraphics.FillEllipse(vColorBrush, vColorPointXValue - 3, vYValue - 3, 6, 6);
                                 vColorBrush.Dispose();
 
                             }
@@ -127,17 +127,17 @@ namespace IDVR
                     }
                 }
                 //Zeichne Deckungspunkte
-                System.Collections.IDictionaryEnumerator vIndex2 = vOpacityPoints.GetEnumerator();
-                while (vIndex2.MoveNext())
+                System.Collections.IDictionaryEnumerator vOpacityEnumerator = vOpacityPoints.GetEnumerator();
+                while (vOpacityEnumerator.MoveNext())
                 {
-                    int vXValue = System.Convert.ToInt32(vIndex2.Key);
-                    int vYValue = System.Convert.ToInt32(vIndex2.Value);
+                    int vXValue = System.Convert.ToInt32(vOpacityEnumerator.Key);
+                    int vYValue = System.Convert.ToInt32(vOpacityEnumerator.Value);
                     System.Drawing.SolidBrush vOpacityBrush = new System.Drawing.SolidBrush(System.Drawing.Color.DarkGray);
-                    vDrawCount.FillRectangle(vOpacityBrush, vXValue - 2, vYValue - 2, 4, 4);
+                    vDrawGraphics.FillRectangle(vOpacityBrush, vXValue - 2, vYValue - 2, 4, 4);
                     vOpacityBrush.Dispose();
 
                 }
-                vDrawCount.Dispose();
+                vDrawGraphics.Dispose();
                 //Ende der TF Funktion im Aktionspanel
                 #endregion
 
@@ -146,7 +146,7 @@ namespace IDVR
             }
 
             
-            else if (((Panel)sender).Equals(pan_TFPreviewColor) && tab_RenderControl.SelectedIndex == tabPage_DVR.TabIndex - 1 && m_SystemStatus != 0)
+            else if (((Panel)sender).Equals(pan_TFPreviewColor) && tab_RenderControl.SelectedIndex == tabPage_DVR.TabIndex - 1 && m_SystemStatus != NODATALOADED)
             {
 
                 Transferfunction vTransferfunction;
@@ -180,7 +180,7 @@ namespace IDVR
                     {
                         vTransferfunction = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
                     }
-                    else if (vRender.getRenderMode() == 0)
+                    else if (vRender.getRenderMode() == RendererSW.TF_PHONG_DVR)
                     {
 
                         vTransferfunction = ((TFClassificationModelSW)vRender.getClassificator()).TransferFunc;

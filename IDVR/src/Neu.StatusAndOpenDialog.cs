@@ -47,11 +47,11 @@ namespace IDVR
             offset2 = null;
             offset = null;
             float[] scaleProxy, scaleProxy2, scaleProxy3;
-            ComboBox.ObjectCollection key;
+            ComboBox.ObjectCollection filePathItems;
             Transferfunction defaultTF = null;
             Matrix4 frustumLightDirection_EyeLightTransMatrix;
 
-            key = null;
+            filePathItems = null;
             scaleProxy3 = null;
             scaleProxy2 = null;
             scaleProxy = null;
@@ -108,7 +108,7 @@ namespace IDVR
             defaultTF = Transferfunction.CreateGeneralTransfer(DataLoader.DensityScope);
 
             //call the vr initializing methods
-            (m_VolumeData.m_Dataset.getObjectMember(0)).RenderModel = new RendererSW(0,
+            (m_VolumeData.m_Dataset.getObjectMember(0)).RenderModel = new RendererSW(RendererSW.TF_PHONG_DVR,
                                                                             new TFClassificationModelSW(defaultTF),
                                                                             new PhongShadingModelSW((double)nud_Ambient.Value,
                                                                                                     (double)nud_Diffuse.Value,
@@ -122,11 +122,11 @@ namespace IDVR
             FileInfo actVolumeFile = new FileInfo(openDia_LoadDataFile.FileName);
             this.Text = MAINTITLE + " - [loaded dataset] " + actVolumeFile.Name;
 
-            if (!tbc_FilePath.ComboBox.Items.Contains((object)(openDia_LoadDataFile.FileName)))
+            if (!tbc_FilePath.ComboBox.Items.Contains(openDia_LoadDataFile.FileName))
             {
-                tbc_FilePath.ComboBox.Items.Add((object)(openDia_LoadDataFile.FileName));
-                key = tbc_FilePath.ComboBox.Items;
-                tbc_FilePath.ComboBox.SelectedItem = key[key.Count - 1];
+                tbc_FilePath.ComboBox.Items.Add(openDia_LoadDataFile.FileName);
+                filePathItems = tbc_FilePath.ComboBox.Items;
+                tbc_FilePath.ComboBox.SelectedItem = filePathItems[filePathItems.Count - 1];
             }
 
             this.setGUIElementsToNonTwoLevelRenderingStatus();
@@ -171,7 +171,7 @@ namespace IDVR
                 sbp_RayDistance.Text = "Ray Distance: " + Convert.ToString(m_ImagePlane.RayDistanceWidth);
             }
 
-            m_SystemStatus = 1;
+            m_SystemStatus = READY;
 
             sbp_Status.Text = "Ready";
 
@@ -226,7 +226,7 @@ namespace IDVR
                                       m_Light,
                                       frustumLightDirection_EyeLightTransMatrix);
 
-            m_Canvas.SystemStatus = 0x01;
+            m_Canvas.SystemStatus = READY;
 
             m_Canvas.ImagePlaneModel = m_ImagePlane;
 
@@ -238,7 +238,7 @@ namespace IDVR
             m_Canvas.setLightViewMode(m_LightViewMode);
 
             m_PreviewCanvas.Dataset = m_VolumeData.getDataset();
-            m_PreviewCanvas.SystemStatus = 0x01;
+            m_PreviewCanvas.SystemStatus = READY;
 
             m_PreviewCanvas.OriginalImagePlane = m_ImagePlane;
 
@@ -256,9 +256,9 @@ namespace IDVR
         private void setGUIElementsToRenderedStatus()
         {
             if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setGUIElementsToRenderedStatus)); return; } //started as a thread: touch the controls on the form's thread
-            m_SystemStatus = 0x01;
-            m_Canvas.SystemStatus = 0x01;
-            m_PreviewCanvas.SystemStatus = 0x01;
+            m_SystemStatus = READY;
+            m_Canvas.SystemStatus = READY;
+            m_PreviewCanvas.SystemStatus = READY;
                         
             sbp_Status.Text = "Ready";
 
@@ -274,8 +274,8 @@ namespace IDVR
         private void setGUIElementsToNoDataLoadedStatus()
         {
             if (this.InvokeRequired) { this.Invoke(new MethodInvoker(this.setGUIElementsToNoDataLoadedStatus)); return; } //started as a thread: touch the controls on the form's thread
-            m_SystemStatus = 0x00;
-            m_Canvas.SystemStatus = 0x00;
+            m_SystemStatus = NODATALOADED;
+            m_Canvas.SystemStatus = NODATALOADED;
 
             if (m_Canvas != null)
                 m_Canvas.clearCanvas();
@@ -443,20 +443,20 @@ namespace IDVR
         {
             FileInfo fileInputDataset = null;
 
-            Exception e1 = null;
+            Exception exceptionFromTransFuncfile = null;
 
             Transferfunction newTF;
-            XMLParser p;
+            XMLParser transFuncParser;
 
             Exception exceptionFromDatafile;
-            XMLParser p2;
+            XMLParser configParser;
             Exception exceptionFromConfigfile;
             Exception exceptionFromMaskfile = null;
             
-            p2 = null;
+            configParser = null;
             exceptionFromConfigfile = null;
             exceptionFromDatafile = null;
-            p = null;
+            transFuncParser = null;
             newTF = null;
 
             if (((OpenFileDialog)sender).Equals(this.openDia_LoadDataFile)) //data file
@@ -540,8 +540,8 @@ namespace IDVR
                 {
                     try
                     {
-                        p2 = new XMLParser(this.openDia_LoadConfigFile.FileName);
-                        p2.load_ConfigFile();
+                        configParser = new XMLParser(this.openDia_LoadConfigFile.FileName);
+                        configParser.load_ConfigFile();
 
                         this.reinitialize_GUIComponents();
 
@@ -577,8 +577,8 @@ namespace IDVR
                 {
                     try
                     {
-                        p = new XMLParser(this.openDia_LoadTransFunc.FileName);
-                        newTF = p.load_Transferfunction();
+                        transFuncParser = new XMLParser(this.openDia_LoadTransFunc.FileName);
+                        newTF = transFuncParser.load_Transferfunction();
                         this.m_TransFuncInput = newTF;
                         this.m_TransFuncInput.calculateOpacityFrequency(DataLoader.DensityScope);
                         this.m_TransFuncInput.calculateColorFrequency(DataLoader.DensityScope);
@@ -598,8 +598,8 @@ namespace IDVR
                     }
                     catch (Exception ex)
                     {
-                        e1 = ex;
-                        MessageBox.Show(this, e1.Message, "Error by reading the Transfer Function-File",
+                        exceptionFromTransFuncfile = ex;
+                        MessageBox.Show(this, exceptionFromTransFuncfile.Message, "Error by reading the Transfer Function-File",
                                             MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                     }

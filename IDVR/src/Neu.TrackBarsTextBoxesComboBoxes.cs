@@ -25,7 +25,7 @@ namespace IDVR
                 
 				switch(currSamplFactor)
 				{
-					case 0: //This means that RenderedPixels = 1/4 * ImageRes and
+					case SUPERSAMPLING4: //This means that RenderedPixels = 1/4 * ImageRes and
 						//ImageRes = Canvas*2   [ImageRes is wished resultImage !]
 						if((ImgRes_16/4) < minRes_16)
 						{
@@ -37,7 +37,7 @@ namespace IDVR
 							this.trb_CanvasSize.Value = trb_ImageRes.Value/4;
 						}
 						break;
-					case 1:  //in this case the number of rendered pixels = 1/2 ImageRes
+					case SUPERSAMPLING2:  //in this case the number of rendered pixels = 1/2 ImageRes
 						if((ImgRes_16/2) < minRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(minRes_16*2)/trb_ImageRes.Maximum);
@@ -48,10 +48,10 @@ namespace IDVR
 							this.trb_CanvasSize.Value = trb_ImageRes.Value/2;
 						}
 						break;
-					case 2:  //in this case the number of rendered pixels = ImageRes
+					case NORMALSAMPLING:  //in this case the number of rendered pixels = ImageRes
 						this.trb_CanvasSize.Value = trb_ImageRes.Value;
 						break;
-					case 3:  //means the number of rendered pixels = 2*imgRes
+					case SUBSAMPLING2:  //means the number of rendered pixels = 2*imgRes
 						if((ImgRes_16*2) > maxRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(maxRes_16/2)/trb_ImageRes.Maximum);
@@ -62,7 +62,7 @@ namespace IDVR
 							this.trb_CanvasSize.Value = trb_ImageRes.Value*2;
 						}
 						break;
-					case 4:  //means the  umber of rendered pixels = 4*imgRes
+					case SUBSAMPLING4:  //means the  umber of rendered pixels = 4*imgRes
 						if((ImgRes_16*4) > maxRes_16)
 						{
 							trb_ImageRes.Value = (int)((float)(maxRes_16/4)/trb_ImageRes.Maximum);
@@ -86,7 +86,7 @@ namespace IDVR
 
 				switch(currSamplingFactor)
 				{
-					case 0:   //here the RenderedPixels = (1/4)*ImageResolution = Canvas
+					case SUPERSAMPLING4:   //here the RenderedPixels = (1/4)*ImageResolution = Canvas
 							 //and because in this case ImageRes = 4*CanvasSize
 						if(canvasSize_16*4 > maxSize_16)
 						{
@@ -98,7 +98,7 @@ namespace IDVR
                             trb_ImageRes.Value = trb_CanvasSize.Value * 4;
 						}
 						break;
-					case 1:  //here imageRes = 2 * Canvas
+					case SUPERSAMPLING2:  //here imageRes = 2 * Canvas
 						if(canvasSize_16*2 > maxSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(maxSize_16/2)/trb_CanvasSize.Maximum);
@@ -109,10 +109,10 @@ namespace IDVR
 							trb_ImageRes.Value = trb_CanvasSize.Value*2;
 						}
 						break;
-					case 2: //here imageRes = Canvas
+					case NORMALSAMPLING: //here imageRes = Canvas
 						trb_ImageRes.Value = trb_CanvasSize.Value;
 						break;
-					case 3:  //here canvas = 2 * imageRes
+					case SUBSAMPLING2:  //here canvas = 2 * imageRes
 						if((canvasSize_16/2) < minSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(minSize_16*2)/trb_CanvasSize.Maximum);
@@ -123,7 +123,7 @@ namespace IDVR
 							trb_ImageRes.Value = trb_CanvasSize.Value/2;
 						}
 						break;
-					case 4:  //here canvas = 4* imageRes
+					case SUBSAMPLING4:  //here canvas = 4* imageRes
 						if((canvasSize_16/4) < minSize_16)
 						{
 							trb_CanvasSize.Value = (int)((float)(minSize_16*4)/trb_CanvasSize.Maximum);
@@ -348,7 +348,7 @@ namespace IDVR
                 
 				switch(this.cob_SamplingFactor.SelectedIndex)
 				{
-					case 0:  //renderedPixels = 1/4 ImageRes
+					case SUPERSAMPLING4:  //renderedPixels = 1/4 ImageRes
 						if((currImageRes / 4) < min_16)
 						{
 							if(currCanvasSize*4 > max_16)
@@ -367,7 +367,7 @@ namespace IDVR
 						}
 						
 						break;
-					case 1: // means renderedPixels = 1/2 ImageRes
+					case SUPERSAMPLING2: // means renderedPixels = 1/2 ImageRes
 						if((currImageRes / 2) < min_16)
 						{
 							if(currCanvasSize*2 > max_16)
@@ -385,10 +385,10 @@ namespace IDVR
 							this.trb_CanvasSize.Value = this.trb_ImageRes.Value/2;
 						}
 						break;
-					case 2: //means renderedPixels = imageRes
+					case NORMALSAMPLING: //means renderedPixels = imageRes
 						this.trb_CanvasSize.Value = this.trb_ImageRes.Value;
 						break;
-					case 3:  //means renderedPixels = 2* imageRes
+					case SUBSAMPLING2:  //means renderedPixels = 2* imageRes
 						if((currImageRes*2) > max_16)
 						{
 							if(currCanvasSize / 2 < min_16)
@@ -407,7 +407,7 @@ namespace IDVR
 							this.trb_CanvasSize.Value = this.trb_ImageRes.Value*2;
 						}
 						break;
-					case 4:  //means renderedPixels = 4* imageRes
+					case SUBSAMPLING4:  //means renderedPixels = 4* imageRes
 						if((currImageRes*4) > max_16)
 						{
 							if(currCanvasSize / 4 < min_16)
@@ -679,7 +679,7 @@ namespace IDVR
 			{
 				if(tbc_RenderLevel.ComboBox.SelectedIndex == 0)  //this means low
 				{
-					this.cob_SamplingFactor.SelectedIndex = 1;
+					this.cob_SamplingFactor.SelectedIndex = SUPERSAMPLING2;
 					this.trb_SamplingDist.Value = 5;
 					float tmpConvertValue = ((float)trb_SamplingDist.Value/10);
 					this.tex_SamplingDist.Text = tmpConvertValue.ToString();
@@ -709,14 +709,14 @@ namespace IDVR
 					sbp_VoxelIDMode.Text = "VoxelID: TL";
 					sbp_VoxelIDMode.ToolTipText = "Current VoxelIDMode is TriLinear";
 
-					if(this.m_SystemStatus == 1)
+					if(this.m_SystemStatus == READY)
 					{
 						perform_ActionSubItemActivate(this.subItem_Regression, new System.EventArgs());
 					}
 				}
 				else if(tbc_RenderLevel.ComboBox.SelectedIndex == 1) //this means normal
 				{
-					this.cob_SamplingFactor.SelectedIndex = 2;
+					this.cob_SamplingFactor.SelectedIndex = NORMALSAMPLING;
 					this.trb_SamplingDist.Value = 7;
 					float tmpConvertValue = ((float)trb_SamplingDist.Value/10);
 					this.tex_SamplingDist.Text = tmpConvertValue.ToString();
@@ -749,7 +749,7 @@ namespace IDVR
 				}
 				else if(tbc_RenderLevel.ComboBox.SelectedIndex == 2) //this means high
 				{
-					this.cob_SamplingFactor.SelectedIndex = 2;
+					this.cob_SamplingFactor.SelectedIndex = NORMALSAMPLING;
 					this.trb_SamplingDist.Value = 15;
 					float tmpConvertValue = ((float)trb_SamplingDist.Value/10);
 					this.tex_SamplingDist.Text = tmpConvertValue.ToString();
@@ -780,7 +780,7 @@ namespace IDVR
 					sbp_VoxelIDMode.Text = "VoxelID: NN";
 					sbp_VoxelIDMode.ToolTipText = "Current VoxelIDMode is Nearest Neighbour";
 
-					if(this.m_SystemStatus == 1)
+					if(this.m_SystemStatus == READY)
 					{
 						perform_ActionSubItemActivate(this.subItem_Central, new System.EventArgs());
 						

@@ -724,7 +724,7 @@ namespace IDVR
                 // for both classification and Phong shading, and takes ambient, diffuse, specular,
                 // exponent and the two depth cueing factors from the DVR tab as they are now;
                 // later edits on that tab do not reach this renderer.
-                n_MaskRenderer = new RendererSW(0, 
+                n_MaskRenderer = new RendererSW(RendererSW.TF_PHONG_DVR, 
                                                 new TFClassificationModelSW(n_MaskTransferfunction),
                                                 new PhongShadingModelSW(Convert.ToDouble(nud_Ambient.Value), 
                                                                         Convert.ToDouble(nud_Diffuse.Value), 
