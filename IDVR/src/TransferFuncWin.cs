@@ -523,13 +523,13 @@ namespace IDVR
 				enumerator = colorSamples.GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					int keyB=Convert.ToInt32(enumerator.Key);
+					int colorKey=Convert.ToInt32(enumerator.Key);
 					// Catches colour points within 10 pixels on x only; y plays no part for colour
 					// points.
-					if (Math.Abs(keyB -x)<10)
+					if (Math.Abs(colorKey -x)<MOUSEBUTTON_MOVERANGE)
 					{
 						clickonKnownPoint=true;
-						colorToMove = keyB;
+						colorToMove = colorKey;
 						valueToMove = enumerator.Value;
 					}
 
@@ -629,9 +629,9 @@ namespace IDVR
 					while (c_Enumerator.MoveNext())
 					{
 
-						int keyY=Convert.ToInt32(c_Enumerator.Key);
+						int colorKey=Convert.ToInt32(c_Enumerator.Key);
 
-						if (Math.Abs(keyY -e.X)<MOUSEBUTTON_DOWNRANGE)
+						if (Math.Abs(colorKey -e.X)<MOUSEBUTTON_DOWNRANGE)
 						{
 							makeNewPoint=false;
 						}
@@ -875,7 +875,7 @@ namespace IDVR
 
 			g = pan_Histogram.CreateGraphics();
 			g.Clear(Color.Beige);
-			Volume.DataStructures.Histogram histDensity = m_VolumeData.m_Dataset.getObjectMember((ushort)selectedObjectID).DensityHistogram.getDownSampledHistogramValues((ushort) SAMPLE_FACTOR); 
+			Volume.DataStructures.Histogram histDensity = m_VolumeData.m_Dataset.getObjectMember((ushort)selectedObjectID).DensityHistogram.getDownSampledHistogramValues(SAMPLE_FACTOR); 
 			
 			// Voxel counts per pixel of height. For example, a maximum of 1000 on a 105 px panel
 			// gives 10 counts per pixel, so the tallest bar is 100 px and stops 5 px below the
@@ -922,16 +922,16 @@ namespace IDVR
 					for(int c = 0;c<colorSamples.Count;c++)
 					{
 
-						keyY = sortedIndicesColor[c];
-						Color kY = Color.FromArgb(Convert.ToInt32(colorSamples[keyY]));
-						if(keyY <= x1) {
-							if((keyY >= x0)&&(keyY <= x1)) 
+						keyX = sortedIndicesColor[c];
+						Color keyColor = Color.FromArgb(Convert.ToInt32(colorSamples[keyX]));
+						if(keyX <= x1) {
+							if((keyX >= x0)&&(keyX <= x1)) 
 							{
 
-								SolidBrush b = new SolidBrush(kY);
-								//keyY is the absolute value (in pixels) pointed x value
-								int yY = Convert.ToInt32(Math.Round((double)(y0 + ((keyY - x0) * m))));
-								g.FillEllipse(b, keyY - 4, yY - 4, 8, 8);
+								SolidBrush b = new SolidBrush(keyColor);
+								//keyX is the absolute value (in pixels) pointed x value
+								int yY = Convert.ToInt32(Math.Round((double)(y0 + ((keyX - x0) * m))));
+								g.FillEllipse(b, keyX - POINT_SIZE_HALF, yY - POINT_SIZE_HALF, POINT_SIZE_BIG, POINT_SIZE_BIG);
 								b.Dispose();
 							}
 						}
@@ -950,9 +950,8 @@ namespace IDVR
 				keyY = Convert.ToInt32(d_Enumerator.Value);
 				
 				
-				Color b3 = Color.DarkGray;
-				using (SolidBrush pointBrush = new SolidBrush(b3))
-					g.FillRectangle(pointBrush, keyX - 4, keyY-4, 8, 8);
+				using (SolidBrush pointBrush = new SolidBrush(Color.DarkGray))
+					g.FillRectangle(pointBrush, keyX - POINT_SIZE_HALF, keyY-POINT_SIZE_HALF, POINT_SIZE_BIG, POINT_SIZE_BIG);
 			}
 			g.Dispose();
 		}

@@ -64,9 +64,9 @@ namespace IDVR.Volume.DataStructures
         /// <returns> Downsampled Histogram is returned </returns>
         public Histogram getDownSampledHistogramValues(int n_SampleFactor)
         {
-            int i, ii;
+            int i, binSum;
             Histogram h = null;
-            ii = 0;
+            binSum = 0;
 
             h = new Histogram(m_Length / n_SampleFactor);
 			// The histogram does not include densities 0-8 for reasons of erfficiency
@@ -75,12 +75,12 @@ namespace IDVR.Volume.DataStructures
                 if (i != 8 && i % n_SampleFactor == 0)
                 {
                     // bin of the densities i - n_SampleFactor .. i - 1
-                    h.addNewValue((ushort)(((i / n_SampleFactor) - 1)), Convert.ToInt32(Math.Round((double)(ii) / (double)(n_SampleFactor))));
-                    ii = 0;
+                    h.addNewValue((ushort)(((i / n_SampleFactor) - 1)), Convert.ToInt32(Math.Round((double)(binSum) / (double)(n_SampleFactor))));
+                    binSum = 0;
                 }
-                ii += m_DensityFrequency[i];
+                binSum += m_DensityFrequency[i];
             }
-            h.addNewValue((ushort)((i / n_SampleFactor) - 1), Convert.ToInt32(Math.Round((double)(ii) / (double)(n_SampleFactor)))); //last add
+            h.addNewValue((ushort)((i / n_SampleFactor) - 1), Convert.ToInt32(Math.Round((double)(binSum) / (double)(n_SampleFactor)))); //last add
             return h;
         }
 

@@ -133,18 +133,18 @@ namespace IDVR.Volume.DataStructures
             //Dichtebereich abgegrast
             for (int j = 0; j < key.Length - 1; j++)
             {
-                int d1 = Convert.ToInt32(Math.Round((key[j] * ((int)(n_DensityScope - 1)))));
-                int d2 = Convert.ToInt32(Math.Round((key[j + 1] * ((int)(n_DensityScope - 1)))));
+                int d1 = Convert.ToInt32(Math.Round((key[j] * (n_DensityScope - 1))));
+                int d2 = Convert.ToInt32(Math.Round((key[j + 1] * (n_DensityScope - 1))));
 
-                float opTemp = Convert.ToSingle(this.m_OpacitySamples[key[j]], System.Globalization.NumberFormatInfo.InvariantInfo);
-                float op_temp2 = Convert.ToSingle(this.m_OpacitySamples[key[j + 1]], System.Globalization.NumberFormatInfo.InvariantInfo);
+                float op1 = Convert.ToSingle(this.m_OpacitySamples[key[j]], System.Globalization.NumberFormatInfo.InvariantInfo);
+                float op2 = Convert.ToSingle(this.m_OpacitySamples[key[j + 1]], System.Globalization.NumberFormatInfo.InvariantInfo);
 
                 float div;
 
                 if ((d2 - d1) != 0)
                 {
                     //diff 
-                    div = ((float)op_temp2 - opTemp) / ((float)d2 - d1);
+                    div = (op2 - op1) / ((float)d2 - d1);
                 }
                 else
                 {
@@ -154,7 +154,7 @@ namespace IDVR.Volume.DataStructures
                 //Berechnung der zusätzlichen Stellen zwischen den Kontrollstellen
                 for (int k = 0; k < ((d2 - d1) + 1); k++)
                 {
-                    this.m_OpacityFunction[k + d1] = (float)opTemp + (k * div);
+                    this.m_OpacityFunction[k + d1] = op1 + (k * div);
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace IDVR.Volume.DataStructures
         /// <param name="n_DensityScope"> according to the selected datasource </param>
         public void calculateColorFrequency(ushort n_DensityScope)
         {
-            int i, i2, i3;
+            int i, d;
             float[] key = null;
 
             this.m_ColorFunction = new float[3, n_DensityScope];
@@ -177,11 +177,11 @@ namespace IDVR.Volume.DataStructures
             else
             {
                 //No color samples to work with, solid background color transferfunction is set
-                for (i3 = 0; i3 < n_DensityScope; i3++)
+                for (d = 0; d < n_DensityScope; d++)
                 {
-                    this.m_ColorFunction[0, i3] = ((float)m_BackColor.R / 255.0f);
-                    this.m_ColorFunction[1, i3] = ((float)m_BackColor.G / 255.0f);
-                    this.m_ColorFunction[2, i3] = ((float)m_BackColor.B / 255.0f);
+                    this.m_ColorFunction[0, d] = ((float)m_BackColor.R / 255.0f);
+                    this.m_ColorFunction[1, d] = ((float)m_BackColor.G / 255.0f);
+                    this.m_ColorFunction[2, d] = ((float)m_BackColor.B / 255.0f);
                 }
                 return;
             }
@@ -208,10 +208,9 @@ namespace IDVR.Volume.DataStructures
                 // erste Kontrollstelle
                 if (i == 0)
                 {
-                    int t1 = Convert.ToInt32(Math.Round((key[i] * ((int)(n_DensityScope - 1)))));
+                    int t1 = Convert.ToInt32(Math.Round((key[i] * (n_DensityScope - 1))));
 					
-                    Color c2 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i]], System.Globalization.NumberFormatInfo.InvariantInfo));
-                    Color c1 = c2;
+                    Color c1 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i]], System.Globalization.NumberFormatInfo.InvariantInfo));
                     Color c0 = this.m_BackColor;
 					
                     interpolate_ColorScope(0, t1, c0, c1);
@@ -219,30 +218,26 @@ namespace IDVR.Volume.DataStructures
                 else
                 {
                     //Dichte/Abständer zwischen Kontrollpunkten i und i-1
-                    int t0 = Convert.ToInt32(Math.Round((key[i - 1] * ((int)(n_DensityScope - 1)))));
+                    int t0 = Convert.ToInt32(Math.Round((key[i - 1] * (n_DensityScope - 1))));
 
                     //letzte Kontrollstelle
                     if (i == key.Length)
                     {
-                        Color c3 = this.m_BackColor;
+                        Color c1 = this.m_BackColor;
 						
                         // color value of the last control point key[i-1]
-                        Color c1 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i - 1]], System.Globalization.NumberFormatInfo.InvariantInfo));
-                        Color c2 = c1;
-                        Color c0 = c2;
-                        interpolate_ColorScope(t0, n_DensityScope, c0, c3);
+                        Color c0 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i - 1]], System.Globalization.NumberFormatInfo.InvariantInfo));
+                        interpolate_ColorScope(t0, n_DensityScope, c0, c1);
                     }
                     else //alle anderen Kontrollstellen
                     {
                         if (i > 0)
                         {
-                            int t1 = Convert.ToInt32(Math.Round((key[i] * ((int)(n_DensityScope - 1)))));
+                            int t1 = Convert.ToInt32(Math.Round((key[i] * (n_DensityScope - 1))));
 							
-                            Color c2 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i]], System.Globalization.NumberFormatInfo.InvariantInfo));
-                            Color c3 = c2;
-                            Color c1 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i - 1]], System.Globalization.NumberFormatInfo.InvariantInfo));
-                            Color c0 = c1;
-                            interpolate_ColorScope(t0, t1, c0, c3);
+                            Color c1 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i]], System.Globalization.NumberFormatInfo.InvariantInfo));
+                            Color c0 = Color.FromArgb(Convert.ToInt32(this.m_ColorSamples[key[i - 1]], System.Globalization.NumberFormatInfo.InvariantInfo));
+                            interpolate_ColorScope(t0, t1, c0, c1);
                         }
                     }
                 }
@@ -297,7 +292,7 @@ namespace IDVR.Volume.DataStructures
         public Color BackColor
         {
             set { m_BackColor = value; }
-            get { Color r = m_BackColor; return r; }
+            get { return m_BackColor; }
         }
 
         #endregion
@@ -489,27 +484,27 @@ namespace IDVR.Volume.DataStructures
             float[,] c = null;
             int j, k, l;
             float cr, cg, cb;
-            float cb_cnt;
+            float steps;
 
             c = new float[3, n_DensityScope];
             c.Initialize();
 
-            cb_cnt = 0;
+            cb = 0;
             for (i = 0; i < colorValues.Length / 3; i++)
             {
                 try
                 {
                     cr = colorValues[0, i + 1] - colorValues[0, i];
                     cg = colorValues[1, i + 1] - colorValues[1, i];
-                    cb_cnt = colorValues[2, i + 1] - colorValues[2, i];
-                    cb = ((i + 1) * sampleFactor) - (i * sampleFactor);
+                    cb = colorValues[2, i + 1] - colorValues[2, i];
+                    steps = ((i + 1) * sampleFactor) - (i * sampleFactor);
                 }
                 catch (IndexOutOfRangeException)
                 {
-                    cb_cnt = cb = cg = cr = 0;
+                    cb = steps = cg = cr = 0;
                 }
 
-                if (cb == 0)
+                if (steps == 0)
                 {
                     for (j = 0; j < sampleFactor; j++)
                     {
@@ -529,7 +524,7 @@ namespace IDVR.Volume.DataStructures
                     }
                     else
                     {
-                        float cr_step = cr / cb;
+                        float cr_step = cr / steps;
                         for (j = 0; j < sampleFactor; j++)
                         {
                             c[0, i * sampleFactor + j] = colorValues[0, i] + cr_step * j;
@@ -545,14 +540,14 @@ namespace IDVR.Volume.DataStructures
                     }
                     else
                     {
-                        float cg_step = cg / cb;
+                        float cg_step = cg / steps;
                         for (j = 0; j < sampleFactor; j++)
                         {
                             c[1, i * sampleFactor + j] = colorValues[1, i] + cg_step * j;
                         }
                     }
 
-                    if (cb_cnt == 0)
+                    if (cb == 0)
                     {
                         for (int kk = 0; kk < sampleFactor; kk++)
                         {
@@ -561,7 +556,7 @@ namespace IDVR.Volume.DataStructures
                     }
                     else
                     {
-                        float cb_step = cb_cnt / cb;
+                        float cb_step = cb / steps;
                         for (j = 0; j < sampleFactor; j++)
                         {
                             c[2, i * sampleFactor + j] = colorValues[2, i] + cb_step * j;
@@ -581,7 +576,6 @@ namespace IDVR.Volume.DataStructures
         {
             int i, j, k;
             float a;
-            int l;
             float[] c = null;
             float ct;
 
