@@ -311,8 +311,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             }
             else
             {
-                intersectionPoints[1] = null;
-                intersectionPoints[0] = null;
+                intersectionPoints[EXITPOINT] = null;
+                intersectionPoints[ENTRYPOINT] = null;
             }
 
             altListe = null;
@@ -448,7 +448,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             else
             {
                 progressCounter = 0;
-                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100); //Table1 entry
+                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100);
                 if (progressBarStep > 1)
                 {
                     m_ProgressWin.setProgressbarStepRange(System.Convert.ToInt32(Math.Round(System.Convert.ToDouble(progressBarStep))));
@@ -692,14 +692,14 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             else
             {
                 progressCounter = 0;
-                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100); //Table1 entry
+                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100);
                 if (progressBarStep > 1)
                 {
                     m_ProgressWin.setProgressbarStepRange(Convert.ToInt32(Math.Round(Convert.ToDouble(progressBarStep))));
                 }
             }
 
-            m_GlobalRenderer = new RendererSW((sbyte)0, null, null, new DvrCompositingModelSW());
+            m_GlobalRenderer = new RendererSW(0, null, null, new DvrCompositingModelSW());
             renderer = null;
 
             ray = new IDVR.VolumeRenderer.RenderPrimitives.Ray();
@@ -1006,7 +1006,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             else
             {
                 progressCounter = 0;
-                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100); //Table1 entry
+                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100);
                 if (progressBarStep > 1)
                 {
                     m_ProgressWin.setProgressbarStepRange(System.Convert.ToInt32(Math.Round(System.Convert.ToDouble(progressBarStep))));
@@ -1016,7 +1016,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             }
 
 
-            m_GlobalRenderer = new RendererSW((sbyte)0, null, null, new DvrCompositingModelSW());
+            m_GlobalRenderer = new RendererSW(0, null, null, new DvrCompositingModelSW());
             renderer = null;
             IDVR.VolumeRenderer.RenderPrimitives.Ray ray = new IDVR.VolumeRenderer.RenderPrimitives.Ray();
 
@@ -1135,12 +1135,12 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
 								{
 									if ((i == 0) && (isEntryPointNew == true) && (sample.Density != 0))
 									{
-										if ((m_GradientEstimationMode == 0))
+										if ((m_GradientEstimationMode == RenderCalculations.GradientEstimationSW.BY_DIFFERENCES))
 										{
                                             sample.Gradient = n_Footprint.modifyGradient(pixelX, pixelY, gradientEstimation.scaleFactorDifferences, m_ImagePlane.RotMatrix);
 										}
 
-										if (m_GradientEstimationMode == 1)
+										if (m_GradientEstimationMode == RenderCalculations.GradientEstimationSW.BY_4DREGRESSION)
 										{
                                             sample.Gradient = n_Footprint.modifyGradient(pixelX, pixelY, gradientEstimation.scaleFactorRegression, m_ImagePlane.RotMatrix);
 										}	
@@ -1434,8 +1434,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
 
             //BufferData
             bool progressBarExists;
-            IDVR.VolumeRenderer.RenderPrimitives.Footprint footprinti = null;
-            footprinti = null;
+            IDVR.VolumeRenderer.RenderPrimitives.Footprint footprint = null;
+            footprint = null;
 
             leftBottomPoint = null;
             intersectionPoints = null;
@@ -1448,14 +1448,14 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             else
             {
                 progressCounter = 0;
-                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100); //Table1 entry
+                progressBarStep = (decimal)((float)ImageHeight / (float)(ImageHeight * ImageWidth) * 100);
                 if (progressBarStep > 1)
                 {
                     m_ProgressWin.setProgressbarStepRange(Convert.ToInt32(Math.Round(Convert.ToDouble(progressBarStep))));
                 }
             }
 
-            footprinti = new IDVR.VolumeRenderer.RenderPrimitives.Footprint(System.Convert.ToInt32(Math.Round(ImageWidth)), System.Convert.ToInt32(Math.Round(ImageHeight)), m_ImagePlane, m_SamplingDistance, m_DataSet);
+            footprint = new IDVR.VolumeRenderer.RenderPrimitives.Footprint(System.Convert.ToInt32(Math.Round(ImageWidth)), System.Convert.ToInt32(Math.Round(ImageHeight)), m_ImagePlane, m_SamplingDistance, m_DataSet);
 
 			for (z = 0; z < ImageHeight; z++)
 			{
@@ -1473,7 +1473,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
 
 					//Calculate rayCapacity of ray
 					rayCapacity = Convert.ToUInt16(Math.Abs(Convert.ToInt32(Math.Floor(IDVR.Tools.Vector3.Subtraction(intersectionPoints[EXITPOINT], intersectionPoints[ENTRYPOINT]).magnitude() / m_SamplingDistance))));
-					footprinti.createFootprint(x, z, intersectionPoints[EXITPOINT], rayCapacity, 0); 	
+					footprint.createFootprint(x, z, intersectionPoints[EXITPOINT], rayCapacity, 0); 	
 				}//for x
 
 				if (progressBarExists == true)
@@ -1493,8 +1493,8 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
                         catch (System.Exception)
                         {
                             progressBarExists = false;
-                            footprinti = null;
-                            return footprinti;
+                            footprint = null;
+                            return footprint;
                         }
 					}//if
 				}//if (isProgressWinExisting)
@@ -1510,7 +1510,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
 			intersectionPoints = null;
 			progressCounter = 0;
 
-            return footprinti;
+            return footprint;
         }//generateFootprint
 
         public void setOpenGLCanvas(IDVR.Interfaces.IOpenGLCanvas n_Canvas)

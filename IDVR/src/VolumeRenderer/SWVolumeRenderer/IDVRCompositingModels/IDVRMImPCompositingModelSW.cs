@@ -64,7 +64,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.IDVRCompositingModels
 		{
 			m_LevelsOfSparseness = new Hashtable();
 			short wichtigkeitsMaximum = Int16.MinValue; //Variable für den höchsten Wichtigkeitswert unter den Footprints in der Liste.
-			short objectIDOffootprintWithHighestDensity = Int16.MinValue;
+			short objectIDOfFootprintWithHighestImportance = Int16.MinValue;
 			
 			if(m_FootprintArrayList != null && m_FootprintArrayList.Count > 0)
 			{
@@ -75,14 +75,14 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.IDVRCompositingModels
 					FootprintElement tempFootprint = (FootprintElement)m_FootprintArrayList[i];
 					if(tempFootprint.getImportance() > wichtigkeitsMaximum)
 					{
-						objectIDOffootprintWithHighestDensity = (short)tempFootprint.getObjectID();
+						objectIDOfFootprintWithHighestImportance = (short)tempFootprint.getObjectID();
 						wichtigkeitsMaximum = tempFootprint.getImportance();
 					}
 				}
 				for (int i=0; i<m_FootprintArrayList.Count;i++)
 				{
 					FootprintElement tempFootprint = (FootprintElement)m_FootprintArrayList[i];
-					if (tempFootprint.getObjectID() == objectIDOffootprintWithHighestDensity)
+					if (tempFootprint.getObjectID() == objectIDOfFootprintWithHighestImportance)
 					{
 						float sparsenessLevel = 1.0f;
 						ushort objektID = tempFootprint.getObjectID();

@@ -135,7 +135,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
 		public virtual UInt16 interpolate_ObjectID(Byte intMode, RenderPrimitives.RaySample n_RaySample, VolumeData n_DataSet, double x_down, double x_up, double y_down, double y_up, double z_down, double z_up) 
 		{
 			UInt16 ret = new UInt16();
-			UInt16[] vec_Distance = null;
+			UInt16[] vec_ObjectIDs = null;
 
 			UInt16 vec_X_Down = System.Convert.ToUInt16(x_down), vec_X_Up = System.Convert.ToUInt16(x_up), vec_Y_Down = System.Convert.ToUInt16(y_down), vec_Y_Up = System.Convert.ToUInt16(y_up), vec_Z_Down = System.Convert.ToUInt16(z_down), vec_Z_Up = System.Convert.ToUInt16(z_up);
 			if(intMode == BY_NEARESTNEIGHBOUR) 
@@ -196,47 +196,47 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer.RenderCalculations
 			else if(intMode == BY_TRILINIEAR) 
 			{
 				double vec_Scpos_X, vec_Scpos_Y, vec_Scpos_Z;
-				ushort min;
+				ushort interpolatedID;
 				ushort index;
-				double val2;
+				double difference;
 				vec_Scpos_X = n_RaySample.Coords.X;
 				vec_Scpos_Y = n_RaySample.Coords.Y;
 				vec_Scpos_Z = n_RaySample.Coords.Z;
-				vec_Distance = new UInt16[ 8 ];
-				vec_Distance.Initialize();
+				vec_ObjectIDs = new UInt16[ 8 ];
+				vec_ObjectIDs.Initialize();
 				index = 0;
-				min = 0;
+				interpolatedID = 0;
 
-				double val1;
+				double minDifference;
 
-				val1 = Double.MaxValue;
-				vec_Distance[0] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Down, vec_Z_Down);
+				minDifference = Double.MaxValue;
+				vec_ObjectIDs[0] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Down, vec_Z_Down);
 
-				vec_Distance[1] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Down, vec_Z_Down);
-				vec_Distance[2] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Up, vec_Z_Down);
-				vec_Distance[3] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Up, vec_Z_Down);
-				vec_Distance[4] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Down, vec_Z_Up);
-				vec_Distance[5] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Down, vec_Z_Up);
-				vec_Distance[6] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Up, vec_Z_Up);
-				vec_Distance[7] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Up, vec_Z_Up);
-				min = (ushort)Convert.ToInt16(Math.Round((float)(vec_Distance[0] * (x_up - vec_Scpos_X) * (y_up - vec_Scpos_Y) * (z_up - vec_Scpos_Z)
-					+ vec_Distance[1] * (vec_Scpos_X - x_down) * (y_up - vec_Scpos_Y) * (z_up - vec_Scpos_Z) 
-					+ vec_Distance[2] * (x_up - vec_Scpos_X) * (vec_Scpos_Y - y_down) * (z_up - vec_Scpos_Z)
-					+ vec_Distance[3] * (vec_Scpos_X - x_down) * (vec_Scpos_Y - y_down) * (z_up - vec_Scpos_Z)
-					+ vec_Distance[4] * (x_up - vec_Scpos_X) * (y_up - vec_Scpos_Y) * (vec_Scpos_Z - z_down)
-					+ vec_Distance[5] * (vec_Scpos_X - x_down) * (y_up - vec_Scpos_Y ) * (vec_Scpos_Z - z_down)
-					+ vec_Distance[6] * (x_up - vec_Scpos_X) * (vec_Scpos_Y - y_down) * (vec_Scpos_Z - z_down)
-					+ vec_Distance[7] * (vec_Scpos_X - x_down) * (vec_Scpos_Y - y_down) * (vec_Scpos_Z - z_down))));
+				vec_ObjectIDs[1] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Down, vec_Z_Down);
+				vec_ObjectIDs[2] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Up, vec_Z_Down);
+				vec_ObjectIDs[3] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Up, vec_Z_Down);
+				vec_ObjectIDs[4] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Down, vec_Z_Up);
+				vec_ObjectIDs[5] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Down, vec_Z_Up);
+				vec_ObjectIDs[6] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Down, vec_Y_Up, vec_Z_Up);
+				vec_ObjectIDs[7] = n_DataSet.VoxelDataset.getVoxelObjectID(vec_X_Up, vec_Y_Up, vec_Z_Up);
+				interpolatedID = (ushort)Convert.ToInt16(Math.Round((float)(vec_ObjectIDs[0] * (x_up - vec_Scpos_X) * (y_up - vec_Scpos_Y) * (z_up - vec_Scpos_Z)
+					+ vec_ObjectIDs[1] * (vec_Scpos_X - x_down) * (y_up - vec_Scpos_Y) * (z_up - vec_Scpos_Z) 
+					+ vec_ObjectIDs[2] * (x_up - vec_Scpos_X) * (vec_Scpos_Y - y_down) * (z_up - vec_Scpos_Z)
+					+ vec_ObjectIDs[3] * (vec_Scpos_X - x_down) * (vec_Scpos_Y - y_down) * (z_up - vec_Scpos_Z)
+					+ vec_ObjectIDs[4] * (x_up - vec_Scpos_X) * (y_up - vec_Scpos_Y) * (vec_Scpos_Z - z_down)
+					+ vec_ObjectIDs[5] * (vec_Scpos_X - x_down) * (y_up - vec_Scpos_Y ) * (vec_Scpos_Z - z_down)
+					+ vec_ObjectIDs[6] * (x_up - vec_Scpos_X) * (vec_Scpos_Y - y_down) * (vec_Scpos_Z - z_down)
+					+ vec_ObjectIDs[7] * (vec_Scpos_X - x_down) * (vec_Scpos_Y - y_down) * (vec_Scpos_Z - z_down))));
 				for(int i = 0; i < 8; i++) 
 				{
-					val2 = Math.Abs(vec_Distance[i] - min);
-					if(val2 < val1) 
+					difference = Math.Abs(vec_ObjectIDs[i] - interpolatedID);
+					if(difference < minDifference) 
 					{
-						val1 = val2;
+						minDifference = difference;
 						index = (ushort)i;
 					}
 				}
-				ret = vec_Distance[index];
+				ret = vec_ObjectIDs[index];
 			}
 			return ret;
 		}
