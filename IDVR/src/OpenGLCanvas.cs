@@ -606,7 +606,7 @@ namespace IDVR
 
             
             // The single resolution is used for both texture width and height.
-            m_DrawModel = new DrawModelGLSW((short)n_Width, (short)n_Height, (short)n_Resolution,(short)n_Resolution);
+            m_DrawModel = new DrawModelGLSW((short)n_Width, (short)n_Height, n_Resolution,n_Resolution);
             m_DrawModel.CanvasBackColor = m_CanvasBackColor;
         }
 
@@ -937,14 +937,14 @@ namespace IDVR
 				{
 					PointF l_Point  = new PointF(e.X, e.Y); //current mouse position.
 					// Flips y for the world ArcBall: on a 512-pixel panel, e.Y = 100 becomes 412.
-					PointF l_PointF = new PointF(e.X,m_OpenGLPanel.Size.Height - e.Y);
+					PointF l_PointWorld = new PointF(e.X,m_OpenGLPanel.Size.Height - e.Y);
 
 					//Setup for rotation: the drag starts unturned.
 					m_TransformMatrixProxy = Matrix4.CreateIdentityMatrix();
 					m_ArcBallProxy.click(l_Point);       //Tell ArcBall to store the win-coordinates
 
 					m_CurrentTransformWorld = Matrix4.CreateIdentityMatrix();
-					m_ArcBallWorld.click(l_PointF);      //Tell ArcBall to store the win-coordinates
+					m_ArcBallWorld.click(l_PointWorld);      //Tell ArcBall to store the win-coordinates
 
 					// The proxy is shown for the whole left drag in place of any result image.
 					drawProxy();
@@ -1076,13 +1076,13 @@ namespace IDVR
                 {
                     m_EndPointLightRotation = new PointF(e.X, e.Y); //current mouse position.
 
-                    PointF l_PointF2 = new PointF(m_EndPointLightRotation.X - m_BeginPointLightRotation.X, m_EndPointLightRotation.Y - m_BeginPointLightRotation.Y);
+                    PointF l_MouseOffset = new PointF(m_EndPointLightRotation.X - m_BeginPointLightRotation.X, m_EndPointLightRotation.Y - m_BeginPointLightRotation.Y);
               
                     // A drag across the full panel turns the light by pi. On a 512-pixel-high
                     // panel, moving 64 pixels down gives pi/8 about X. Vertical motion turns about
                     // X and horizontal motion about Y.
-                    l_XRotationAngle = ((double)l_PointF2.Y / m_OpenGLPanel.Size.Height) * Math.PI; 
-                    l_YRotationAngle = ((double)l_PointF2.X / m_OpenGLPanel.Size.Width) *  Math.PI; 
+                    l_XRotationAngle = ((double)l_MouseOffset.Y / m_OpenGLPanel.Size.Height) * Math.PI; 
+                    l_YRotationAngle = ((double)l_MouseOffset.X / m_OpenGLPanel.Size.Width) *  Math.PI; 
 
                     //Calculate rotation matrices that will be applied to the light vector.
                     l_ResultingRotMatrix = Matrix4.MultiplyMatices(Matrix4.CreateRotXMatrix(l_XRotationAngle),Matrix4.CreateRotYMatrix(l_YRotationAngle));

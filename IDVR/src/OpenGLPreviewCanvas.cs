@@ -392,14 +392,12 @@ namespace IDVR
 			// panel.
 			if (m_PreviewImagePlane != null)
 			{
-				System.Drawing.Color p_CanvasBackColor = m_CanvasBackColor;
-
 				// A new draw model is built on every call and holds the given frame buffer
 				// together with the current background colour.
 				m_DrawModel = new DrawModelGLSW((short) panGL_Preview.Width, (short) panGL_Preview.Height, 
 					System.Convert.ToInt16(System.Math.Round(m_PreviewImagePlane.Resolution)), 
 					System.Convert.ToInt16(System.Math.Round(m_PreviewImagePlane.Resolution)), 
-					n_FrameBuffer, p_CanvasBackColor);
+					n_FrameBuffer, m_CanvasBackColor);
 				panGL_Preview.Code = m_DrawModel;
 				this.panGL_Preview.Refresh();
 			}
@@ -509,7 +507,7 @@ namespace IDVR
 		private void OpenGLPreviewCanvas_MouseEnter(System.Object sender, System.EventArgs e)
 		{
 			// Values outside 0 to 2 match no case and leave the cursor as it was.
-			switch ((byte) m_Status)
+			switch (m_Status)
 			{
 				case 0 : 
 					// Indicates that actually no dataset loaded

@@ -215,8 +215,7 @@ namespace IDVR.Tools.OpenGLTools
 		{
 			get
 			{
-				short value = this.m_CanvasWidth;
-				return value;
+				return this.m_CanvasWidth;
 			}
 			set
 			{
@@ -227,8 +226,7 @@ namespace IDVR.Tools.OpenGLTools
 		{
 			get
 			{
-				short value = this.m_CanvasHeight;
-				return value;
+				return this.m_CanvasHeight;
 			}
 			set
 			{
@@ -239,8 +237,7 @@ namespace IDVR.Tools.OpenGLTools
 		{
 			get
 			{
-				short value = this.m_TextureWidth;
-				return value;
+				return this.m_TextureWidth;
 			}
 			set
 			{
@@ -251,8 +248,7 @@ namespace IDVR.Tools.OpenGLTools
 		{
 			get
 			{
-				short value = this.m_TextureHeight;
-				return value;
+				return this.m_TextureHeight;
 			}
 			set
 			{
@@ -274,8 +270,7 @@ namespace IDVR.Tools.OpenGLTools
 		/// <returns>Buffer containing the bits which should be displayed on the screen</returns>
 		public Byte[] getFrameBuffer()
 		{
-			Byte[] value = this.m_FrameBuffer;
-			return value;
+			return this.m_FrameBuffer;
 		}
 		#endregion
 		//_________________________________________________
@@ -285,7 +280,7 @@ namespace IDVR.Tools.OpenGLTools
 		{
 			int index			= 0;
 			double newSize;
-			int tempAddr2, tempAddr3, addr2 = 0, addr3 = 0;	
+			int columnOffset, rowOffset, sourceX = 0, sourceY = 0;	
 			// factor compares the output width with the rendering resolution. For a canvas of 512
 			// and a resolution of 256 it is 2, which takes the expanding branch.
 			double factor		= (double)n_CanvasWidth/(double)n_Resolution;
@@ -302,14 +297,12 @@ namespace IDVR.Tools.OpenGLTools
 				{
 					for(int x=0;x<n_CanvasWidth;x++)
 					{
-						addr2			= Convert.ToInt32(Math.Floor(x/factor));
-						addr3			= Convert.ToInt32(Math.Floor(y/factor));
-						tempAddr3		= addr3*n_Resolution*3;
-						tempAddr2		= addr2*3;
-						index			= tempAddr3+tempAddr2;
-						Color tmpColor	= Color.FromArgb(n_FrameBuffer[index], n_FrameBuffer[index+1], n_FrameBuffer[index+2]);
-						Color newColor	= tmpColor;
-						Color pixelColor = newColor;
+						sourceX			= Convert.ToInt32(Math.Floor(x/factor));
+						sourceY			= Convert.ToInt32(Math.Floor(y/factor));
+						rowOffset		= sourceY*n_Resolution*3;
+						columnOffset	= sourceX*3;
+						index			= rowOffset+columnOffset;
+						Color pixelColor = Color.FromArgb(n_FrameBuffer[index], n_FrameBuffer[index+1], n_FrameBuffer[index+2]);
 						myBitmap.SetPixel(x, y, pixelColor);
 					}
 				}
@@ -334,11 +327,11 @@ namespace IDVR.Tools.OpenGLTools
 					// The two inner loops run from floor(x*newSize) to floor(x*newSize + newSize).
 					// With newSize 2, that is two steps each, so the four RGB triples of the source
 					// pixels under the output pixel are summed.
-					for(int r=Convert.ToInt32(Math.Floor(x*newSize));r<Convert.ToInt32(Math.Floor(x*newSize+newSize));r++)
+					for(int sampleX=Convert.ToInt32(Math.Floor(x*newSize));sampleX<Convert.ToInt32(Math.Floor(x*newSize+newSize));sampleX++)
 					{
-						for(int b=Convert.ToInt32(Math.Floor(y*newSize));b<Convert.ToInt32(Math.Floor(y*newSize+newSize));b++)
+						for(int sampleY=Convert.ToInt32(Math.Floor(y*newSize));sampleY<Convert.ToInt32(Math.Floor(y*newSize+newSize));sampleY++)
 						{
-							index = (b*n_Resolution+r)*3;
+							index = (sampleY*n_Resolution+sampleX)*3;
 							r_sum = r_sum + n_FrameBuffer[index++];
 							g_sum = g_sum + n_FrameBuffer[index++];
 							b_sum = b_sum + n_FrameBuffer[index++];
@@ -350,14 +343,11 @@ namespace IDVR.Tools.OpenGLTools
 					r_sum = Convert.ToInt32(Math.Round(((float)r_sum)/count));
 					g_sum = Convert.ToInt32(Math.Round(((float)g_sum)/count));
 					b_sum = Convert.ToInt32(Math.Round(((float)b_sum)/count));
-					Color temp				= Color.FromArgb(r_sum, g_sum, b_sum);
-					Color tempColor			= temp;
-					Color retColor			= tempColor;
+					Color retColor			= Color.FromArgb(r_sum, g_sum, b_sum);
 					myBitmap.SetPixel(x, y, retColor);
 				}
 			}
-			Bitmap returnValue				= myBitmap;
-			return returnValue;
+			return myBitmap;
 		}
 		#endregion
 	}

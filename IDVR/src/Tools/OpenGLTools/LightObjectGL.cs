@@ -81,7 +81,7 @@ namespace IDVR.Tools.OpenGLTools
             OpenGL.glViewport(0, 0, m_CanvasLength, m_CanvasLength);
             OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
             OpenGL.glLoadIdentity();
-            OpenGL.glOrtho(0.0, m_CanvasLength, 0.0, m_CanvasLength, (double)-m_CanvasLength, m_CanvasLength);
+            OpenGL.glOrtho(0.0, m_CanvasLength, 0.0, m_CanvasLength, -m_CanvasLength, m_CanvasLength);
             OpenGL.glMatrixMode(OpenGL.GL_MODELVIEW);
             OpenGL.glLoadIdentity();
             OpenGL.glEnable(OpenGL.GL_DEPTH_TEST);
@@ -149,8 +149,8 @@ namespace IDVR.Tools.OpenGLTools
         public bool ProxyDrawnMode { [param: MarshalAs(UnmanagedType.U1)] set { m_IsProxyDrawn = value; } }
         //---
         public byte LightViewMode {set{ m_LightViewMode = value; } }
-        public Matrix4 BaseRotation { get { Matrix4 dummy = new Matrix4(m_BaseRotation); return dummy; } set { m_BaseRotation = value; } }
-        public Matrix4 OffsetRotation { get { Matrix4 dummy = new Matrix4(m_OffsetRotation); return dummy; } set { m_OffsetRotation = value; } }
+        public Matrix4 BaseRotation { get { return new Matrix4(m_BaseRotation); } set { m_BaseRotation = value; } }
+        public Matrix4 OffsetRotation { get { return new Matrix4(m_OffsetRotation); } set { m_OffsetRotation = value; } }
         //---
         public void setLightModel(Light n_LightModel)
         {
