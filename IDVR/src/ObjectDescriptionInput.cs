@@ -286,7 +286,7 @@ namespace IDVR
 					//
 					// start reading the .MASK file
 					//
-					UInt16 objectID								= (UInt16)this.m_VolumeData.readMaskFile(this.teb_Description.Text);
+					UInt16 objectID								= this.m_VolumeData.readMaskFile(this.teb_Description.Text);
 					//
 					// assign the renderer to the loaded object
 					//

@@ -71,7 +71,7 @@ namespace IDVR.Tools
             {
                 for (jj = 0; jj < Matrix3.ORDER; jj++)
                 {
-                    Elem += m_MatrixElements[ii, jj] * v_Point.getItem((byte)jj);
+                    Elem += m_MatrixElements[ii, jj] * v_Point.getItem(jj);
                 }
 
                 ResultVector[ii] = Elem;

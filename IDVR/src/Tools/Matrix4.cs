@@ -353,7 +353,7 @@ namespace IDVR.Tools
                     {
                         temp_int = -(temp_int);
                     }
-                    double temp_wert = (short)temp_int * Matrix3.CreateReducedMatrix(n_Matrix.transpose(), (ushort)i, (ushort)j).calculateDeterminant();
+                    double temp_wert = temp_int * Matrix3.CreateReducedMatrix(n_Matrix.transpose(), (ushort)i, (ushort)j).calculateDeterminant();
                     temp_MatrixInv.setItem(i, j, temp_wert);
                 }
             }

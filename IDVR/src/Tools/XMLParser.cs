@@ -190,8 +190,7 @@ namespace IDVR.Tools
 				
 				t_Transferfunction = new Transferfunction(DataLoader.DensityScope);
 				t_Transferfunction.InterpolationFactor = t_InterpolationFactor;
-				System.Drawing.Color t_BackColorResult = System.Drawing.Color.FromArgb(t_BackColor);
-				t_Transferfunction.BackColor = t_BackColorResult;
+				t_Transferfunction.BackColor = System.Drawing.Color.FromArgb(t_BackColor);
 				t_Transferfunction.OpacitySamples = t_OpacitySamples;
 				t_Transferfunction.ColorSamples = t_ColorSamples;
 			} //end: try

@@ -111,13 +111,13 @@ namespace IDVR.Volume.DataStructures
 		/// <param name="n_Column">Die X-Koordinate.</param>
 		/// <param name="n_Row">Die Y-Koordinate.</param>
 		/// <param name="n_Depth">Die Z-Koordinate.</param>
-		/// <param name="n_ObjectID">Der Dichtewert.</param>
-		public void setVoxelDensity(ushort n_Column, ushort n_Row, ushort n_Depth, ushort n_ObjectID)
+		/// <param name="n_Density">Der Dichtewert.</param>
+		public void setVoxelDensity(ushort n_Column, ushort n_Row, ushort n_Depth, ushort n_Density)
 		{
 			int index;
 			
 			index = (( n_Depth * m_VoxelCountOfSlice) + (n_Row * m_VolumeDimension[0] + n_Column)) ;
-			m_Dataset[index] = (ushort)((n_ObjectID & 0xFFFu) + (m_Dataset[index] & 0xF000u));
+			m_Dataset[index] = (ushort)((n_Density & 0xFFFu) + (m_Dataset[index] & 0xF000u));
 		}
 		
 		/// <summary>

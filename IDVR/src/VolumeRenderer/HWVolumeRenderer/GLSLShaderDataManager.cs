@@ -416,7 +416,7 @@ namespace IDVR.VolumeRenderer.HWVolumeRenderer
             OpenGL.glTexImage2D(OpenGL.GL_TEXTURE_2D, 0, OpenGL.GL_RGBA, (int)ImagePlaneResolution, (int)ImagePlaneResolution, 0, OpenGL.GL_RGBA, OpenGL.GL_FLOAT, entryPoints);
 
             // die gesamt anzahl der samples entlang des sichtstrahls im voume-container, setzten
-            m_MaxNumOfSamples = (uint)((double)MaxIntersectionLength);
+            m_MaxNumOfSamples = (uint)MaxIntersectionLength;
 
             Marshal.FreeHGlobal((IntPtr)entryPoints);
         }

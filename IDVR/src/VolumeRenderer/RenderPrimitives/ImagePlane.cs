@@ -196,7 +196,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
         public double calculateDistance(Vector3 n_Point)
         {
             
-            double vec_d = -(this.m_ViewDirection.X * this.m_TransformedPoints[0].X) - this.m_ViewDirection.Y * this.m_TransformedPoints[0].Y - this.m_ViewDirection.Z * this.m_TransformedPoints[0].Z;
+            double vec_d = -(this.m_ViewDirection.X * this.m_TransformedPoints[LBottom].X) - this.m_ViewDirection.Y * this.m_TransformedPoints[LBottom].Y - this.m_ViewDirection.Z * this.m_TransformedPoints[LBottom].Z;
             double ret = (this.m_ViewDirection.X * n_Point.X + this.m_ViewDirection.Y * n_Point.Y + this.m_ViewDirection.Z * n_Point.Z + vec_d);
             return ret;
         }
@@ -559,7 +559,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
             vec_B = vec_Vector.Y;
             vec_C = vec_Vector.Z;
 
-            vec_d = -Vector3.DotProd(vec_Vector, this.m_TransformedPoints[0]);
+            vec_d = -Vector3.DotProd(vec_Vector, this.m_TransformedPoints[LBottom]);
 
             vec_Scale = (new Vector3(vec_A, vec_B, vec_C)).magnitude();
             if (vec_d > 0)

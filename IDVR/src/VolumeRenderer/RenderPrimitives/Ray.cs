@@ -128,8 +128,8 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
 			{
 				// ToArray(typeof(RaySample)) builds a new typed RaySample[] copy, so changing the
 				// ray afterwards does not change the returned array.
-				Array tempArray													= ((Array)this.m_RaySamples.ToArray(typeof(RaySample)));
-				returnValue														= (Array)tempArray;
+				Array tempArray													= this.m_RaySamples.ToArray(typeof(RaySample));
+				returnValue														= tempArray;
 			}
 			return returnValue;
 		}
