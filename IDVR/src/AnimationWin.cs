@@ -585,8 +585,8 @@ namespace IDVR
 			int    loopCounter;
 			string savePath = null;
 
-			//Flag to recognize if progressWin was canceled.
-			bool canceled = true;
+			//Flag that stays true until progressWin is closed.
+			bool notCanceled = true;
 			
 			// Progress percent per frame, for example 100 / 50 = 2 for 50 frames.
 			decimal percentage = Convert.ToDecimal(100f/m_FrameCount);
@@ -693,7 +693,7 @@ namespace IDVR
 
 				m_RayCaster.start_Raycasting();
 
-				if(canceled)
+				if(notCanceled)
 				{
 					// Percent is accumulated, and the bar steps once the total reaches 1, keeping
 					// the fraction. At 0.5 per frame (200 frames) the total runs 0.5, 1.0, steps,
@@ -717,7 +717,7 @@ namespace IDVR
 						}
 						catch (Exception)
 						{
-							canceled = false;
+							notCanceled = false;
 							break;
 						}
 					}
@@ -732,7 +732,7 @@ namespace IDVR
 			}
 
 			// The window is closed here only if the user has not already closed it.
-			if(canceled)	progWin.Close();
+			if(notCanceled)	progWin.Close();
 		}
                 #endregion ValueChangedEvent
 

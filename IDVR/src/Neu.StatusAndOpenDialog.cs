@@ -606,6 +606,6 @@ namespace IDVR
                 }
             }
         }
-        #endregion;
+        #endregion
     }
 }

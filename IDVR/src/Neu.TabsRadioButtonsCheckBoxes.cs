@@ -26,7 +26,7 @@ namespace IDVR
 					this.pan_TFPreview.Invalidate();
 					this.pan_TFPreviewColor.Invalidate();
 					
-					if(aktRenderer.getRenderMode() == 0)
+					if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.TF_PHONG_DVR)
 					{
 						this.m_TransFuncInput = ((IDVR.VolumeRenderer.SWVolumeRenderer.ShadingModels.PhongShadingModelSW)aktRenderer.getShader()).TransferFunc;
 						
@@ -51,7 +51,7 @@ namespace IDVR
 				else if(this.tab_RenderControl.SelectedTab.Equals(tabPage_MIP))
 				{
 					this.m_TransFuncInput = null;
-					if(aktRenderer.getRenderMode() == 1)
+					if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.LIN_MIP_LMIP)
 					{
 						this.m_TransFuncInput = new Transferfunction();
 						rab_MipLinClassification.Checked = true;
@@ -62,7 +62,7 @@ namespace IDVR
 						this.colDia_MipColor.Color = aktCol;
 						this.lab_MipColor.BackColor = this.colDia_MipColor.Color;
 					}
-					else if(aktRenderer.getRenderMode() == 6)
+					else if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.TF_MIP_LMIP)
 					{
 						this.m_TransFuncInput = ((IDVR.VolumeRenderer.SWVolumeRenderer.ClassificationModels.TFClassificationModelSW)aktRenderer.getClassificator()).TransferFunc;
 						rab_MipTFClassification.Checked = true;
@@ -86,7 +86,7 @@ namespace IDVR
 				else if(this.tab_RenderControl.SelectedTab.Equals(tabPage_Contour))
 				{
 					this.m_TransFuncInput = null;
-					if(aktRenderer.getRenderMode() == 3)
+					if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.LIN_CONTOUR_LMIP)
 					{
 						this.m_TransFuncInput = new Transferfunction();
 						rab_ContourLMip.Checked = true;
@@ -102,7 +102,7 @@ namespace IDVR
 						this.nud_ContourExponent.Value = Convert.ToDecimal(aktContourShader.Exponent);
 						this.nud_ContourKTF.Value = Convert.ToDecimal(DataLoader.Default_ContourKTF);
 					}
-					else if(aktRenderer.getRenderMode() == 2)
+					else if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.TF_CONTOUR_DVR)
 					{
 						this.m_TransFuncInput = ((IDVR.VolumeRenderer.SWVolumeRenderer.ClassificationModels.TFClassificationModelSW)aktRenderer.getClassificator()).TransferFunc;
 						rab_ContourDvr.Checked = true;
@@ -136,7 +136,7 @@ namespace IDVR
 				else if(this.tab_RenderControl.SelectedTab.Equals(tabPage_Tone))
 				{
 					this.m_TransFuncInput = null;
-					if(aktRenderer.getRenderMode() == 5)
+					if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.LIN_TONE_LMIP)
 					{
 						this.m_TransFuncInput = new Transferfunction();
 						rab_ToneLMip.Checked = true;
@@ -153,7 +153,7 @@ namespace IDVR
 						this.lab_ToneColWarm.BackColor = this.colDia_ToneColorWarm.Color;
 						this.nud_ToneKTF.Value = Convert.ToDecimal(DataLoader.Default_ToneKTF);
 					}
-					else if(aktRenderer.getRenderMode() == 4)
+					else if(aktRenderer.getRenderMode() == IDVR.VolumeRenderer.SWVolumeRenderer.RendererSW.TF_TONE_DVR)
 					{
 						this.m_TransFuncInput = ((IDVR.VolumeRenderer.SWVolumeRenderer.ClassificationModels.TFClassificationModelSW)aktRenderer.getClassificator()).TransferFunc;
 						rab_ToneDvr.Checked = true;

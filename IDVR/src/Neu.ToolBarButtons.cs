@@ -12,7 +12,7 @@ namespace IDVR {
 
 			//the button 'tbb_TranslateLeft' has been pressed down
 			if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_TranslateLeft)) {
-				if(m_SystemStatus == 1) { 
+				if(m_SystemStatus == READY) { 
 					Vector3 trans = m_ImagePlane.getHorizontalViewVector().multSkalar(stepLength);
 								
 					Matrix4 transMat = Matrix4.CreateTranslationMatrix(trans);
@@ -32,7 +32,7 @@ namespace IDVR {
 			
 			//the button 'tbb_TranslateRight' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_TranslateRight)) {
-				if(m_SystemStatus == 1) { 
+				if(m_SystemStatus == READY) { 
 					Vector3 trans = m_ImagePlane.getHorizontalViewVector().multSkalar(stepLength).getNegativeVector();
 			
 					Matrix4 transMat = Matrix4.CreateTranslationMatrix(trans);
@@ -52,7 +52,7 @@ namespace IDVR {
 
 			//the button 'tbb_TranslateUp' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_TranslateUp)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					Vector3 trans = m_ImagePlane.getVerticalViewVector().multSkalar(stepLength);
 			
 					Matrix4 transMat = Matrix4.CreateTranslationMatrix(trans);
@@ -72,7 +72,7 @@ namespace IDVR {
 			
 			//the button 'tbb_TranslateDown' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_TranslateDown)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					Vector3 trans = m_ImagePlane.getVerticalViewVector().multSkalar(stepLength).getNegativeVector();
 														
 					Matrix4 transMat = Matrix4.CreateTranslationMatrix(trans);
@@ -93,7 +93,7 @@ namespace IDVR {
 
 			//the button 'tbb_ZoomIn' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_ZoomIn)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					Vector3 NullPoint = m_ImagePlane.NullPoint;
 					Matrix4 scaleMat = Matrix4.CreateScaleUniformMatrix(0.9, NullPoint);
 					m_ImagePlane.modifyScaleMatrix(scaleMat);
@@ -107,7 +107,7 @@ namespace IDVR {
 			
 			//the button 'tbb_ZoomOut' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_ZoomOut)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					Vector3 NullPoint = m_ImagePlane.NullPoint;
 					Matrix4 scaleMat = Matrix4.CreateScaleUniformMatrix(1.0/0.9, NullPoint);
 					m_ImagePlane.modifyScaleMatrix(scaleMat);
@@ -121,7 +121,7 @@ namespace IDVR {
 
 			//the button 'tbb_VPCCWRotation' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_VPCCWRotation)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					if(((string)this.tbc_VPRotationAxis.ComboBox.SelectedItem).Equals("X")) {
 						Matrix4 rotMatrix = Matrix4.CreateRotXMatrix(ROTATIONSTEP);
 						Matrix4 rotMatrixProxy = Matrix4.CreateRotXMatrix(-ROTATIONSTEP);
@@ -178,7 +178,7 @@ namespace IDVR {
 
 			//the button tbb_VPCWRotation has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_VPCWRotation)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					if(((string)this.tbc_VPRotationAxis.ComboBox.SelectedItem).Equals("X")) {
 						Matrix4 rotMatrix = Matrix4.CreateRotXMatrix(-ROTATIONSTEP);
 						Matrix4 rotMatrixProxy = Matrix4.CreateRotXMatrix(ROTATIONSTEP);
@@ -235,7 +235,7 @@ namespace IDVR {
 
 			//the button 'tbb_LightCWRotation' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_LightCWRotation)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					if(((string)this.tbc_LightRotationAxis.ComboBox.SelectedItem).Equals("X")) {
 						Matrix4 rotMatrix = Matrix4.CreateRotXMatrix(-ROTATIONSTEP);
 						Matrix4 rotMatrixProxy = Matrix4.CreateRotXMatrix(ROTATIONSTEP);
@@ -271,7 +271,7 @@ namespace IDVR {
 
 			//the button 'tbb_LightCCWRotation' has been pressed down
 			else if(((TD.SandBar.ButtonItem)sender).Equals(this.tbb_LightCCWRotation)) {
-				if(m_SystemStatus == 1) {
+				if(m_SystemStatus == READY) {
 					if(((string)this.tbc_LightRotationAxis.ComboBox.SelectedItem).Equals("X")) {
 						Matrix4 rotMatrix = Matrix4.CreateRotXMatrix(ROTATIONSTEP);
 						Matrix4 rotMatrixProxy = Matrix4.CreateRotXMatrix(-ROTATIONSTEP);

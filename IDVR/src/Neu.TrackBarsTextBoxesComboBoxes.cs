@@ -162,7 +162,7 @@ namespace IDVR
 
 		private void perform_ActionTextboxKeydown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue == 13) //means Enter was pressed
+			if(e.KeyCode == Keys.Enter)
 			{
 				if(((TextBox)sender).Equals(this.tex_SamplingDist))
 				{

@@ -108,8 +108,7 @@ namespace IDVR
 			openGLPanel.Code = m_ClearCanvas;
 			// The swatch next to the colour button starts with the dialog's current colour, which
 			// is the same colour drawSlice passes to the shader.
-			System.Drawing.Color Color1 = (this.colDia_SliceColor.Color);
-			pan_SliceColor.BackColor = Color1;
+			pan_SliceColor.BackColor = this.colDia_SliceColor.Color;
 			tex_SliceNumber.Text = System.Convert.ToString(trb_Slices.Value);
 			// Index 0 is a zoom of 1.
 			cob_SliceSize.SelectedIndex = 0;
@@ -253,11 +252,11 @@ namespace IDVR
 								// Channels are scaled by 255 and rounded, so 0.5 becomes 128.
 								// Convert.ToByte throws for results outside 0 to 255, which ends
 								// the slice in the catch below.
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[0]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[0]*255));
 								i++;
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[1]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[1]*255));
 								i++;
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[2]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[2]*255));
 								i++;
 							}
 						}
@@ -282,11 +281,11 @@ namespace IDVR
 								p_Ray = m_Classificator.doClassification(p_Ray);
 								p_Ray = m_Shader.doShading(p_Ray);
 
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[0]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[0]*255));
 								i++;
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[1]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[1]*255));
 								i++;
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[2]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[2]*255));
 								i++;
 							}
 						}
@@ -309,11 +308,11 @@ namespace IDVR
 								p_Ray = m_Classificator.doClassification(p_Ray);
 								p_Ray = m_Shader.doShading(p_Ray);
 
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[0]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[0]*255));
 								i++;
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[1]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[1]*255));
 								i++;
-								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round((double) (p_Ray.Color[2]*255)));
+								p_ImageBuffer[i] = System.Convert.ToByte(System.Math.Round(p_Ray.Color[2]*255));
 								i++;
 							}
 						}
@@ -416,8 +415,7 @@ namespace IDVR
 				// The dialog result is not checked, so the swatch and the slice are refreshed from
 				// the dialog's Color whichever way the dialog closed.
 				colDia_SliceColor.ShowDialog();
-				System.Drawing.Color Color1 = (this.colDia_SliceColor.Color);
-				pan_SliceColor.BackColor = Color1;
+				pan_SliceColor.BackColor = this.colDia_SliceColor.Color;
 				drawSlice();
 			}
 		}
@@ -444,7 +442,7 @@ namespace IDVR
 		{
 			// Handles KeyDown event of texboxes
 			// Check Enter key pressed
-			if (e.KeyValue == 13)
+			if (e.KeyCode == Keys.Enter)
 			{
 				// Handles textboxes
 				if ((sender as System.Windows.Forms.TextBox).Equals(tex_SliceNumber))
