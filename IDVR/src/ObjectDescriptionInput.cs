@@ -58,7 +58,7 @@ namespace IDVR
 										IDVR.Interfaces.IRenderer n_Renderer,
 										System.Windows.Forms.Form n_ParentForm)
 		{
-			String n_MaskFileName;
+			String maskFileName;
 			//
 			// store the given handlers
 			//
@@ -84,18 +84,18 @@ namespace IDVR
 			//
 			// Extract file name and delete extension
 			//
-			n_MaskFileName = this.m_VolumeData.FileName;
+			maskFileName = this.m_VolumeData.FileName;
 			// Example: for "C:\data\liver.mask", the last separator ('\\' here, '/' under Mono on
 			// Linux) is at 7, so the name starts at 8.
 			// indexEnd is 18 - 13 = 5, the length of ".mask". Substring(8, 18 - 8 - 5) then gives
 			// "liver".
-			this.teb_MaskFile.Text = n_MaskFileName;
-			int indexStart			= n_MaskFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+			this.teb_MaskFile.Text = maskFileName;
+			int indexStart			= maskFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			indexStart				= indexStart + 1;
-			int indexEnd			= n_MaskFileName.Length - (n_MaskFileName.LastIndexOf('.'));
+			int indexEnd			= maskFileName.Length - (maskFileName.LastIndexOf('.'));
 			// The TextChanged handler is already hooked up by InitializeComponent, so assigning a
 			// non-empty name here runs it and enables OK.
-			this.teb_Description.Text = n_MaskFileName.Substring(indexStart,(n_MaskFileName.Length-indexStart-indexEnd));
+			this.teb_Description.Text = maskFileName.Substring(indexStart,(maskFileName.Length-indexStart-indexEnd));
 		}
 		//--------------------------
 		//	Public methods
