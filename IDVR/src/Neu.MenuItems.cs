@@ -45,9 +45,8 @@ namespace IDVR
                             PBW.Show();
                             m_VolumeData.setProgressbarHandler(PBW);
 
-                            bool l_Calculated = m_VolumeData.calculateGradients();
+                            m_VolumeData.m_Dataset.GradientsPreCalculated = m_VolumeData.calculateGradients();
                             this.Cursor = System.Windows.Forms.Cursors.Default;         //reset cursor to default
-                            m_VolumeData.m_Dataset.GradientsPreCalculated = l_Calculated;
                         }//End memory check
                     }//End check datastatus
                 }//End if not already set
@@ -82,9 +81,8 @@ namespace IDVR
                             PBW.Show();
                             m_VolumeData.setProgressbarHandler(PBW);
 
-                            bool l_Calculated = m_VolumeData.calculateGradients();
+                            m_VolumeData.m_Dataset.GradientsPreCalculated = m_VolumeData.calculateGradients();
                             this.Cursor = System.Windows.Forms.Cursors.Default;         //reset cursor to default
-                            m_VolumeData.m_Dataset.GradientsPreCalculated = l_Calculated;
                         }//End memory check
                     }//End check datastatus
                 }//End if not already set

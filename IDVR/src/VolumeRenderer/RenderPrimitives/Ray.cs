@@ -128,8 +128,7 @@ namespace IDVR.VolumeRenderer.RenderPrimitives
 			{
 				// ToArray(typeof(RaySample)) builds a new typed RaySample[] copy, so changing the
 				// ray afterwards does not change the returned array.
-				Array tempArray													= this.m_RaySamples.ToArray(typeof(RaySample));
-				returnValue														= tempArray;
+				returnValue														= this.m_RaySamples.ToArray(typeof(RaySample));
 			}
 			return returnValue;
 		}

@@ -699,7 +699,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
                 }
             }
 
-            m_GlobalRenderer = new RendererSW(0, null, null, new DvrCompositingModelSW());
+            m_GlobalRenderer = new RendererSW(RendererSW.TF_PHONG_DVR, null, null, new DvrCompositingModelSW());
             renderer = null;
 
             ray = new IDVR.VolumeRenderer.RenderPrimitives.Ray();
@@ -1016,7 +1016,7 @@ namespace IDVR.VolumeRenderer.SWVolumeRenderer
             }
 
 
-            m_GlobalRenderer = new RendererSW(0, null, null, new DvrCompositingModelSW());
+            m_GlobalRenderer = new RendererSW(RendererSW.TF_PHONG_DVR, null, null, new DvrCompositingModelSW());
             renderer = null;
             IDVR.VolumeRenderer.RenderPrimitives.Ray ray = new IDVR.VolumeRenderer.RenderPrimitives.Ray();
 
